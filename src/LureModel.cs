@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour of its own.
+/// </summary>
+public class LureModel : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Awake()
+    {
+
+    }
+
+    // Use this for initialization
+    void Start()
+    {
+        
+    }
+	
+    // Update is called once per frame
+    void Update()
+    {
+	
+    }
+}
