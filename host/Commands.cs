@@ -1,0 +1,126 @@
+// The host's typed commands: wait SECONDS, tap OBJECT, send OBJECT METHOD [ARG], touch X Y, release,
+// click LABEL, get TYPE MEMBER.PATH, quit.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+public class Commands
+{
+	readonly TextWriter m_Out;
+
+	public Commands(TextWriter output)
+	{
+		m_Out = output;
+	}
+
+	/// Runs one command line; false on quit.
+	public bool Execute(string line)
+	{
+		string[] words = line.Trim().Split(new[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0 || words[0].StartsWith("#")) return true;
+		switch (words[0])
+		{
+			case "quit":
+				return false;
+			case "wait":
+				EngineLoop.Run(words.Length > 1 ? float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) : 0f);
+				break;
+			case "tap":
+				Tap(Rest(line, 1));
+				break;
+			case "send":
+				Send(words);
+				break;
+			case "touch":
+				Input.SetTouch(new Vector2(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture)));
+				EngineLoop.Step();
+				break;
+			case "release":
+				Input.Release();
+				EngineLoop.Step();
+				break;
+			case "click":
+				GUI.Click(Rest(line, 1));
+				EngineLoop.Step();
+				break;
+			case "get":
+				m_Out.WriteLine(Get(words[1], words.Length > 2 ? words[2] : ""));
+				break;
+			default:
+				m_Out.WriteLine("unknown command: " + words[0]);
+				break;
+		}
+		return true;
+	}
+
+	static string Rest(string line, int skip)
+	{
+		string[] parts = line.Trim().Split(new[] { ' ' }, skip + 1, StringSplitOptions.RemoveEmptyEntries);
+		return parts.Length > skip ? parts[skip] : "";
+	}
+
+	static GameObject FindObject(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		if (go != null) return go;
+		return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).FirstOrDefault(g => g.name == name);
+	}
+
+	void Tap(string name)
+	{
+		GameObject go = FindObject(name);
+		tk2dButton button = go == null ? null : go.GetComponent<tk2dButton>();
+		if (button == null)
+		{
+			m_Out.WriteLine("no button: " + name);
+			return;
+		}
+		button.Tap();
+		EngineLoop.Step();
+	}
+
+	void Send(string[] words)
+	{
+		GameObject go = words.Length > 2 ? FindObject(words[1]) : null;
+		if (go == null)
+		{
+			m_Out.WriteLine("no object: " + (words.Length > 1 ? words[1] : ""));
+			return;
+		}
+		if (words.Length > 3) go.SendMessage(words[2], ParseArg(words[3]));
+		else go.SendMessage(words[2]);
+		EngineLoop.Step();
+	}
+
+	static object ParseArg(string arg)
+	{
+		int i;
+		if (int.TryParse(arg, out i)) return i;
+		float f;
+		if (float.TryParse(arg, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f)) return f;
+		bool b;
+		if (bool.TryParse(arg, out b)) return b;
+		return arg;
+	}
+
+	/// A value of the scene's first component of that type, by a dotted path of fields and properties.
+	public static string Get(string typeName, string path)
+	{
+		Type type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes()).FirstOrDefault(t => t.FullName == typeName || t.Name == typeName);
+		if (type == null) return "no type: " + typeName;
+		object value = UnityEngine.Object.FindObjectOfType(type);
+		if (value == null) return "no object of type: " + typeName;
+		foreach (string member in path.Split(new[] { '.' }, StringSplitOptions.RemoveEmptyEntries))
+		{
+			if (value == null) break;
+			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
+			PropertyInfo p = value.GetType().GetProperty(member, flags);
+			FieldInfo f = p == null ? value.GetType().GetField(member, flags) : null;
+			if (p == null && f == null) return "no member: " + member;
+			value = p != null ? p.GetValue(value) : f.GetValue(value);
+		}
+		return value == null ? "null" : value.ToString();
+	}
+}

@@ -1,0 +1,16 @@
+// Stand-in for the engine's Screen (UnityEngine): a 1280x720 landscape screen.
+namespace UnityEngine
+{
+	public static class Screen
+	{
+		public static int width
+		{
+			get { return 1280; }
+		}
+
+		public static int height
+		{
+			get { return 720; }
+		}
+	}
+}

@@ -1,0 +1,25 @@
+// Stand-in for the engine's Touch (UnityEngine): one finger on the screen in this frame.
+namespace UnityEngine
+{
+	public struct Touch
+	{
+		internal int m_FingerId;
+		internal Vector2 m_Position;
+		internal TouchPhase m_Phase;
+
+		public int fingerId
+		{
+			get { return m_FingerId; }
+		}
+
+		public Vector2 position
+		{
+			get { return m_Position; }
+		}
+
+		public TouchPhase phase
+		{
+			get { return m_Phase; }
+		}
+	}
+}

@@ -1,0 +1,38 @@
+// Stand-in for the engine's SphereCollider (UnityEngine): a ball of radius around center, scaled by the
+// object's largest scale.
+namespace UnityEngine
+{
+	public class SphereCollider : Collider
+	{
+		public Vector3 center = Vector3.zero;
+		public float radius = 0.5f;
+
+		internal override void LocalBox(float grow, out Vector3 c, out Vector3 extents)
+		{
+			c = center;
+			float r = radius + grow / Mathf.Max(MaxAbs(transform.lossyScale), 1e-9f);
+			extents = new Vector3(r, r, r);
+		}
+
+		internal override bool Cast(Ray ray, float sweepRadius, float maxDistance, out RaycastHit hit)
+		{
+			hit = new RaycastHit();
+			Vector3 c = transform.TransformPoint(center);
+			float r = Mathf.Abs(radius) * MaxAbs(transform.lossyScale) + sweepRadius;
+			Vector3 oc = ray.origin - c;
+			float b = Vector3.Dot(oc, ray.direction);
+			float q = oc.sqrMagnitude - r * r;
+			if (q <= 0f) return false;
+			float disc = b * b - q;
+			if (disc < 0f) return false;
+			float dist = -b - Mathf.Sqrt(disc);
+			if (dist < 0f || dist > maxDistance) return false;
+			Vector3 n = (ray.GetPoint(dist) - c).normalized;
+			hit.m_Distance = dist;
+			hit.m_Normal = n;
+			hit.m_Point = ray.GetPoint(dist) - n * sweepRadius;
+			hit.m_Collider = this;
+			return true;
+		}
+	}
+}

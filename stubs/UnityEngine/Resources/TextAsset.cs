@@ -1,0 +1,30 @@
+// Stand-in for the engine's TextAsset (UnityEngine): a text file loaded from Resources.
+using System.Text;
+
+namespace UnityEngine
+{
+	public class TextAsset : Object
+	{
+		byte[] m_Bytes;
+
+		public TextAsset(string text)
+		{
+			m_Bytes = Encoding.UTF8.GetBytes(text ?? "");
+		}
+
+		internal TextAsset(byte[] bytes)
+		{
+			m_Bytes = bytes;
+		}
+
+		public string text
+		{
+			get { return Encoding.UTF8.GetString(m_Bytes); }
+		}
+
+		public byte[] bytes
+		{
+			get { return m_Bytes; }
+		}
+	}
+}

@@ -1,0 +1,118 @@
+// Part of the engine stand-in (UnityEngine), stand-in only: what loading a scene does to its objects. While
+// a scene is built (Loading), the scripts' Awake and OnEnable wait in Deferred; then each serialized field
+// (public, or [SerializeField]) that the scene left null is filled as a loaded scene holds it, and the
+// waiting Awake/OnEnable run in the order the scripts were added.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public static class SceneLoader
+	{
+		// 入れ子で埋める深さ (子オブジェクトのスクリプトの空欄もさらに埋める)。
+		const int MaxFillDepth = 3;
+
+		static HashSet<GameObject> s_Before;
+
+		/// True while a scene is being built: new scripts wait in Deferred.
+		public static bool Loading { get; private set; }
+
+		internal static List<MonoBehaviour> Deferred = new List<MonoBehaviour>();
+
+		/// Starts building objects as a scene: their Awake/OnEnable wait until EndLoad.
+		public static void BeginLoad()
+		{
+			Loading = true;
+			s_Before = new HashSet<GameObject>(GameObject.s_All);
+		}
+
+		/// Fills the new objects' empty serialized fields, then runs the waiting Awake/OnEnable.
+		public static void EndLoad()
+		{
+			try
+			{
+				foreach (GameObject go in GameObject.s_All.ToArray())
+				{
+					if (s_Before.Contains(go) || go.m_Destroyed || go.m_Template) continue;
+					foreach (Component c in go.m_Components.ToArray()) Fill(c, 0);
+				}
+			}
+			finally
+			{
+				Loading = false;
+				s_Before = null;
+			}
+			RunDeferred();
+		}
+
+		/// Runs Awake and OnEnable of the scripts that waited, in order (inactive ones wait for SetActive).
+		public static void RunDeferred()
+		{
+			List<MonoBehaviour> list = new List<MonoBehaviour>(Deferred);
+			Deferred.Clear();
+			foreach (MonoBehaviour mb in list)
+			{
+				if (mb.m_Destroyed || mb.m_Awoken || mb.gameObject == null || !mb.gameObject.activeInHierarchy) continue;
+				mb.CallAwakeAndEnable();
+			}
+		}
+
+		/// Fills each null serialized field of c: a Component field with a new child object of that type
+		/// named after the field, a GameObject field with a new child object, a ScriptableObject field with
+		/// Resources "Settings/<Type>" (else a new instance). Arrays and lists stay as they are.
+		public static void FillSerializedFields(Component c)
+		{
+			Fill(c, 0);
+		}
+
+		static void Fill(Component c, int depth)
+		{
+			if (c == null || c is Transform || c.gameObject == null) return;
+			foreach (FieldInfo f in SerializedFields(c.GetType()))
+			{
+				if (f.GetValue(c) != null) continue;
+				Type t = f.FieldType;
+				if (t.IsAbstract) continue;
+				if (typeof(ScriptableObject).IsAssignableFrom(t))
+				{
+					Object asset = Resources.Load("Settings/" + t.Name, t);
+					f.SetValue(c, asset != null ? asset : ScriptableObject.CreateInstance(t));
+				}
+				else if (t == typeof(GameObject))
+				{
+					f.SetValue(c, NewChild(c, f.Name));
+				}
+				else if (typeof(Component).IsAssignableFrom(t) && depth < MaxFillDepth)
+				{
+					GameObject child = NewChild(c, f.Name);
+					Component added = child.AddComponent(t);
+					f.SetValue(c, added);
+					foreach (Component cc in child.m_Components.ToArray()) Fill(cc, depth + 1);
+				}
+			}
+		}
+
+		static GameObject NewChild(Component owner, string name)
+		{
+			GameObject child = new GameObject(name);
+			child.m_Template = owner.gameObject.m_Template;
+			child.layer = owner.gameObject.layer;
+			child.transform.SetParentQuiet(owner.transform, false);
+			return child;
+		}
+
+		static IEnumerable<FieldInfo> SerializedFields(Type type)
+		{
+			for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
+			{
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (f.IsNotSerialized || f.IsInitOnly || f.IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute), false)) continue;
+					if (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) yield return f;
+				}
+			}
+		}
+	}
+}

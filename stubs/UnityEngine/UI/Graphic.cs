@@ -1,0 +1,13 @@
+// Stand-in for the engine's UI Graphic (UnityEngine.UI): the base of the drawn UI parts, with their colour.
+namespace UnityEngine.UI
+{
+	public class Graphic : Behaviour
+	{
+		public Color color = Color.white;
+
+		public RectTransform rectTransform
+		{
+			get { return transform as RectTransform; }
+		}
+	}
+}
