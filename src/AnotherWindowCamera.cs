@@ -223,7 +223,7 @@ public class AnotherWindowCamera : PivotBasedCamera
 		{
 			// ヘッドバス・バッグリップの時カメラを上から見る位置に切り替え
 			// それ以外は下から見る位置に切り替え
-			if( Singleton<PlayerManager>.Instance.Player.CurrentEquipBassLure >= Player.BASS_LURE_TYPE.HEADBASS && Singleton<PlayerManager>.Instance.Player.CurrentEquipBassLure <= Player.BASS_LURE_TYPE.BACKLIP_SSR )
+			if( Singleton<PlayerManager>.Instance.Player.CurrentEquipBassLure >= BassLure.LureType.Pencil && Singleton<PlayerManager>.Instance.Player.CurrentEquipBassLure <= BassLure.LureType.Popper )
 			{
 				// Relies on enum order: every lure value from HEADBASS to BACKLIP_SSR inclusive
 				// gets the top view.

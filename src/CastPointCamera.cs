@@ -214,7 +214,7 @@ public class CastPointCamera : PivotBasedCamera
 		if(Singleton<PlayerManager>.Instance.Player)
 		{
 			// ヘッドバス・バッグリップ画面下向き
-			if( Singleton<PlayerManager>.Instance.Player.CurrentEquipBassLure >= Player.BASS_LURE_TYPE.HEADBASS && Singleton<PlayerManager>.Instance.Player.CurrentEquipBassLure <= Player.BASS_LURE_TYPE.BACKLIP_SSR )
+			if( Singleton<PlayerManager>.Instance.Player.CurrentEquipBassLure >= BassLure.LureType.Pencil && Singleton<PlayerManager>.Instance.Player.CurrentEquipBassLure <= BassLure.LureType.Popper )
 			{
 				m_CameraPos.localEulerAngles = TopViewRotation;
 			}

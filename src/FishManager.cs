@@ -258,7 +258,7 @@ public class FishManager : Singleton<FishManager>
 			}
 		}
 
-		if(Singleton<ItemManager>.Instance.FlagCheck(ItemManager.Flag.REWARDS) &&
+		if(Singleton<ItemManager>.Instance.FlagCheck(ItemManager.ItemFlag02) &&
 			mTargetFishLabel != null)
 		{
 			if(Singleton<PlayerManager>.Instance.Player.CurrentPhase == Player.Phase.WaitRitriave &&

@@ -329,7 +329,7 @@ private float[,] FishHeight = new float[,]{
                 int targetFishIndex = Singleton<PlayerManager>.Instance.Player.TargetFishIndex;
 
 		//ターゲット機能 処理
-		if (Singleton<ItemManager>.Instance.FlagCheck((int)ItemManager.Kind.ITEM_TARGET) && Singleton<PlayerManager>.Instance.Player.TargetFishIndex != -1)
+		if (Singleton<ItemManager>.Instance.FlagCheck((int)ItemManager.ItemFlag02) && Singleton<PlayerManager>.Instance.Player.TargetFishIndex != -1)
 		{
 			//移動ごとにルアーとの距離をチェックしてキャンセル
 			if (mIsChangeLureFream > 0)

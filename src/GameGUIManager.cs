@@ -406,7 +406,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
 		Input.multiTouchEnabled = false;
 		
 		// ゲームの状態がなかった時は、釣りズキメニューの状態にする.
-		if( Singleton<GameManager>.Instance.GameStatus == GameManager.GameStatusNum.None ||
+		if( Singleton<GameManager>.Instance.GameStatus == GameManager.GameStatusNum.Title ||
 			Singleton<GameManager>.Instance.GameStatus == GameManager.GameStatusNum.Shop )
 		{
 			Singleton<GameManager>.Instance.GameStatus = GameManager.GameStatusNum.MainMenu;
@@ -680,7 +680,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
 		if( Singleton<GameManager>.Instance.IsEventDataUpdate )
 		{
 			if( Singleton<GameManager>.Instance.GameStatus == GameManager.GameStatusNum.Mission &&
-				Singleton<GameManager>.Instance.CurrentEvent == GameManager.EventType.Mission )
+				Singleton<GameManager>.Instance.CurrentEvent == GameManager.EventType.MissionClearChallenge )
 			{
 				mSendEventFlag = true;
 				Singleton<NCMBEventManager>.Instance.SendEventData();

@@ -437,7 +437,7 @@ public class GenerationProbability : MonoBehaviour
             //チュートリアル用で上書き
             if (mTutorialForcedFish && Singleton<GameManager>.Instance.GameStatus == GameManager.GameStatusNum.Tutorial)
             {
-                _type = (int)FishManager.FishType.Far1;
+                _type = (int)FishManager.FishType.GiantTrevally;
             }
             DebugFishTypeNum(_course, _type);
 

@@ -239,7 +239,7 @@ public class MissionClearAnime : MonoBehaviour {
 		// ミッション残り時間取得.
 		float nokoriTime = missionTime - gameTime;
 		// ミッション.
-		if( missionInfo.missionType == GameManager.MissionType.Normal ) {
+		if( missionInfo.missionType == GameManager.MissionType.Solo_Mission ) {
 			// ３スター条件適用ギリギリか.
 			if( nokoriTime >= missionInfo.checkStarTime0 ) {
 				// 最大星数.
@@ -575,7 +575,7 @@ public class MissionClearAnime : MonoBehaviour {
 		mState = StateType.Wait;
 
 		if( Singleton<GameManager>.Instance.GameStatus == GameManager.GameStatusNum.Mission ) {
-			if( Singleton<GameManager>.Instance.CurrentEvent == GameManager.EventType.Mission ) {
+			if( Singleton<GameManager>.Instance.CurrentEvent == GameManager.EventType.MissionClearChallenge ) {
 				Singleton<GameManager>.Instance.AddEventData00( 1 );
 			}
 			if( Singleton<GameManager>.Instance.CurrentEvent == GameManager.EventType.VSMissionChallenge ) {
@@ -643,7 +643,7 @@ public class MissionClearAnime : MonoBehaviour {
 		float scaleX = Singleton<AppInfo>.Instance.ResolutionScale.x;
 
 		// 一度クリア時の挙動.
-		if( Singleton<GameManager>.Instance.GetMissionInformation.missionType == GameManager.MissionType.Normal ) {
+		if( Singleton<GameManager>.Instance.GetMissionInformation.missionType == GameManager.MissionType.Solo_Mission ) {
 			mOkButton.SetActive( true );
 		}
 		// バトルミッション.
@@ -725,7 +725,7 @@ public class MissionClearAnime : MonoBehaviour {
 			Singleton<GameManager>.Instance.AddPlayerMoney( number );
 		}
 		// ミッションログを開く.
-		if( Singleton<GameManager>.Instance.GetMissionInformation.missionType == GameManager.MissionType.Normal ) {
+		if( Singleton<GameManager>.Instance.GetMissionInformation.missionType == GameManager.MissionType.Solo_Mission ) {
 			m_FishLogGUI.OpenFishLog( FishLogGUI.OpenType.LandingState );
 		} else if( Singleton<GameManager>.Instance.GetMissionInformation.missionType == GameManager.MissionType.VS_Mission ) {
 			m_BattleMissionLogGUI.OpenBattleMissionLog( BattleMissionLogGUI.OpenType.LandingState );

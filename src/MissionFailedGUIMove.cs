@@ -166,7 +166,7 @@ public class MissionFailedGUIMove : MonoBehaviour {
 	private void MoveMissionSelect() {
 
 		// Mission types other than Normal and VS_Mission open no log and only hide this screen.
-		if( Singleton<GameManager>.Instance.GetMissionInformation.missionType == GameManager.MissionType.Normal ) {
+		if( Singleton<GameManager>.Instance.GetMissionInformation.missionType == GameManager.MissionType.Solo_Mission ) {
 			// フィッシュログを開く.
 			m_FishLogGUI.OpenFishLog( FishLogGUI.OpenType.LandingState );
 		}

@@ -299,7 +299,7 @@ public class MissionInfoSetting : MonoBehaviour
 					//文字列
 					string fishConditionStrings;
 					//演算子AND/Or
-					if (missionSet.fishConditionType == GameManager.FishConditionType.ANDCondition)
+					if (missionSet.fishConditionType == GameManager.FishConditionType.And)
 					{
 						//AND
 						fishConditionStrings = AndOr [0];
@@ -348,7 +348,7 @@ public class MissionInfoSetting : MonoBehaviour
 					//文字列
 					string fishConditionStrings2;
 					//演算子AND/Or
-					if (missionSet.fishConditionType == GameManager.FishConditionType.ANDCondition)
+					if (missionSet.fishConditionType == GameManager.FishConditionType.And)
 					{
 						//AND
 						fishConditionStrings2 = AndOr [0];
@@ -446,7 +446,7 @@ public class MissionInfoSetting : MonoBehaviour
 					//文字列
 					string fishConditionStrings_SIZE;
 					//演算子AND/Or
-					if (missionSet.fishConditionType == GameManager.FishConditionType.ANDCondition)
+					if (missionSet.fishConditionType == GameManager.FishConditionType.And)
 					{
 						//AND
 						fishConditionStrings_SIZE = AndOr [0];
@@ -507,7 +507,7 @@ public class MissionInfoSetting : MonoBehaviour
 					//文字列
 					string fishConditionStrings_SIZETYPE;
 					//演算子AND/Or
-					if (missionSet.fishConditionType == GameManager.FishConditionType.ANDCondition)
+					if (missionSet.fishConditionType == GameManager.FishConditionType.And)
 					{
 						//AND
 						fishConditionStrings_SIZETYPE = AndOr [0];

@@ -20,28 +20,6 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
     // このスクリプトで扱うEnum宣言
 
     /// <summary>
-    /// ランキング種別タイプ
-    /// </summary>
-    public enum RANKING_TYPE
-    {
-        EVENT0,
-        EVENT1,
-        EVENT2,
-        EVENT3,
-        EVENT4,
-        EVENT5,
-        EVENT6,
-        EVENT7,
-        EVENT8,
-        EVENT9,
-        EVENT10,
-        EVENT11,
-        LEADERBOARD0,//リーダーボード用
-        LEADERBOARD1,//リーダーボード用
-        LEADERBOARD2,//リーダーボード用
-        LEADERBOARD3,//リーダーボード用
-    };
-    /// <summary>
     /// データ移行タイプ
     /// </summary>
     public enum DATAMIGRATION_TYPE
@@ -82,15 +60,6 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
         RECEIVE_ERROR_TOURNAMENT,
         RECEIVE_ERROR_TOURNAMENT_GAME_END_RANKING,
         RECEIVE_ERROR_TOURNAMENT_RANKING,
-    }
-    /// <summary>
-    /// ネット接続エラーの検出
-    /// </summary>
-    public enum NetworkErrorNum
-    {
-        Success,		// エラーなし
-        ReachableNetwork,// ネットワークエラー
-        ConnectError,	// 通信エラー
     }
     /// <summary>
     /// 取得用ニフティ時刻の変数

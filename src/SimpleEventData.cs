@@ -10,6 +10,7 @@ public class SimpleEventData : BaseEventData {
 	/// </summary>
 	[SerializeField]
     private string _EventType;
+	public Vector3 triggerPos { get { return transform.position; } }	// イベントを発生させる位置(このオブジェクトの位置)
 
 	void Start() {
 		_EventType = _EventType.ToLower();

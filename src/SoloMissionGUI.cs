@@ -156,7 +156,7 @@ public class SoloMissionGUI : Singleton<SoloMissionGUI>
 
 			MissionInfoTbl.MissionInfo info = Singleton<GameManager>.Instance.GetMissionInformation;
 			// ミッションなら
-			if (info.missionType == GameManager.MissionType.SoloMission)
+			if (info.missionType == GameManager.MissionType.Solo_Mission)
 			{
 				float inputValue = 0;
 				switch ( info.conditionType )
@@ -475,7 +475,7 @@ public class SoloMissionGUI : Singleton<SoloMissionGUI>
 		{
 			MissionInfoTbl.MissionInfo info = Singleton<GameManager>.Instance.GetMissionInformation;
 			// ミッションなら
-			if (info.missionType == GameManager.MissionType.SoloMission)
+			if (info.missionType == GameManager.MissionType.Solo_Mission)
 			{
 				// キャスティング回数
 				if(info.castingRestriction > 0)
@@ -514,7 +514,7 @@ public class SoloMissionGUI : Singleton<SoloMissionGUI>
 		{
 			MissionInfoTbl.MissionInfo info = Singleton<GameManager>.Instance.GetMissionInformation;
 			// ミッションなら
-			if (info.missionType == GameManager.MissionType.SoloMission)
+			if (info.missionType == GameManager.MissionType.Solo_Mission)
 			{
 				// ミッション条件にあわせて処理を変更する
 				switch ( info.conditionType )
@@ -644,7 +644,7 @@ public class SoloMissionGUI : Singleton<SoloMissionGUI>
 		{
 			MissionInfoTbl.MissionInfo info = Singleton<GameManager>.Instance.GetMissionInformation;
 			// ミッションなら
-			if (info.missionType == GameManager.MissionType.SoloMission)
+			if (info.missionType == GameManager.MissionType.Solo_Mission)
 			{
 				switch ( info.conditionType )
 				{

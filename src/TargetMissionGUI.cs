@@ -85,7 +85,7 @@ public class TargetMissionGUI : MonoBehaviour {
 
             // Several icons are used for Each or Or conditions or more than one target; each icon
             // reads the target of its own index.
-            if (getCurrentMission.fishConditionType == GameManager.FishConditionType.Each || getCurrentMission.fishConditionType == GameManager.FishConditionType.Or ||getCurrentMission.targetFishName.Length > 1)
+            if (getCurrentMission.fishConditionType == GameManager.FishConditionType.And || getCurrentMission.fishConditionType == GameManager.FishConditionType.Or ||getCurrentMission.targetFishName.Length > 1)
             {
                 for (int fishIcon = 0; fishIcon < m_FishIcon.Length; fishIcon++)
                 {

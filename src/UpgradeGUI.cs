@@ -153,13 +153,13 @@ public class UpgradeGUI : Singleton<UpgradeGUI> {
         if (!Singleton<GameManager>.Instance.PlayerData.BuyUpgrade
             && !Singleton<NCMBEventManager>.Instance.IsPreparedNetwork())
         {
-            if (Singleton<NCMBEventManager>.Instance.IsNetworkErrorNum == (int)NCMBEventManager.NetworkErrorEnum.FailedConnect)
+            if (Singleton<NCMBEventManager>.Instance.IsNetworkErrorNum == (int)NCMBEventManager.NetworkErrorNum.ConnectError)
             {
-                Singleton<NCMBEventManager>.Instance.OpenErrorWindow((int)NCMBEventManager.NetworkErrorUnion.ConnectError);
+                Singleton<NCMBEventManager>.Instance.OpenErrorWindow((int)NCMBEventManager.ERROR_TYPE.OFFLINE_UPGREAD);
             }
-            else if (Singleton<NCMBEventManager>.Instance.IsNetworkErrorNum == (int)NCMBEventManager.NetworkErrorEnum.FailedCheck)
+            else if (Singleton<NCMBEventManager>.Instance.IsNetworkErrorNum == (int)NCMBEventManager.NetworkErrorNum.ReachableNetwork)
             {
-                Singleton<NCMBEventManager>.Instance.OpenErrorWindow((int)NCMBEventManager.NetworkErrorUnion.NoLongNetwork);
+                Singleton<NCMBEventManager>.Instance.OpenErrorWindow((int)NCMBEventManager.ERROR_TYPE.OFFLINE_UPGREAD_NO_NETWORK);
             }
             // Any other error code stops the purchase without showing a window.
             yield break;
@@ -213,7 +213,7 @@ public class UpgradeGUI : Singleton<UpgradeGUI> {
 
         // Unlocks every course ID from 0 up to MaxID - 1; MaxID must stay the last enum entry for
         // this loop to cover them all.
-        for (int i = 0; i < (int)GameManager.CourseType.MaxID; i++)
+        for (int i = 0; i < (int)GameManager.CourseType.Num; i++)
         {
             Singleton<GameManager>.Instance.AddCourseReleaseFlag((GameManager.CourseType)i);
         }

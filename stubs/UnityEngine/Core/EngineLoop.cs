@@ -1,6 +1,6 @@
 // Part of the engine stand-in (UnityEngine): the player's frame loop. One Step is one frame of
 // 1/Application.targetFrameRate seconds: posted actions, Start, FixedUpdate, Update, Invoke, coroutines,
-// LateUpdate, end-of-frame coroutines, then the objects destroyed during the frame go.
+// LateUpdate, OnGUI, end-of-frame coroutines, then the objects destroyed during the frame go.
 using System;
 using System.Collections.Generic;
 
@@ -75,6 +75,10 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in all)
 			{
 				if (Runs(mb)) LifeCycle.Call(mb, "LateUpdate");
+			}
+			foreach (MonoBehaviour mb in all)
+			{
+				if (Runs(mb)) LifeCycle.Call(mb, "OnGUI");
 			}
 			ResumeCoroutines(true);
 			DestroyDue();

@@ -5,29 +5,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
-
-		public Rigidbody attachedRigidbody
-		{
-			get { return GetComponentInParent<Rigidbody>(); }
-		}
-
-		/// The collider's box in world space.
-		public Bounds bounds
-		{
-			get
-			{
-				Vector3 c, e;
-				LocalBox(0f, out c, out e);
-				Bounds b = new Bounds(transform.TransformPoint(c), Vector3.zero);
-				for (int i = 0; i < 8; i++)
-				{
-					Vector3 corner = new Vector3((i & 1) == 0 ? -e.x : e.x, (i & 2) == 0 ? -e.y : e.y, (i & 4) == 0 ? -e.z : e.z);
-					b.Encapsulate(transform.TransformPoint(c + corner));
-				}
-				return b;
-			}
-		}
 
 		/// Casts the ray against this collider alone (layers and other colliders do not matter).
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)

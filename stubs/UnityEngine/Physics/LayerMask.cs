@@ -1,7 +1,5 @@
 // Stand-in for the engine's LayerMask (UnityEngine): a set of layers as bits, and the project's layer
 // names (the engine's built-in ones, and the game's from 8 up: 1 << 8 is the ground in the scripts).
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
 	public struct LayerMask
@@ -16,12 +14,6 @@ namespace UnityEngine
 		}
 
 		int m_Mask;
-
-		public int value
-		{
-			get { return m_Mask; }
-			set { m_Mask = value; }
-		}
 
 		public static implicit operator int(LayerMask mask)
 		{
@@ -39,11 +31,6 @@ namespace UnityEngine
 		public static int NameToLayer(string layerName)
 		{
 			return System.Array.IndexOf(s_Names, layerName);
-		}
-
-		public static string LayerToName(int layer)
-		{
-			return layer >= 0 && layer < 32 ? s_Names[layer] ?? "" : "";
 		}
 
 		public static int GetMask(params string[] layerNames)

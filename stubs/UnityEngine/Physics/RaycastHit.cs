@@ -11,19 +11,16 @@ namespace UnityEngine
 		public Vector3 point
 		{
 			get { return m_Point; }
-			set { m_Point = value; }
 		}
 
 		public Vector3 normal
 		{
 			get { return m_Normal; }
-			set { m_Normal = value; }
 		}
 
 		public float distance
 		{
 			get { return m_Distance; }
-			set { m_Distance = value; }
 		}
 
 		public Collider collider
@@ -34,11 +31,6 @@ namespace UnityEngine
 		public Transform transform
 		{
 			get { return m_Collider == null ? null : m_Collider.transform; }
-		}
-
-		public Rigidbody rigidbody
-		{
-			get { return m_Collider == null ? null : m_Collider.attachedRigidbody; }
 		}
 	}
 }

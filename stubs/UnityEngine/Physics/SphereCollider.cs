@@ -7,13 +7,6 @@ namespace UnityEngine
 		public Vector3 center = Vector3.zero;
 		public float radius = 0.5f;
 
-		internal override void LocalBox(float grow, out Vector3 c, out Vector3 extents)
-		{
-			c = center;
-			float r = radius + grow / Mathf.Max(MaxAbs(transform.lossyScale), 1e-9f);
-			extents = new Vector3(r, r, r);
-		}
-
 		internal override bool Cast(Ray ray, float sweepRadius, float maxDistance, out RaycastHit hit)
 		{
 			hit = new RaycastHit();

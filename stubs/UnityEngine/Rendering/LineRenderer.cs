@@ -4,8 +4,8 @@ namespace UnityEngine
 	public class LineRenderer : Renderer
 	{
 		Vector3[] m_Positions = new Vector3[2];
-		public Color startColor = Color.white;
-		public Color endColor = Color.white;
+		Color m_StartColor = Color.white;
+		Color m_EndColor = Color.white;
 		public float widthMultiplier = 1f;
 
 		public void SetPosition(int index, Vector3 position)
@@ -16,8 +16,8 @@ namespace UnityEngine
 
 		public void SetColors(Color start, Color end)
 		{
-			startColor = start;
-			endColor = end;
+			m_StartColor = start;
+			m_EndColor = end;
 		}
 	}
 }

@@ -5,15 +5,5 @@ namespace UnityEngine
 	{
 		internal int m_Width = 1;
 		internal int m_Height = 1;
-
-		public int width
-		{
-			get { return m_Width; }
-		}
-
-		public int height
-		{
-			get { return m_Height; }
-		}
 	}
 }

@@ -51,6 +51,7 @@ namespace UnityEngine
 		{
 			ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
 			using (JsonReader reader = json.CreateReader()) s_Serializer.Populate(reader, so);
+			SceneLoader.FillPlainFields(so, 0);
 			so.name = name;
 			ScriptableObject.Initialize(so);
 			return so;
@@ -151,7 +152,7 @@ namespace UnityEngine
 				{
 					foreach (FieldInfo f in t.GetFields(InstanceMembers | BindingFlags.DeclaredOnly))
 					{
-						if (f.IsNotSerialized || f.IsInitOnly || f.Name.Contains("<")) continue;
+						if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || f.Name.Contains("<")) continue;
 						if (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) members.Add(f);
 					}
 				}

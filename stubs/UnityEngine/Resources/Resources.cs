@@ -25,7 +25,7 @@ namespace UnityEngine
 			{ "boat", typeof(Texture2D) }
 		};
 
-		public static string Root
+		internal static string Root
 		{
 			get { return Path.Combine(AppContext.BaseDirectory, "Resources"); }
 		}

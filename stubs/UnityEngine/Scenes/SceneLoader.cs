@@ -12,7 +12,7 @@ namespace UnityEngine
 	public static class SceneLoader
 	{
 		// 入れ子で埋める深さ (子オブジェクトのスクリプトの空欄もさらに埋める)。
-		const int MaxFillDepth = 3;
+		const int MaxFillDepth = 2;
 
 		static HashSet<GameObject> s_Before;
 
@@ -61,7 +61,7 @@ namespace UnityEngine
 
 		/// Fills each null serialized field of c: a Component field with a new child object of that type
 		/// named after the field, a GameObject field with a new child object, a ScriptableObject field with
-		/// Resources "Settings/<Type>" (else a new instance). Arrays and lists stay as they are.
+		/// Resources "Settings/<Type>" (else a new instance); other fields as FillPlainFields does.
 		public static void FillSerializedFields(Component c)
 		{
 			Fill(c, 0);
@@ -70,11 +70,12 @@ namespace UnityEngine
 		static void Fill(Component c, int depth)
 		{
 			if (c == null || c is Transform || c.gameObject == null) return;
+			FillPlainFields(c, 0);
 			foreach (FieldInfo f in SerializedFields(c.GetType()))
 			{
 				if (f.GetValue(c) != null) continue;
 				Type t = f.FieldType;
-				if (t.IsAbstract) continue;
+				if (t.IsAbstract || !typeof(Object).IsAssignableFrom(t)) continue;
 				if (typeof(ScriptableObject).IsAssignableFrom(t))
 				{
 					Object asset = Resources.Load("Settings/" + t.Name, t);
@@ -94,6 +95,46 @@ namespace UnityEngine
 			}
 		}
 
+		/// As the engine's serializer leaves them: a null serialized array or list becomes empty, a null
+		/// string "", a null [Serializable] class a new instance, filled the same way (nested ones too).
+		internal static void FillPlainFields(object o, int depth)
+		{
+			if (o == null || depth > 7) return;
+			foreach (FieldInfo f in SerializedFields(o.GetType()))
+			{
+				Type t = f.FieldType;
+				if (typeof(Object).IsAssignableFrom(t) || t.IsValueType) continue;
+				object v = f.GetValue(o);
+				if (v == null)
+				{
+					if (t == typeof(string)) v = "";
+					else if (t.IsArray) v = Array.CreateInstance(t.GetElementType(), 0);
+					else if (IsList(t) || IsPlainClass(t)) v = Activator.CreateInstance(t, true);
+					else continue;
+					f.SetValue(o, v);
+				}
+				if (IsPlainClass(t)) FillPlainFields(v, depth + 1);
+				else if (v is IList && (t.IsArray || IsList(t)))
+				{
+					foreach (object e in (IList)v)
+					{
+						if (e != null && IsPlainClass(e.GetType())) FillPlainFields(e, depth + 1);
+					}
+				}
+			}
+		}
+
+		static bool IsList(Type t)
+		{
+			return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>);
+		}
+
+		static bool IsPlainClass(Type t)
+		{
+			return t.IsClass && !t.IsAbstract && !t.IsGenericType && t != typeof(string) && t.IsDefined(typeof(SerializableAttribute), false)
+				&& !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t) && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+		}
+
 		static GameObject NewChild(Component owner, string name)
 		{
 			GameObject child = new GameObject(name);
@@ -105,11 +146,12 @@ namespace UnityEngine
 
 		static IEnumerable<FieldInfo> SerializedFields(Type type)
 		{
-			for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
+			// エンジン側 (代役) のクラスの欄は扱わない。
+			for (Type t = type; t != null && t != typeof(object) && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
 			{
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsNotSerialized || f.IsInitOnly || f.IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute), false)) continue;
+					if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || f.IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute), false)) continue;
 					if (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) yield return f;
 				}
 			}

@@ -3,7 +3,6 @@ namespace UnityEngine.UI
 {
 	public class Image : MaskableGraphic
 	{
-		public Sprite sprite;
 		float m_FillAmount = 1f;
 
 		public float fillAmount

@@ -1,9 +1,8 @@
-// Stand-in for the engine's UI Shadow effect (UnityEngine.UI): a shadow colour and offset for a text.
+// Stand-in for the engine's UI Shadow effect (UnityEngine.UI): a shadow colour for a text.
 namespace UnityEngine.UI
 {
 	public class Shadow : Behaviour
 	{
 		public Color effectColor = new Color(0f, 0f, 0f, 0.5f);
-		public Vector2 effectDistance = new Vector2(1f, -1f);
 	}
 }
