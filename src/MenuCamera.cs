@@ -147,6 +147,7 @@ public class MenuCamera : CameraBase
 			case TouchPhase.Began:
 			case TouchPhase.Moved:
 			case TouchPhase.Stationary:
+			{
 
 				Vector3 worldPos = Vector3.zero;
 				if( Input.touchCount == 1 ){
@@ -183,6 +184,7 @@ public class MenuCamera : CameraBase
 					count			= 0;
 				}
 				break;
+			}
 			
 			case TouchPhase.Ended:
 			{

@@ -529,7 +529,7 @@ public class RodButtonGUI : MonoBehaviour {
 				float rodpower = Singleton<TackleManager>.Instance.RodPower;
 				// プレイヤーとのランク差をパーセンテージ
 				float rankDifference
-					= Singleton<GameManager>.Instance.PlayerData.PlayerRank;
+					= (float)Singleton<GameManager>.Instance.PlayerData.PlayerRank;
 				// Rank and fish size are cast to int to index a two-dimensional table, so both
 				// must stay inside its bounds.
 				float playerRank = Bass3Define.PlayerRankDamageRate[ ( int )rankDifference,( int )targetFish.SizeType ];

@@ -50,4 +50,24 @@ public static class TransformExtensions
 	{
 		Vector3 v = transform.localScale; v.z = z; transform.localScale = v;
 	}
+
+	public static void SetEulerAngleX(this Transform transform, float x)
+	{
+		Vector3 v = transform.eulerAngles; v.x = x; transform.eulerAngles = v;
+	}
+
+	public static void SetEulerAngleY(this Transform transform, float y)
+	{
+		Vector3 v = transform.eulerAngles; v.y = y; transform.eulerAngles = v;
+	}
+
+	public static void SetLocalEulerAngleY(this Transform transform, float y)
+	{
+		Vector3 v = transform.localEulerAngles; v.y = y; transform.localEulerAngles = v;
+	}
+
+	public static void SetLocalEulerAngleZ(this Transform transform, float z)
+	{
+		Vector3 v = transform.localEulerAngles; v.z = z; transform.localEulerAngles = v;
+	}
 }

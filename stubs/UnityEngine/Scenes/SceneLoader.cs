@@ -108,7 +108,7 @@ namespace UnityEngine
 				if (v == null)
 				{
 					if (t == typeof(string)) v = "";
-					else if (t.IsArray) v = Array.CreateInstance(t.GetElementType(), 0);
+					else if (t.IsArray) v = Array.CreateInstance(t.GetElementType(), new int[t.GetArrayRank()]);
 					else if (IsList(t) || IsPlainClass(t)) v = Activator.CreateInstance(t, true);
 					else continue;
 					f.SetValue(o, v);

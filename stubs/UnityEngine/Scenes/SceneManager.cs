@@ -1,7 +1,7 @@
 // Stand-in for the engine's SceneManager (UnityEngine.SceneManagement): loading a scene destroys every
 // root object not kept with DontDestroyOnLoad and builds the named scene with the builder the host
 // registered for it (stand-in only: Builders), then fills the new objects' empty serialized fields
-// (SceneLoader) before their Awake. As in the engine, the load happens at the start of the next frame.
+// (SceneLoader) before their Awake, and tells every script OnLevelWasLoaded. As in the engine, the load happens at the start of the next frame.
 using System;
 using System.Collections.Generic;
 
@@ -64,6 +64,12 @@ namespace UnityEngine.SceneManagement
 			finally
 			{
 				SceneLoader.EndLoad();
+			}
+			Time.s_LevelLoadTime = Time.time;
+			int index = new List<string>(Builders.Keys).IndexOf(sceneName);
+			foreach (MonoBehaviour mb in LifeCycle.s_Behaviours.ToArray())
+			{
+				if (!mb.m_Destroyed && mb.isActiveAndEnabled) Messages.Invoke(mb, "OnLevelWasLoaded", index, false);
 			}
 		}
 

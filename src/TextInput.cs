@@ -1,0 +1,72 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// プレイヤー名の入力欄。編集できる間（SetUpDateFlag(true)）は自分の名前を表示し、
+/// 確定した入力を NG ワードで確かめてから保存する。他人のプロフィールでは止めておく。
+/// </summary>
+public class TextInput : MonoBehaviour {
+	[SerializeField] private Text m_NameText;	// 名前の表示
+	private bool mUpDateFlag = true;			// 編集・表示の更新をするか
+
+	public void SetUpDateFlag(bool flag)
+	{
+		mUpDateFlag = flag;
+		if(flag)
+		{
+			ShowName();
+		}
+	}
+
+	/// <summary>
+	/// 入力の確定（ソフトキーボードから）。空や NG ワードを含む名前は保存しない
+	/// </summary>
+	public void EndEdit(string text)
+	{
+		if(!mUpDateFlag)
+		{
+			return;
+		}
+		string name = (text ?? string.Empty).Trim();
+		if(name.Length == 0 || IsNGWord(name))
+		{
+			Debug.Log("使えない名前です:" + name);
+		}
+		else
+		{
+			Singleton<GameManager>.Instance.PlayerName = name;
+			Singleton<GameManager>.Instance.Save();
+		}
+		ShowName();
+	}
+
+	private void ShowName()
+	{
+		if(m_NameText != null)
+		{
+			m_NameText.text = Singleton<GameManager>.Instance.PlayerName;
+		}
+	}
+
+	/// <summary>
+	/// 日本語・英語の NG ワードを含むか（そのままの文字で比べる："Bass" は "Ass" に当たらない）
+	/// </summary>
+	private static bool IsNGWord(string name)
+	{
+		foreach(string word in NGWord.Japanese)
+		{
+			if(name.Contains(word))
+			{
+				return true;
+			}
+		}
+		foreach(string word in NGWord.English)
+		{
+			if(name.Contains(word))
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+}
