@@ -1,0 +1,31 @@
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The start: Title boots through the host's scene list, and the title's start moves to the main menu.
+public class BootTests
+{
+	public BootTests()
+	{
+		EngineLoop.Reset();
+		SceneList.Register();
+	}
+
+	[Fact]
+	public void TitleBootsAndItsStartReachesTheMainMenu()
+	{
+		SceneManager.Load("Title");
+		Commands host = new Commands(TextWriter.Null);
+		host.Execute("wait 1");
+		Assert.Equal("Title", Commands.Get("GameManager", "GameStatus"));
+		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "savedata.json")));
+
+		host.Execute("send GameManager LoadNextScene MainMenu");
+		host.Execute("wait 5");
+		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+		Assert.Equal("MainMenu", Commands.Get("GameManager", "GameStatus"));
+		Assert.Equal(Commands.Get("GameManager", "PlayerData.Name"), Commands.Get("MainMenuGUI", "mPlayerName.text"));
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+}
