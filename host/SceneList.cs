@@ -101,6 +101,17 @@ public static class SceneList
 			"Flame", 30f + 30f * i, "FlameMinParam", i == 0 ? -1f : 3f, "FlameMaxParam", i == 0 ? 3f : -1f });
 		Rows(Child<LureDistanceRangeTbl>(gm, "mLureDistanceRangeTbl"), "m_LureActionInitTbl", (int)BassLure.LureType.Num, null);
 		Child<CameraSettingParamTbl>(gm, "mCameraSettingParamTbl");
+		// イベントの報酬と目標 (GameManager.EventType の順): 順位帯ごと、個人目標 1・5・10 ごと
+		Rows(Child<EventInfoTable>(gm, "m_EventInfoTable"), "m_EventInfo", Enum.GetValues(typeof(GameManager.EventType)).Length, i => new object[] {
+			"rankReward", new[] { 3000, 2000, 1000, 500, 100 }, "personalGoalNum", new[] { 0, 1, 5, 10 },
+			"personalReward", new[] { 100, 300, 500 }, "goalMessageType", 0 });
+		// チュートリアル: 岸近くから三つの点をたどってボートを進め、魚は三つの深さに置く
+		TutorialInitTbl.TutorialInit tutorial = new TutorialInitTbl.TutorialInit {
+			InitPlayerPosX = 0f, InitPlayerPosZ = -5f, NextStateLength = 3f, angle = 30f, MoveTime = 1f, LureIconMoveTime = 1f,
+			AutoMoveCastPointTime = 2f, AutoMoveCastPointSpeed = 1f, AnalogKeyMoveSave = 50f, HandleRestriction = 5f,
+			RoutePoint = new[] { new Vector3(0f, 0f, 5f), new Vector3(5f, 0f, 12f), new Vector3(0f, 0f, 20f) },
+			FishPointY = new[] { -2f, -3f, -4f } };
+		Set(Child<TutorialInitTbl>(gm, "mTutorialInitTbl"), "m_TutorialInit", tutorial);
 		Set(gm, "biteDownWaitMax", 2f);
 		Set(gm, "levitationLength", 0.5f);
 	}
@@ -134,6 +145,9 @@ public static class SceneList
 		GameObject smb = Off("SMBMonsterRankingGUI", gui, typeof(SMBMonsterRankingGUI));
 		GameObject trophy = Off("TrophyRankingGUI", gui, typeof(TrophyRankingGUI));
 		GameObject upgradeIcon = Obj("UpgradeIcon", main);
+		// コース解放の窓: 本体 (mParent) と、買った後・コイン不足の窓
+		GameObject courseRelease = Off("CourseReleaseGUI", gui, typeof(CourseReleaseGUI));
+		Hide(courseRelease, "mParent", "m_ReleaseEndGUI", "m_CoinShortageGUI");
 		Link(gui, "mMainMenuGUI", main);
 		Link(gui, "mOptionGUI", option);
 		Link(gui, "m_TournamentGUI", tournament);
@@ -151,7 +165,7 @@ public static class SceneList
 		Link(gui, "m_TrophyRankingGUI", trophy);
 		Hide(gui, "m_MatchPlayRankingGUI", "m_LeaderBoardBackRectangle", "m_ExpRankingGUI", "m_SelectFishKindGUI",
 			"mTournamentPastIndexGUI", "m_PurchaseWarningGUI", "m_CoinShortageGUI", "mTournamentInformationWindowGUI",
-			"m_EventBingoCardGUI", "m_EventInformationGUI", "mCoinPresentGUI", "mDataTakeoverBase", "mDataTakeoverSaveEnd",
+			"mCoinPresentGUI", "mDataTakeoverBase", "mDataTakeoverSaveEnd",
 			"mDirectionGUI", "m3DRotationGUI", "mReleaseMemorialGUI", "m_SettingGUI", "m_CoinBonusGUI",
 			"m_Mission_PointReleaseGUI", "m_Freefishing_PointReleaseGUI", "m_StageRotationGUI");
 		Set(Get<CoinBonusGUI>(gui, "m_CoinBonusGUI"), "m_CoinTable", new[] { 100, 200, 300, 500, 1000 });
@@ -163,14 +177,42 @@ public static class SceneList
 		Link(main, "m_ProfileGUI", profile);
 		Link(main, "m_TournamentGUI", tournament);
 		Link(main, "mUpgradeIcon", upgradeIcon);
-		Hide(main, "m_EventGUI", "m_ButtonFilter");
+		EventScreens(gui, main, profile);
+		TournamentScreens(gui, main, tournament, profile);
+		foreach (GameObject ranking in new[] { missionRanking, lmb, smb, trophy }) Link(ranking, "m_ProfileGUI", profile);
+		Hide(main, "m_ButtonFilter");
 		Link(option, "m_MainMenuGUI", main);
-		Hide(option, "m_SCTLGUI", "m_DataTakeoverGUI", "m_StartTutorialConfirmationGUI", "m_RestoreWindow");
+		Link(option, "m_RestoreWindow", Off("RestorePurchasesWindow", option, typeof(RestorePurchasesWindow)));
+		Hide(option, "m_SCTLGUI", "m_DataTakeoverGUI", "m_StartTutorialConfirmationGUI");
+		// 音量のスライダー、バイブレーションの On/Off ボタン (押すと VibrationGUI.PushButton)、言語ごとの表示
+		Link(option, "m_SliderBGM", Obj("SliderBGM", option, typeof(UnityEngine.UI.Slider)));
+		Link(option, "m_SliderSE", Obj("SliderSE", option, typeof(UnityEngine.UI.Slider)));
+		GameObject vibration = Obj("VibrationGUI", option, typeof(VibrationGUI));
+		Link(option, "m_VibrationGUI", vibration);
+		foreach (string f in new[] { "m_OnButton", "m_OffButton" })
+		{
+			GameObject b = Obj("Vibration" + f.Substring(2), vibration, typeof(tk2dSprite), typeof(BoxCollider), typeof(tk2dButton));
+			b.GetComponent<tk2dButton>().targetObject = vibration;
+			b.GetComponent<tk2dButton>().messageName = "PushButton";
+			Link(vibration, f, b);
+		}
+		Set(vibration.GetComponent<VibrationGUI>(), "m_VibrationTime", 300L);
+		Set(Obj("Title_jp", option, typeof(LanguageSwitch)).GetComponent<LanguageSwitch>(), "langauge", 0);
+		Set(Obj("Title_en", option, typeof(LanguageSwitch)).GetComponent<LanguageSwitch>(), "langauge", 1);
 		Link(profile, "m_MainMenuGUI", main);
 		Link(profile, "m_MissionRankingGUI", missionRanking);
 		Link(profile, "m_LMBMonsterRankingGUI", lmb);
 		Link(profile, "m_SMBMonsterRankingGUI", smb);
 		Link(profile, "m_TrophyRankingGUI", trophy);
+		// プロフィールから開くランキングの窓 (閉じておく) と、その行から開くプロフィールは同じもの
+		Hide(profile, "m_BigFishWeeklyRankingGUI", "m_BigFishAllRankingGUI", "m_TournamentRankingTotalWeightGUI",
+			"m_TournamentRankingFishNumGUI", "m_TournamentRankingMaxLengthGUI", "m_EventRankingGUI", "m_AllExpRankingGUI", "m_WeeklyExpRankingGUI");
+		foreach (string f in new[] { "m_MissionRankingGUI", "m_LMBMonsterRankingGUI", "m_SMBMonsterRankingGUI", "m_TrophyRankingGUI",
+			"m_BigFishWeeklyRankingGUI", "m_BigFishAllRankingGUI", "m_TournamentRankingTotalWeightGUI", "m_TournamentRankingFishNumGUI",
+			"m_TournamentRankingMaxLengthGUI", "m_EventRankingGUI", "m_AllExpRankingGUI", "m_WeeklyExpRankingGUI" })
+		{
+			Link(Get<Component>(profile, f).gameObject, "m_ProfileGUI", profile);
+		}
 		Link(mission, "m_MissionStageSelectGUI", missionSelect);
 		Link(vs, "m_MissionStageSelectGUI", missionSelect);
 		foreach (GameObject select in new[] { stageSelect, missionSelect })
@@ -179,9 +221,44 @@ public static class SceneList
 			Link(select, "m_MultiPlayGUI", vs);
 			Link(select, "m_ConditionSelectGUI", condition);
 			Set(select.GetComponent<StageSelectGUIManager>(), "m_StageThemaInfo", Many<StageThemaInfo>(select, "StageThemaInfo", 4));
+			Set(select.GetComponent<StageSelectGUIManager>(), "m_FieldName", Many<AutoTextSetter>(select, "FieldName", 2));
+			// コースの輪: 見本のボタン (コース用の MissionInfoSetting) をコースの数だけ複製して回す
+			int courseNum = (int)GameManager.CourseType.Num;
+			RotationGUI_Fly ring = select.GetComponent<RotationGUI_Fly>();
+			Set(ring, "isCourseSelect", true);
+			Rows(ring, "m_RotationInfo", courseNum, i => new object[] { "CurrentIndex", i, "DummyCurrentIndex", i });
+			Set(ring, "m_ScreenYMin", 0.3f);
+			Set(ring, "m_ScreenYMax", 0.8f);
+			Link(select, "m_GoFishingButton", Obj("GoFishingButton", select, typeof(BoxCollider), typeof(tk2dButton)));
+			GameObject bass = Off("CourseButton", select, typeof(MissionInfoSetting), typeof(RotationPressIcon_Fly), typeof(tk2dButton));
+			bass.GetComponent<tk2dButton>().targetObject = bass;
+			bass.GetComponent<tk2dButton>().messageName = "SliderIconPressed";
+			Set(bass.GetComponent<MissionInfoSetting>(), "m_IsCourseMode", true);
+			Rows(bass.GetComponent<MissionInfoSetting>(), "m_CourseTheme", 1, i => new object[] { "m_ThemeIcon", new[] { Obj("CourseIcon", bass, typeof(tk2dSprite)).GetComponent<tk2dSprite>() } });
+			Link(select, "m_BassButton", bass);
+			Link(bass, "m_RotationGUI", select);
+			// 2D のコースのアイコン: 押すとそのコースへ (足りないレベルのコースは解放の窓)
+			GameObject[] locks = new GameObject[courseNum];
+			GameObject[] fish = new GameObject[courseNum];
+			for (int i = 0; i < courseNum; i++)
+			{
+				GameObject icon = Obj("StageIcon" + i, select, typeof(BoxCollider), typeof(StageSelectIcon), typeof(tk2dButton));
+				icon.GetComponent<tk2dButton>().targetObject = icon;
+				icon.GetComponent<tk2dButton>().messageName = "PressedStageSelectIcon";
+				Set(icon.GetComponent<StageSelectIcon>(), "mStageSelectIndex", i);
+				Link(icon, "m_CurrentStageSelectGUI", select);
+				Link(icon, "m_MissionGUI", mission);
+				Link(icon, "m_ConditionSelectGUI", condition);
+				Link(icon, "m_CourseReleaseGUI", courseRelease);
+				locks[i] = Obj("Lock", icon);
+				fish[i] = Obj("FishIcon", icon);
+			}
+			Set(select.GetComponent<StageSelctGUI>() ?? select.AddComponent<StageSelctGUI>(), "m_LockGUI", locks);
+			Set(select.GetComponent<StageSelctGUI>(), "m_FishIcon", fish);
 		}
 		GameObject upgrade = Obj("UpgradeGUI", null, typeof(UpgradeGUI));
 		Link(upgrade, "mUpgradeIcon", upgradeIcon);
+		Link(upgrade, "mFilter", Off("mFilter", upgrade, typeof(MeshRenderer)));
 		Hide(upgrade, "mFilter", "mUpgrade", "mDoneWindow");
 		Obj("StageParent", null, typeof(StageParent));
 		// プレビュー: コースごとに九つの開始位置 (ボートは水面、岸から沖を向く)
@@ -201,6 +278,79 @@ public static class SceneList
 		BackKeyWindow();
 	}
 
+	/// The event screens: the current event, the one before it, its ranking, rewards and bingo card,
+	/// all closed, sharing one table of goals and rewards (a row per GameManager.EventType).
+	static void EventScreens(GameObject gui, GameObject main, GameObject profile)
+	{
+		GameObject ev = Off("EventGUI", gui, typeof(EventGUI));
+		Link(main, "m_EventGUI", ev);
+		EventInfoTable table = Get<EventInfoTable>(UnityEngine.Object.FindObjectOfType<GameManager>().gameObject, "m_EventInfoTable");
+		GameObject old = Off("OldEventGUI", gui, typeof(OldEventGUI));
+		GameObject ranking = Off("EventRankingGUI", gui, typeof(EventRankingGUI));
+		GameObject confirm = Off("EventRewardConfirmation", gui, typeof(EventRewardConfirmation));
+		GameObject bingo = Off("EventBingoCardGUI", gui, typeof(EventBingoCardGUI));
+		GameObject card = Obj("Card", bingo);
+		for (int i = 0; i < 9; i++)
+		{
+			GameObject cell = Obj("Cell" + i, card);
+			Obj("Icon", cell, typeof(tk2dSprite));
+			Obj("Hole", cell);
+		}
+		Link(bingo, "m_Card", card);
+		GameObject info = Off("EventInformationGUI", gui, typeof(EventInformationGUI));
+		Link(gui, "m_EventBingoCardGUI", bingo);
+		Link(gui, "m_EventInformationGUI", info);
+		Link(info, "m_MainMenuGUI", main);
+		Link(info, "m_OldEventGUI", old);
+		Hide(info, "mParent");
+		foreach (GameObject go in new[] { ev, old })
+		{
+			Link(go, "m_MainMenuGUI", main);
+			Link(go, "m_BingoGUI", bingo);
+			Link(go, "m_EventRewardConfirmation", confirm);
+		}
+		Link(ev, "m_EventInfoTable", table);
+		Link(ev, "m_OldEventGUI", old);
+		Link(ev, "m_EventRankingGUI", ranking);
+		Link(old, "m_EventInfoTbl", table);
+		Link(old, "m_EventInfoTable", table);
+		Link(old, "m_NowEventGUI", ev);
+		Link(old, "mEventRankingGUI", ranking);
+		Hide(old, "mEventRewardWindowGUI");
+		// 目標のメッセージ: MessageType<種類>_JP / _EN、それぞれ数字の Num
+		GameObject messages = Obj("MessageType", old);
+		foreach (string lang in new[] { "_JP", "_EN" })
+		{
+			Obj("Num", Off("MessageType0" + lang, messages), typeof(UnityEngine.UI.Text));
+		}
+		Link(old, "m_MessageType", messages);
+		Link(confirm, "m_EventInfoTable", table);
+		Link(ranking, "m_ProfileGUI", profile);
+		Link(ranking, "m_OldEventGUI", old);
+		Link(ranking, "m_NowEventGUI", ev);
+	}
+
+	/// The tournament screen: its window, the three best anglers shown, and a ranking for each
+	/// condition (closed), whose rows open the profile.
+	static void TournamentScreens(GameObject gui, GameObject main, GameObject tournament, GameObject profile)
+	{
+		Link(tournament, "mMainMenuGUI", main);
+		Set(tournament.GetComponent<TournamentGUI>(), "m_TopRankerName", Many<tk2dTextMesh>(tournament, "TopRankerName", Bass3Define.TopRankerDataNum));
+		Set(tournament.GetComponent<TournamentGUI>(), "m_TopRankerFace", Many<tk2dSprite>(tournament, "TopRankerFace", Bass3Define.TopRankerDataNum));
+		foreach (Type t in new[] { typeof(TournamentRankingFishNumGUI), typeof(TournamentRankingTotalWeightGUI), typeof(TournamentRankingMaxLengthGUI) })
+		{
+			GameObject ranking = Off(t.Name, gui, t);
+			Link(ranking, "m_ProfileGUI", profile);
+			Link(tournament, "m_" + t.Name, ranking);
+			Link(Get<TournamentPastIndexGUI>(gui, "mTournamentPastIndexGUI").gameObject, "m_" + t.Name, ranking);
+		}
+		// 前の大会の順位の報酬: 薄暗くするフィルター (色を変える) の上の窓
+		GameObject reward = Obj("RewardWindowGUI", gui, typeof(RewardWindowGUI));
+		Link(reward, "mFilter", Off("Filter", reward, typeof(MeshRenderer)));
+		Hide(reward, "mParent");
+		Link(Get<TournamentInformationWindowGUI>(gui, "mTournamentInformationWindowGUI").gameObject, "m_RewardWindowGUI", reward);
+	}
+
 	static void Shop()
 	{
 		Common();
@@ -209,9 +359,61 @@ public static class SceneList
 		ShopPrices(info);
 		GameObject boat = Off("BoatPurchaseGUI", shop, typeof(BoatPurchaseGUI));
 		GameObject lure = Off("LureStrengtheningGUI", shop, typeof(LureStrengtheningGUI));
-		Off("ClothesPurchaseGUI", shop, typeof(ClothesPurchaseGUI));
+		GameObject clothes = Off("ClothesPurchaseGUI", shop, typeof(ClothesPurchaseGUI));
 		GameObject boatDialog = Off("BoatPurchaseDialogGUI", shop, typeof(BoatPurchaseDialogGUI));
 		GameObject lureDialog = Off("LureStrengtheningDialogGUI", shop, typeof(LureStrengtheningDialogGUI));
+		// ボタンの絵は日本語と英語の二枚 (Bass3Define.Jp_Texture_Index, En_Texture_Index)
+		Texture[] Art(string name)
+		{
+			return new[] { Resources.Load<Texture>("Texture/Shop/" + name + "_jp"), Resources.Load<Texture>("Texture/Shop/" + name + "_en") };
+		}
+		foreach (string f in new[] { "m_PurchaseButtonTexture", "m_TestDriveTexture", "m_EquipTexture", "m_PlayerEquipTexture" })
+		{
+			Set(boat.GetComponent<BoatPurchaseGUI>(), f, Art(f.Substring(2)));
+		}
+		foreach (string f in new[] { "m_StrengthTexture", "m_MaxStrengthTexture", "m_BuyTexture" })
+		{
+			Set(lure.GetComponent<LureStrengtheningGUI>(), f, Art(f.Substring(2)));
+		}
+		// 押すと target に message を送る 2D ツールキットのボタン
+		void Button(GameObject go, GameObject target, string message)
+		{
+			tk2dButton button = go.AddComponent<tk2dButton>();
+			button.targetObject = target;
+			button.messageName = message;
+		}
+		// 売り場 (GameManager.ShopNum 順): アイテム、ボート、ルアー、顔、服。アイテムは購入の窓から使う窓へ
+		GameObject items = Off("ItemShopGUI", shop);
+		Set(shop.GetComponent<ShopGUIManager>(), "m_ShopCategory", new[] { items, boat, lure, Off("FaceShopGUI", shop), clothes });
+		GameObject purchase = Off("PurchaseWindowGUI", items, typeof(PurchaseWindowGUI));
+		Link(purchase, "m_UseItemWindowGUI", Off("UseItemWindowGUI", items, typeof(UseItemWindowGUI)));
+		Hide(purchase, "m_CoinShortageGUI");
+		// ルアーの行 (押すと強化か購入の窓)
+		for (int i = 0; i < (int)BassLure.LureType.Num; i++)
+		{
+			GameObject row = Obj("LureList" + i, lure, typeof(LureListGUI));
+			Set(row.GetComponent<LureListGUI>(), "m_LureIndex", i);
+			Link(row, "m_StrengtheDialogGUI", lureDialog);
+			Button(Obj("StrengthButton", row), row, "OpenStrengtheningDialog");
+		}
+		// 服の行: Clothes00.. に値段・装備中の印と、試着・購入・使うのボタン
+		GameObject content = Obj("Content", clothes);
+		Link(clothes, "m_Content", content);
+		Link(clothes, "m_ShopInfoTbl", info);
+		Hide(clothes, "m_PurchaseDialog", "m_PurchaseEndDialog", "m_CoinShortageGUI");
+		for (int i = 0; i < Bass3Define.ClothesTypeNum; i++)
+		{
+			GameObject row = Obj("Clothes" + i.ToString("D2"), content);
+			Obj("Price", row, typeof(tk2dTextMesh));
+			Obj("Equip", row);
+			foreach (string b in new[] { "TryonButton", "PurchaseButton", "UseButton" })
+			{
+				GameObject button = Obj(b, row, typeof(ClothesPurchaseButtonIndex));
+				Set(button.GetComponent<ClothesPurchaseButtonIndex>(), "m_ClothesIndex", i);
+				Link(button, "m_ClothesPurchaseGUI", clothes);
+				Button(button, button, "Pressed" + b);
+			}
+		}
 		Link(boat, "m_ShopInfoTbl", info);
 		Link(boat, "m_PurchaseDialogGUI", boatDialog);
 		Link(boatDialog, "m_ShopInfoTbl", info);
@@ -251,11 +453,17 @@ public static class SceneList
 	{
 		Common();
 		GameObject gui = GameObject.Find("GUICamera");
+		// 2D の GUI は正射影 (画面中央が原点、基準解像度のピクセル)
+		gui.GetComponent<Camera>().orthographic = true;
+		gui.GetComponent<Camera>().orthographicSize = Bass3Define.OriginalHeight / 2f;
 		Obj("StageFlow", null, typeof(StageFlow));
 		Obj("StageParent", null, typeof(StageParent));
 		Obj("MissionManager", null, typeof(MissionManager));
 		Obj("ItemManager", null, typeof(ItemManager));
-		Obj("EffectManager", null, typeof(EffectManager));
+		// エフェクトは種類ごとに一つ (EffectType の順): しばらくで消える粒子
+		GameObject effect = Resources.Load<GameObject>("Effect/Effect");
+		Set(Obj("EffectManager", null, typeof(EffectManager)).GetComponent<EffectManager>(), "m_Effect",
+			Array.ConvertAll(new GameObject[Enum.GetValues(typeof(EffectManager.EffectType)).Length], e => effect));
 		Obj("LightningEffectManager", null, typeof(LightningEffectManager), typeof(LineRenderer));
 		Obj("TouchManager", null, typeof(TouchManager));
 		Obj("NPCManager", null, typeof(NPCManager));
@@ -294,16 +502,19 @@ public static class SceneList
 		Link(cams, "m_FishJumpCamera", Obj("FishJumpCamera", cams, typeof(Camera), typeof(CameraBase)));
 		// ボートと釣り人、ルアー
 		GameObject boat = PlayerStage();
-		GameObject player = Obj("Player", boat, typeof(Player));
+		// 岸から沖 (釣り場のある +z) へ投げる向き: 釣り人はボートの後ろを向く
+		boat.transform.eulerAngles = new Vector3(0f, 180f, 0f);
+		GameObject player = Obj("Player", boat);
 		GameObject body = Get<Transform>(GameObject.Find("PlayerManager"), "m_PlayerBodyTrans").gameObject;
 		body.transform.SetParent(player.transform, false);
 		Set(Obj("Model_Fly", player, typeof(PlayerModel)).GetComponent<PlayerModel>(), "m_RodType", LureInfo.RodType.Fly);
 		Set(Obj("Model_Lure", player, typeof(PlayerModel)).GetComponent<PlayerModel>(), "m_RodType", LureInfo.RodType.Lure);
-		Set(player.GetComponent<Player>(), "_FishingRod", new[] { Obj("Rod_Fly", player), Obj("Rod_Lure", player) });
+		// ルアー (BassLure の Awake がモデルを作る) は Player の Awake (竿とルアーを隠す) より先に起きる
+		GameObject lure = Obj("Lure", player, typeof(BassLure));
+		player.AddComponent<Player>();
 		Link(player, "m_RodAnimator", Obj("RodAnimator", player, typeof(Animator)));
 		Set(player.GetComponent<Player>(), "mGroundMask", (LayerMask)LayerMask.GetMask("Ground", "AquaticGround"));
 		Link(player, "m_CastPoint", Obj("CastPoint", null, typeof(CastPoint), typeof(RayCast)));
-		GameObject lure = Obj("Lure", player, typeof(BassLure));
 		GameObject lureModel = Obj("LureModel", lure);
 		GameObject waterMove = Obj("WaterMove", lure, typeof(Rigidbody), typeof(SphereCollider), typeof(LureWaterMove));
 		GameObject ropeEnd = Obj("RopeEnd", lure, typeof(LureRopeEnd));
@@ -316,9 +527,15 @@ public static class SceneList
 		Link(player, "_LureModel", lureModel);
 		Link(player, "m_Lure", lure);
 		Link(cams.transform.Find("AnotherWindowCamera").gameObject, "m_Target", lure);
-		GameObject summary = Obj("SummaryLure", null, typeof(LureAction));
+		// ルアーの動き (LureAction) は投げるルアー自身に付く (BassLure を同じ物から取る)
+		GameObject summary = lure;
+		lure.AddComponent<LureAction>();
 		Link(GameObject.Find("PlayerManager"), "m_SummaryLure", summary);
-		Hide(player, "mMissionFailed", "m_SizeIconAnimation");
+		// 竿と、投げて動かすルアー (Player.FishingRod の順)
+		Set(player.GetComponent<Player>(), "_FishingRod", new[] { Obj("Rod", player), summary });
+		// 釣れた魚のサイズアイコン (はねて出る)
+		Link(player, "m_SizeIconAnimation", Off("m_SizeIconAnimation", player, typeof(tk2dSprite), typeof(ScaleBouncingAnimation), typeof(SpriteAlphaBouncingAnimation)));
+		Hide(player, "mMissionFailed");
 		GameObject fish = Obj("FishManager", null, typeof(FishManager));
 		FishingPoints();
 		Link(fish, "m_LureAction", summary);
@@ -347,11 +564,19 @@ public static class SceneList
 		Link(gui, "m_FightGUI", array[3]);
 		Link(array[2].gameObject, "m_FightGUI", array[3]);
 		Link(array[2].gameObject, "m_CastingGUI", array[1]);
+		Link(array[2].gameObject, "m_Lure", summary);
+		Link(array[2].gameObject, "m_CastPoint", GameObject.Find("CastPoint"));
 		Link(player, "m_LandingGUI", array[4]);
 		Link(gui, "mBoat", boat);
 		GameObject common = Obj("CommonGUI", gui, typeof(CommonGUI));
 		Link(gui, "m_CommonGUI", common);
-		Link(gui, "m_MessageGUI", Obj("MessageGUI", gui, typeof(MessageGUI)));
+		GameObject message = Obj("MessageGUI", gui, typeof(MessageGUI));
+		Link(gui, "m_MessageGUI", message);
+		// ヒット・フックオフ・コンティニュー・ボスの表示: 絵がはねて出て消える
+		foreach (string f in new[] { "m_FishOnMessage", "m_HookOffMessage", "m_ContinueMessage", "m_Boss" })
+		{
+			Link(message, f, Off(f, message, typeof(tk2dSprite), typeof(ScaleBouncingAnimation), typeof(SpriteAlphaBouncingAnimation)));
+		}
 		GameObject equip = Obj("EquipWindow", gui, typeof(EquipWindow));
 		Link(gui, "m_LureEquipWindow", equip);
 		Link(equip, "m_LureModel", lureModel);
@@ -383,6 +608,34 @@ public static class SceneList
 		{
 			Link(equip, f, Many<Transform>(Obj(f, equip), f, 2));
 		}
+		// ロッドの装備窓: 開くと本体 (m_ParentObject) にロッドのアイコン Icon_<番号> (押すと TackleIconSelect)
+		int rods = (int)TackleManager.TackleType.MaxID;
+		GameObject tackle = Obj("TackleEquipWindow", gui, typeof(TackleEquipWindow));
+		Link(tackle, "mCommonGUI", common);
+		Link(tackle, "m_BoatGUI", array[0]);
+		Hide(tackle, "m_ParentObject", "m_BuyEndWindow", "m_BuyActiveWindow", "m_BuyCoinshortWindow", "m_TouchCover", "m_TouchBackButton");
+		GameObject rodParent = Get<Transform>(tackle, "m_ParentObject").gameObject;
+		GameObject rodEquip = Obj("TackleEquip", rodParent);
+		GameObject cursor = Obj("SelectCursor", rodParent);
+		Link(tackle, "m_TackleEquip", rodEquip);
+		Link(tackle, "m_SelectCursor", cursor);
+		tk2dSprite[] rodIcons = new tk2dSprite[rods];
+		for (int i = 0; i < rods; i++)
+		{
+			GameObject icon = Obj("Icon_" + i, rodEquip, typeof(tk2dSprite), typeof(BoxCollider), typeof(TackleIconSelect), typeof(tk2dButton));
+			icon.transform.localPosition = new Vector3(40f * i, 0f, 0f);
+			icon.GetComponent<tk2dButton>().targetObject = icon;
+			icon.GetComponent<tk2dButton>().messageName = "pushTackleIcon";
+			Set(icon.GetComponent<TackleIconSelect>(), "RodIndex", i);
+			Link(icon, "m_SelectCursor", cursor);
+			Link(icon, "m_RodEquip", rodEquip);
+			Link(icon, "m_TackleEquipWindow", tackle);
+			rodIcons[i] = icon.GetComponent<tk2dSprite>();
+		}
+		Link(tackle, "m_TackleIcon", rodIcons);
+		Link(tackle, "m_TackleLockIcon", Many<tk2dSprite>(Obj("TackleLockIcon", rodParent), "Lock", rods));
+		Link(tackle, "m_TackleText", Many<UnityEngine.UI.Text>(Obj("TackleText", rodParent), "Text", rods));
+		Link(tackle, "m_HideButton", Many<Transform>(Obj("HideButton", tackle), "HideButton", 2));
 		GameObject pad = Obj("VirtualPad", gui, typeof(VirtualPad));
 		Link(gui, "mVirtualPad", pad);
 		Link(common, "VirtualPad", pad);
@@ -401,21 +654,104 @@ public static class SceneList
 		Link(rod, "m_ReelRotation", reel);
 		Link(rod, "m_HitBoxCollision", hitBox);
 		Link(reel, "m_HitBoxCollision", hitBox);
+		Link(reel, "m_UnderWaterFightCamera", GameObject.Find("UnderwaterFightCamera"));
+		// ダメージの数とアタックレベルの表示 (文字が薄れて消える)
+		foreach (string f in new[] { "m_DamageText", "m_AttackLevelNum", "m_AttackLevelUI" })
+		{
+			Link(reel, f, Obj(f, reel, typeof(UnityEngine.UI.Text), typeof(SpriteAlphaBouncingAnimationUnityText)));
+		}
 		Link(GameObject.Find("FishManager"), "m_HitBoxCollision", hitBox);
 		Link(gui, "mRodButton", rod);
 		Link(player, "m_ReelRotation", reel);
 		Link(reel, "mCommonGUI", common);
-		Obj("SoloMissionGUI", gui, typeof(SoloMissionGUI));
-		Obj("MissionMoveGUI", gui, typeof(MissionMoveGUI));
+		// ミッション・VS で狙う魚の絵: 一種の時の大きな絵と、二種の時の二つ (押すと魚の説明)
+		GameObject targetFish = Obj("TargetMissionGUI", gui, typeof(TargetMissionGUI));
+		Link(targetFish, "m_FishIconOnes", Obj("m_FishIconOnes", targetFish, typeof(tk2dSprite), typeof(tk2dButton)));
+		Set(targetFish.GetComponent<TargetMissionGUI>(), "m_FishIcon", new[] {
+			Obj("FishIcon0", targetFish, typeof(tk2dSprite), typeof(tk2dButton)), Obj("FishIcon1", targetFish, typeof(tk2dSprite), typeof(tk2dButton)) });
+		Link(gui, "m_TargetMissionGUI", targetFish);
+		// ミッションの条件の表示: 数・重さ・大きさの枠は左右二つ、魚種釣りのアイコンは五つ
+		GameObject solo = Obj("SoloMissionGUI", gui, typeof(SoloMissionGUI));
+		Type frame = typeof(SoloMissionGUI).GetNestedType("FishNumFrame", BindingFlags.NonPublic);
+		foreach (string f in new[] { "m_FishNumFrame", "mOverWeightParameter", "m_OverSizeParameter", "m_SizeTypeParameter" })
+		{
+			Set(solo.GetComponent<SoloMissionGUI>(), f, new[] { NumFrame(frame, solo, f + "0"), NumFrame(frame, solo, f + "1") });
+		}
+		Set(solo.GetComponent<SoloMissionGUI>(), "m_BossParameter", NumFrame(frame, solo, "m_BossParameter"));
+		GameObject[] kindIcons = new GameObject[5];
+		for (int i = 0; i < kindIcons.Length; i++)
+		{
+			kindIcons[i] = Obj("FishKindIcon" + i, solo);
+			Obj("fishIcon", kindIcons[i], typeof(tk2dSprite));
+		}
+		Set(solo.GetComponent<SoloMissionGUI>(), "m_FishKindIconObject", kindIcons);
+		Link(solo, "mTotalWeightFishKind", Obj("mTotalWeightFishKind", solo, typeof(UnityEngine.UI.Text), typeof(AutoTextSetter)));
+		// ミッション・VS の順位パネル: プレイヤーと NPC の一人ずつ (数・重さ・長さ・順位、顔と服)
+		MissionMoveGUI move = Obj("MissionMoveGUI", gui, typeof(MissionMoveGUI)).GetComponent<MissionMoveGUI>();
+		int rivals = Bass3Define.NpcMaxNum + 1;
+		AutoScalePosition[] rankers = Many<AutoScalePosition>(move.gameObject, "MissionMove", rivals);
+		foreach (AutoScalePosition panel in rankers)
+		{
+			GameObject canvas = Obj("Canvas", panel.gameObject);
+			Obj("missionRankerName", canvas, typeof(UnityEngine.UI.Text), typeof(AutoTextSetter));
+			foreach (string[] group in new[] { new[] { "FishNum", "missionRankerFish", "missionRankerFishX", "missionRankerFishNum" },
+				new[] { "Weight", "missionRankerWeight", "missionRankerWeightUnit" }, new[] { "Length", "missionRankerLength", "missionRankerLengthUnit" } })
+			{
+				GameObject box = Obj(group[0], canvas);
+				for (int i = 1; i < group.Length; i++) Obj(group[i], box, typeof(UnityEngine.UI.Text));
+			}
+		}
+		Set(move, "m_MissionMove", rankers);
+		foreach (string f in new[] { "m_MissionDisplayFishNum", "m_MissionDisplayWeight", "m_MissionDisplayLength", "m_MissionDisplayWeightUnit", "m_MissionDisplayLengthUnit" })
+		{
+			Set(move, f, Many<UnityEngine.UI.Text>(move.gameObject, f, rivals));
+		}
+		foreach (string f in new[] { "m_MissionDisplayRank", "mFaceTexture", "mClothesTexture" })
+		{
+			Set(move, f, Many<tk2dSprite>(move.gameObject, f, rivals));
+		}
+		Set(move, "m_HideTexture", new MeshRenderer[0]);
+		Set(move, "m_HideText", new UnityEngine.UI.Text[0]);
 		Hide(Obj("TargetInfo", gui, typeof(TargetInfo)), "m_TargetInfoWindow_Solo", "m_TargetInfoWindow_Multi", "m_Filter");
 		Obj("SonarManager", gui, typeof(SonarManager));
 		Obj("WideSonarManager", gui, typeof(WideSonarManager));
+		// タイムアップ: 文字が出て消えると (EndAnime) ミッションの成否の GUI を出す
+		GameObject timeUp = Off("mTimeUpAlphaAnime", gui, typeof(TimeUpAlphaAnime));
+		GameObject timeUpText = Obj("TimeUpText", timeUp, typeof(tk2dSprite), typeof(SpriteAlphaBouncingAnimation));
+		Set(timeUpText.GetComponent<SpriteAlphaBouncingAnimation>(), "targetObject", timeUp);
+		Set(timeUpText.GetComponent<SpriteAlphaBouncingAnimation>(), "methodName", "EndAnime");
+		Link(timeUp, "m_TimeUpAlphaAnim", timeUpText);
+		Link(gui, "mTimeUpAlphaAnime", timeUp);
+		// ミッション・VS のクリア: 星の数を決めて残し、釣果の記録 (閉じたログ) へ進む
+		GameObject fishLog = Off("FishLogGUI", gui, typeof(FishLogGUI));
+		GameObject battleLog = Off("BattleMissionLogGUI", gui, typeof(BattleMissionLogGUI));
+		foreach (string f in new[] { "m_MissionClearGUI", "m_VsClearGUI" })
+		{
+			GameObject clear = Off(f, gui, typeof(MissionClearAnime));
+			MissionClearAnime anime = clear.GetComponent<MissionClearAnime>();
+			Set(anime, "mMissionStar", Many<Transform>(clear, "Star", 3));
+			Set(anime, "mShareMissionClearStar", Many<tk2dSprite>(clear, "ShareStar", 3));
+			Set(anime, "mFastClearBonus", Many<Transform>(clear, "FastClearBonus", 3));
+			Link(clear, "mMissionClear", Obj("mMissionClear", clear, typeof(tk2dSprite), typeof(ScaleBouncingAnimation), typeof(SpriteAlphaBouncingAnimation)));
+			Link(clear, "filter", Obj("filter", clear, typeof(MeshRenderer)));
+			Link(clear, "m_FishLogGUI", fishLog);
+			Link(clear, "m_BattleMissionLogGUI", battleLog);
+			Link(clear, "m_LandingGUI", GameObject.Find("LandingGUI"));
+			Link(gui, f, clear);
+		}
 		Hide(gui, "m_MissionStartGUI", "m_VSStartGUI", "m_MissionStartFilter", "mTextUpWindow", "mTextUnderWindow",
 			"mTouchFilter", "m_RodEvaluation", "m_ReelButtonEmission", "mItemEffectEnd", "mSkipConfirmationGUI", "m_TutorialGUI",
 			"mAutoMoveTestCube", "mHookOffReward", "mCoinRewardConfirmationGUI", "mExtendTimeConfirmationGUI", "filter", "mTimeUpAlphaAnime",
 			"mFishingEndGUI", "m_LogGUI", "mComboUI", "mBackRectangle", "m_RewardCoinWindow", "m_OverSizedLineBreakGUI", "m_VsClearGUI",
 			"m_MissionClearGUI", "m_VsFailedGUI", "m_MissionFailedGUI");
 		Link(gui, "mFightGUI", array[3]);
+		Link(gui, "m_TensionGauge", Off("m_TensionGauge", gui, typeof(UnityEngine.UI.Slider)));
+		// レベルアップの表示 (釣り上げで経験値が溜まると出る)
+		GameObject levelUp = Off("LevelUpGUI", gui, typeof(LevelUpGUI));
+		foreach (string f in new[] { "m_LevelUpText", "m_RankUPText" })
+		{
+			Link(levelUp, f, Obj(f, levelUp, typeof(UnityEngine.UI.Text), typeof(AutoTextSetter)));
+		}
 		Link(gui, "mReelRotation", reel);
 		Set(gui.GetComponent<InGameGUIManager>(), "mReStartFightMaxNum", 3);
 	}
@@ -429,6 +765,15 @@ public static class SceneList
 		// アニメーションの最後のイベント (callDemoEnd) でゲームへ進む
 		GameObject anime = Obj("DemoAnime", demo, typeof(Animator), typeof(AnimationKeyFrameDemo));
 		Link(demo, "m_DemoAnime", anime);
+		// NPC の数ごとの演出 (5 秒)、最後のキーフレームが callDemoEnd
+		RuntimeAnimatorController clips = new RuntimeAnimatorController();
+		clips.animationClips = new AnimationClip[3];
+		for (int i = 0; i < clips.animationClips.Length; i++)
+		{
+			clips.animationClips[i] = new AnimationClip { name = "Demo_NpcNum_0" + i, length = 5f };
+			clips.animationClips[i].events = new[] { new AnimationEvent { time = 5f, functionName = "callDemoEnd" } };
+		}
+		anime.GetComponent<Animator>().runtimeAnimatorController = clips;
 		GameObject parent = Obj("DemoAnimeParent", anime, typeof(DemoAnimeParent), typeof(DemoAnimeParentTbl));
 		Link(demo, "m_DemoAnimeParent", parent);
 		Link(parent, "m_ParentInfoTable", parent);
@@ -552,7 +897,8 @@ public static class SceneList
 		MapExcelData map = Resources.Load<MapExcelData>("Data/MapInfo");
 		FishManager.FishType[] kinds = map.MapInfo[0].FreeMap[Math.Max((int)course, 0)].FishType;
 		GameObject points = Obj("FishingPoints", null, typeof(StageFishGeneration));
-		Vector3[] places = { new Vector3(0f, -3f, 25f), new Vector3(18f, -4f, 32f), new Vector3(-18f, -3f, 38f) };
+		// 一つ目はボートから投げたルアーが落ちる辺り (既定のキャスト 15m の先)
+		Vector3[] places = { new Vector3(0f, -3f, 17f), new Vector3(18f, -4f, 32f), new Vector3(-18f, -3f, 38f) };
 		for (int s = 0; s < places.Length; s++)
 		{
 			GameObject spot = Obj("FishingPoint" + s, points);
@@ -582,6 +928,22 @@ public static class SceneList
 			gp.mArea = 6f;
 			gp.mSpotFishSizeProbability = new[] { 5f, 15f, 40f, 40f };
 		}
+	}
+
+	/// A mission condition's number frame (SoloMissionGUI.FishNumFrame): the frame, the value so far and
+	/// the value needed, the fish's picture and the frame's button.
+	static object NumFrame(Type type, GameObject parent, string name)
+	{
+		object frame = Activator.CreateInstance(type);
+		GameObject go = Obj(name, parent);
+		Set(frame, "m_FishNumFrame", go);
+		foreach (string f in new[] { "mFishNumNow", "mFishNumNecessary", "mFishParameterNow", "mFishParameterNecessary" })
+		{
+			Set(frame, f, Obj(f, go, typeof(UnityEngine.UI.Text)));
+		}
+		Set(frame, "mFishNumKindSprite", Obj("mFishNumKindSprite", go, typeof(tk2dSprite), typeof(tk2dButton)));
+		Set(frame, "mFrameButton", Obj("mFrameButton", go, typeof(tk2dButton)));
+		return frame;
 	}
 
 	/// Faces and clothes: one head model (Resources Face/<FaceModel>) with a texture for each face.
@@ -626,7 +988,7 @@ public static class SceneList
 	{
 		int lures = (int)BassLure.LureType.Num;
 		ShopInfoTbl.ShopInfo shop = new ShopInfoTbl.ShopInfo();
-		shop.boatPrice = Series(BoatNum, 0, 3000);
+		shop.boatPrice = Series(BoatNum, 0, 1000);
 		shop.speedParamScale = Scales(BoatNum);
 		shop.accelParamScale = Scales(BoatNum);
 		shop.steeringParamScale = Scales(BoatNum);

@@ -25,10 +25,7 @@ public class BigFishRankingGUI : MonoBehaviour
 
 	private void OpenTab(bool isWeekly)
 	{
-		m_BigFishWeeklyRankingGUI.gameObject.SetActive(isWeekly);
-		m_BigFishAllRankingGUI.gameObject.SetActive(!isWeekly);
-		m_WeeklyTab.SetSprite("button_ranking_weekly_" + (isWeekly ? "on" : "off"));
-		m_AllTab.SetSprite("button_ranking_all_" + (isWeekly ? "off" : "on"));
+		RankingListGUI.ShowTab(m_BigFishWeeklyRankingGUI, m_BigFishAllRankingGUI, m_WeeklyTab, m_AllTab, isWeekly);
 	}
 
 	// タブ(ボタン)
@@ -49,29 +46,12 @@ public class BigFishRankingGUI : MonoBehaviour
 	{
 		m_BigFishWeeklyRankingGUI.gameObject.SetActive(false);
 		m_BigFishAllRankingGUI.gameObject.SetActive(false);
-		Singleton<SoundManager>.Instance.PlaySE("seCancel");
-		if (!Singleton<GameManager>.Instance.OpenRectangleFlag && !Singleton<GameManager>.Instance.IsAdNoDisplay && !Singleton<GameGUIManager>.Instance.InterstitialSkip)
-		{
-			Singleton<GameManager>.Instance.OpenRectangleFlag = true;
-			Singleton<GameManager>.Instance.OpenRectangle();
-			if (!TormeToRectangle.Instance.IsDisplay)
-			{
-				mBackRectangle.gameObject.SetActive(true);
-			}
-			TormeToRectangle.Instance.SetSendObject(gameObject, "closeRectangle");
-			Singleton<GameGUIManager>.Instance.InterstitialCounter++;
-		}
-		else
-		{
-			closeRectangle();
-		}
+		RankingListGUI.CloseWithAd(gameObject, mBackRectangle, closeRectangle);
 	}
 
 	private void closeRectangle()
 	{
-		mBackRectangle.gameObject.SetActive(false);
-		Singleton<GameManager>.Instance.CloseRectangle();
-		gameObject.SetActive(false);
+		RankingListGUI.HideAfterAd(gameObject, mBackRectangle);
 		m_SelectFishKindGUI.SetActive(true);
 	}
 }

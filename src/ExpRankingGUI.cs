@@ -42,10 +42,7 @@ public class ExpRankingGUI : MonoBehaviour
 
 	private void OpenTab(bool isWeekly)
 	{
-		m_WeeklyExpRankingGUI.gameObject.SetActive(isWeekly);
-		m_AllExpRankingGUI.gameObject.SetActive(!isWeekly);
-		m_WeeklyTab.SetSprite("button_ranking_weekly_" + (isWeekly ? "on" : "off"));
-		m_AllTab.SetSprite("button_ranking_all_" + (isWeekly ? "off" : "on"));
+		RankingListGUI.ShowTab(m_WeeklyExpRankingGUI, m_AllExpRankingGUI, m_WeeklyTab, m_AllTab, isWeekly);
 	}
 
 	// タブ(ボタン)
@@ -65,29 +62,12 @@ public class ExpRankingGUI : MonoBehaviour
 	private void CloseExpRanking()
 	{
 		mParent.SetActive(false);
-		Singleton<SoundManager>.Instance.PlaySE("seCancel");
-		if (!Singleton<GameManager>.Instance.OpenRectangleFlag && !Singleton<GameManager>.Instance.IsAdNoDisplay && !Singleton<GameGUIManager>.Instance.InterstitialSkip)
-		{
-			Singleton<GameManager>.Instance.OpenRectangleFlag = true;
-			Singleton<GameManager>.Instance.OpenRectangle();
-			if (!TormeToRectangle.Instance.IsDisplay)
-			{
-				mBackRectangle.gameObject.SetActive(true);
-			}
-			TormeToRectangle.Instance.SetSendObject(gameObject, "closeRectangle");
-			Singleton<GameGUIManager>.Instance.InterstitialCounter++;
-		}
-		else
-		{
-			closeRectangle();
-		}
+		RankingListGUI.CloseWithAd(gameObject, mBackRectangle, closeRectangle);
 	}
 
 	private void closeRectangle()
 	{
-		mBackRectangle.gameObject.SetActive(false);
-		Singleton<GameManager>.Instance.CloseRectangle();
-		gameObject.SetActive(false);
+		RankingListGUI.HideAfterAd(gameObject, mBackRectangle);
 		m_LeaderBoardIndexGUI.SetActive(true);
 	}
 }

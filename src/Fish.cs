@@ -764,14 +764,64 @@ public class Fish : MonoBehaviour
 		log.length = Length;
 		log.hourTime = flow.AfterTime;
 		log.minuteTime = (int)flow.getTimesCountTimer();
-		log.smallOrMore = SizeType != SchoolChild.SizeType.Small;
-		log.designationKind = false;
+		log.smallOrMore = SizeType != SchoolChild.SizeType.None;
+		log.designationKind = IsDesignatedKind();
 		log.gameTime = flow.getGameTime();
 		Singleton<PlayerManager>.Instance.SetGetFish(log);
 
 		Singleton<GameManager>.Instance.FightFishWeight = Weight;
 		Singleton<GameManager>.Instance.FightFishLength = Length;
 		Singleton<GameManager>.Instance.setHoleBingo(this);
+		RecordCatch();
+
+		// ソロミッション：条件の表示を更新し、満たしたらクリア
+		if (Singleton<GameManager>.Instance.GameStatus == GameManager.GameStatusNum.Mission)
+		{
+			if (Singleton<SoloMissionGUI>.IsCreateAlive) Singleton<SoloMissionGUI>.Instance.UpdateScore();
+			if (Singleton<MissionManager>.Instance.IsSoloMissionClear()) Singleton<InGameGUIManager>.Instance.ClearGUI.SetActive(true);
+		}
+	}
+
+	/// <summary>
+	/// ミッション・VS・トーナメントで狙う魚か（指定が Any か、この魚の種類が入っていれば true。他のモードは true）
+	/// </summary>
+	private bool IsDesignatedKind()
+	{
+		GameManager gm = Singleton<GameManager>.Instance;
+		FishManager.FishType[] target = null;
+		if (gm.GameStatus == GameManager.GameStatusNum.Mission || gm.GameStatus == GameManager.GameStatusNum.VS) target = gm.GetMissionInformation.targetFishName;
+		else if (gm.GameStatus == GameManager.GameStatusNum.Tournament) target = gm.GetTournamentData.target;
+		if (target == null || target.Length == 0) return true;
+		return System.Array.IndexOf(target, FishManager.FishType.Any) >= 0 || System.Array.IndexOf(target, m_FishType) >= 0;
+	}
+
+	/// <summary>
+	/// 釣果をセーブに残し（コースの図鑑のフラグ、最大の重さ・長さ、週間記録、モンスターの数）、経験値（長さ cm 分）を足す。
+	/// レベルが上がったらレベルアップの表示を出す
+	/// </summary>
+	private void RecordCatch()
+	{
+		GameManager gm = Singleton<GameManager>.Instance;
+		int kind = (int)m_FishType;
+		GameManager.CourseType course = gm.getCourseType();
+		int index = System.Array.IndexOf(gm.GetFreeMapInfoPoint().FishType, m_FishType);
+		if (index >= 0 && index < GameManager.GetFishFlagNum)
+		{
+			gm.setFishFlag((int)course, index, true);
+			gm.AddFishFishingFlag(course, index);
+		}
+		if (Weight > gm.getMaxWeight(kind)) gm.setMaxWeight(kind, Weight);
+		if (Length > gm.getMaxLength(kind)) gm.setMaxLength(kind, Length);
+		gm.setWeeklyFishData(kind, Weight, Length);
+		if (SizeType == SchoolChild.SizeType.Monster) gm.addMonsterSizeFishing(kind);
+
+		bool isTackleGet, isStageRelease;
+		if (gm.AddPlayerExp(Mathf.Max(1, Mathf.RoundToInt(Length)), out isTackleGet, out isStageRelease) && Singleton<InGameGUIManager>.IsCreateAlive)
+		{
+			LevelUpGUI levelUp = Singleton<InGameGUIManager>.Instance.GetComponentInChildren<LevelUpGUI>(true);
+			if (levelUp) levelUp.gameObject.SetActive(true);
+		}
+		gm.Save();
 	}
 
 	/// <summary>

@@ -558,13 +558,13 @@ public class GameGUIManager : Singleton<GameGUIManager>
 			// FreeFishing. Any other preview mode leaves the status as Preview.
 			if( Singleton<GameManager>.Instance.PreviewIsSelectMode == PreviewMenuManager.SelectModePreview.Mission )
 			{
-				m_MissionStageSelectGUI.SetActive( true );
 				Singleton<GameManager>.Instance.GameStatus = GameManager.GameStatusNum.Mission;
+				m_MissionStageSelectGUI.SetActive( true );
 			}
 			else if( Singleton<GameManager>.Instance.PreviewIsSelectMode == PreviewMenuManager.SelectModePreview.Freefishing )
 			{
-				mStageSelectGUI.SetActive( true );
 				Singleton<GameManager>.Instance.GameStatus = GameManager.GameStatusNum.FreeFishing;
+				mStageSelectGUI.SetActive( true );
 			}
 
 			// 購入していないなら開く.

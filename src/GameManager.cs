@@ -475,7 +475,7 @@ public class GameManager : Singleton<GameManager> {
 	public void LoadGameScene() {
 		if ((Singleton<GameManager>.Instance.GameStatus == GameManager.GameStatusNum.Mission)
 			|| (Singleton<GameManager>.Instance.GameStatus == GameManager.GameStatusNum.VS)) {
-			SetmissionInfo();
+			if (Singleton<GameManager>.Instance.GameStatus == GameManager.GameStatusNum.VS) SetVSInfo(); else SetmissionInfo();
 		} else if (Singleton<GameManager>.Instance.GameStatus == GameManager.GameStatusNum.FreeFishing) {
 			mKeeperSize = 0f;
 		}

@@ -4,85 +4,39 @@ using UnityEngine;
 /// LMB のモンスターサイズランキング(モンスターの匹数と最大重量)。取得がすべて終わってから
 /// 行(GUI/RankingLog、最大20行)と自分の順位を表示し、行を押すとそのプレイヤーのプロフィールを開く。
 /// </summary>
-public class LMBMonsterRankingGUI : MonoBehaviour
+public class LMBMonsterRankingGUI : RankingListGUI
 {
-	public enum OpenType
-	{
-		PauseState,
-		LandingState,
-	}
-
 	[SerializeField] private GameObject m_LeaderBoardIndexGUI;
-	[SerializeField] private ProfileGUI m_ProfileGUI;
-	[SerializeField] private GameObject mParent;				// 一覧の窓(プロフィール表示中は隠す)
-	[SerializeField] private GameObject m_ScrollViewContent;	// 行の親
 	[SerializeField] private tk2dSprite mBackRectangle;
-	[SerializeField] private tk2dTextMesh m_PlayerRank;
-	[SerializeField] private tk2dTextMesh m_PlayerName;
 	[SerializeField] private tk2dTextMesh m_PlayerLMBNum;
 	[SerializeField] private tk2dTextMesh m_PlayerLMBWeight;
 	[SerializeField] private tk2dTextMesh mWeightUnit;
-	[SerializeField] private tk2dSprite mPlayerFace;
-	[SerializeField] private tk2dSprite mPlayerClothes;
 
 	// 送信(FishDataLMB)と自分の順位の問い合わせと同じ魚の番号
 	private const int LMBFishIndex = 6;
-	private const string LogName = "LMBMonsterRankingLog";
-	private const int ViewScrollMax = 20;
-	private const float AddHeightValue = 60.0f;
 	private const int LMBNumMax = 9999;
 	private const float LMBWeightMax = 99999.99f;
-	private const int RankMax = 9999;
-	private static readonly string[] LineSprite = { "ranking_line_00", "ranking_line_01" };
 
 	private OpenType mOpenType;
-	private bool mLoading;
-	private int m_IndexNum = -1;
-	private int[] m_CountNum = new int[Bass3Define.MaxRankingNum];
 
-	void Update()
-	{
-		if (mLoading && Singleton<NCMBEventManager>.Instance.GetSyncConnectingCount() == 0)
-		{
-			mLoading = false;
-			mParent.SetActive(true);
-			LMBMonsterRankingInstantiate();
-			m_LeaderBoardIndexGUI.SetActive(false);
-		}
-	}
+	protected override string LogName { get { return "LMBMonsterRankingLog"; } }
+	protected override ProfileGUI.OpenProfileNum ProfileNum { get { return ProfileGUI.OpenProfileNum.LMBMonsterRanking; } }
 
 	public void OpenLMBMonsterRanking(OpenType openType)
 	{
 		mOpenType = openType;
-		mLoading = true;
 		Singleton<NCMBEventManager>.Instance.GetLMBMonsterData();
 		Singleton<NCMBEventManager>.Instance.GetLMBMonsterOwnRank();
-		mParent.SetActive(false);
-		gameObject.SetActive(true);
+		StartLoading();
 	}
 
-	void OnDisable()
+	protected override void RankingInstantiate()
 	{
-		ClearLogs();
-	}
-
-	private void LMBMonsterRankingInstantiate()
-	{
-		ClearLogs();
-		for (int i = 0; i < m_CountNum.Length; i++)
-		{
-			m_CountNum[i] = -1;
-		}
-
+		BeginRows();
 		GameManager gm = Singleton<GameManager>.Instance;
 		string unit = LanguageManager.Instance.CheckUSAEnglish() ? Bass3Define.WeightUnit_en : Bass3Define.WeightUnit_jp;
 		int count = Mathf.Min(gm.RankingCount, Bass3Define.MaxRankingNum);
-		int row = 0;
-		int numBefore = -1;
-		float weightBefore = -1f;
-		int rankBefore = 0;
-		int ownRank = -1;
-		for (int j = 0; j < count && row < ViewScrollMax; j++)
+		for (int j = 0; j < count && !RowsFull; j++)
 		{
 			cTournamentParams profile = gm.SelectProfile[j];
 			int num = profile.mLMBmonsterNum;
@@ -92,36 +46,17 @@ public class LMBMonsterRankingGUI : MonoBehaviour
 			{
 				continue;
 			}
-			int rank = (num == numBefore && weight == weightBefore) ? rankBefore : row + 1;
-			Transform log = CreateLog(row, j, rank, profile.mName, profile.mAvatarID, profile.mAvatarClothes);
-			log.Find("Value0").GetComponent<tk2dTextMesh>().text = num.ToString();
-			log.Find("Value1").GetComponent<tk2dTextMesh>().text = ShowWeight(weight).ToString("f2");
-			log.Find("Value2").GetComponent<tk2dTextMesh>().text = unit;
-			if (IsOwn(profile.mProfileId))
-			{
-				ownRank = rank;
-			}
-			numBefore = num;
-			weightBefore = weight;
-			rankBefore = rank;
-			m_CountNum[j] = row;
-			row++;
+			AddRow(j, (num, weight), profile.mName, profile.mAvatarID, profile.mAvatarClothes, profile.mProfileId,
+				num.ToString(), ShowWeight(weight).ToString("f2"), unit);
 		}
 
 		int myNum = gm.monsterSizeFishing(LMBFishIndex);
 		float myWeight = (myNum == 0) ? 0f : gm.getMaxWeight(LMBFishIndex);
-		int myRank = (myNum != 0 && myWeight != 0f) ? gm.EventPlayerRank : -1;
-		if (ownRank != -1)
-		{
-			myRank = ownRank;
-		}
-		m_PlayerRank.text = (myRank <= 0 || myRank > RankMax) ? "-" : myRank.ToString();
-		m_PlayerName.text = gm.PlayerName;
-		m_PlayerLMBNum.text = (myNum == 0) ? "  -  " : myNum.ToString();
-		m_PlayerLMBWeight.text = (myWeight == 0f) ? "  -  " : ShowWeight(myWeight).ToString("f2");
+		ShowPlayer((myNum != 0 && myWeight != 0f) ? gm.EventPlayerRank : -1);
+		m_PlayerLMBNum.text = (myNum == 0) ? NoRecord : myNum.ToString();
+		m_PlayerLMBWeight.text = (myWeight == 0f) ? NoRecord : ShowWeight(myWeight).ToString("f2");
 		mWeightUnit.text = unit;
-		mPlayerFace.SetSprite("icon_character" + gm.PlayerData.getEquipFace().ToString("D3"));
-		mPlayerClothes.SetSprite("icon_character_body" + gm.PlayerData.getEquipClothes().ToString("D3"));
+		m_LeaderBoardIndexGUI.SetActive(false);
 	}
 
 	// 重さは kg で持ち、米国英語の時だけポンドで見せる
@@ -130,106 +65,22 @@ public class LMBMonsterRankingGUI : MonoBehaviour
 		return LanguageManager.Instance.CheckUSAEnglish() ? weight * Bass3Define.OneLbs : weight;
 	}
 
-	private Transform CreateLog(int row, int index, int rank, string playerName, int face, int clothes)
-	{
-		GameObject log = (GameObject)Instantiate(Resources.Load("GUI/RankingLog"), Vector3.zero, Quaternion.identity);
-		log.name = LogName + row.ToString();
-		log.transform.SetParent(m_ScrollViewContent.transform, false);
-		log.transform.localPosition = new Vector3(0f, -AddHeightValue * row, 0f);
-		log.transform.Find("Rank").GetComponent<tk2dTextMesh>().text = rank.ToString();
-		log.transform.Find("Name").GetComponent<tk2dTextMesh>().text = playerName;
-		log.transform.Find("Face").GetComponent<tk2dSprite>().SetSprite("icon_character" + ((face < 0 || face > Bass3Define.FaceTypeNum) ? 0 : face).ToString("D3"));
-		log.transform.Find("Clothes").GetComponent<tk2dSprite>().SetSprite("icon_character_body" + ((clothes < 0 || clothes > Bass3Define.ClothesTypeNum) ? 0 : clothes).ToString("D3"));
-		log.transform.Find("Frame").GetComponent<tk2dSprite>().SetSprite(LineSprite[0]);
-		log.transform.Find("Frame").GetComponent<tk2dButton>().ButtonPressedEvent += delegate(tk2dButton source) { OpenProfile(index); };
-		return log.transform;
-	}
-
-	private void ClearLogs()
-	{
-		for (int i = m_ScrollViewContent.transform.childCount - 1; i >= 0; i--)
-		{
-			Transform child = m_ScrollViewContent.transform.GetChild(i);
-			child.SetParent(null);
-			Destroy(child.gameObject);
-		}
-	}
-
-	private static bool IsOwn(string profileId)
-	{
-		return !string.IsNullOrEmpty(profileId) && profileId == Singleton<GameManager>.Instance.NiftyCloudData.ProfileId;
-	}
-
-	public void OpenProfile(int index)
-	{
-		m_IndexNum = index;
-		mParent.SetActive(false);
-		if (IsOwn(Singleton<GameManager>.Instance.SelectProfile[index].mProfileId))
-		{
-			m_ProfileGUI.openProfileGUI((int)PlayerRankInfo.PlayerNum.Num, ProfileGUI.OpenProfileNum.LMBMonsterRanking);
-		}
-		else
-		{
-			SetLine(index, 1);
-			m_ProfileGUI.openProfileGUI(index, ProfileGUI.OpenProfileNum.LMBMonsterRanking);
-		}
-		Singleton<SoundManager>.Instance.PlaySE("seButton");
-	}
-
+	// 自分の欄(ボタン)
 	private void TouchOwnRanker()
 	{
-		m_IndexNum = -1;
-		mParent.SetActive(false);
-		m_ProfileGUI.openProfileGUI((int)PlayerRankInfo.PlayerNum.Num, ProfileGUI.OpenProfileNum.LMBMonsterRanking);
-		Singleton<SoundManager>.Instance.PlaySE("seButton");
-	}
-
-	public void CloseProfile()
-	{
-		mParent.SetActive(true);
-		SetLine(m_IndexNum, 0);
-	}
-
-	private void SetLine(int index, int line)
-	{
-		if (index < 0 || index >= m_CountNum.Length || m_CountNum[index] < 0)
-		{
-			return;
-		}
-		Transform log = m_ScrollViewContent.transform.Find(LogName + m_CountNum[index].ToString());
-		if (log != null)
-		{
-			log.Find("Frame").GetComponent<tk2dSprite>().SetSprite(LineSprite[line]);
-		}
+		OpenOwnProfile();
 	}
 
 	// 戻る(ボタン)
 	private void CloseLMBMonsterRanking()
 	{
 		mParent.SetActive(false);
-		Singleton<SoundManager>.Instance.PlaySE("seCancel");
-		if (!Singleton<GameManager>.Instance.OpenRectangleFlag && !Singleton<GameManager>.Instance.IsAdNoDisplay && !Singleton<GameGUIManager>.Instance.InterstitialSkip)
-		{
-			Singleton<GameManager>.Instance.OpenRectangleFlag = true;
-			Singleton<GameManager>.Instance.OpenRectangle();
-			if (!TormeToRectangle.Instance.IsDisplay)
-			{
-				mBackRectangle.gameObject.SetActive(true);
-			}
-			TormeToRectangle.Instance.SetSendObject(gameObject, "closeRectangle");
-			Singleton<GameGUIManager>.Instance.InterstitialCounter++;
-		}
-		else
-		{
-			closeRectangle();
-		}
+		CloseWithAd(gameObject, mBackRectangle, closeRectangle);
 	}
 
 	private void closeRectangle()
 	{
-		mBackRectangle.gameObject.SetActive(false);
-		Singleton<GameManager>.Instance.CloseRectangle();
-		gameObject.SetActive(false);
+		HideAfterAd(gameObject, mBackRectangle);
 		m_LeaderBoardIndexGUI.SetActive(true);
 	}
 }

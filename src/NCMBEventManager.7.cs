@@ -125,8 +125,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 	/// 今のトーナメントの表に自分の記録があればその ObjectId を保存する(SetTournamentData が上書きする)。
 	/// </summary>
 	public void CheckTournamentProfileIdSame(){
-		if (!IsReachableNetwork()) {
-			isConnectError = true;
+		if (IsOffline()) {
 			return;
 		}
 		int tournamentNum = Singleton<GameManager>.Instance.GetTournamentNum;
@@ -156,8 +155,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 
 	// 自分の記録を TournamentData(tournamentNum) に登録・上書きする
 	private void SendTournamentData(int tournamentNum, long ranking, bool isFishLog){
-		if (!IsReachableNetwork()) {
-			isConnectError = true;
+		if (IsOffline()) {
 			SetSendCheck(SEND_CHECK_NUM.TOURNAMENT, false);
 			return;
 		}
@@ -167,26 +165,12 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 		}
 		mIsSendTournamentDataFlag = true;
 
-		string dataId = Singleton<GameManager>.Instance.NiftyCloudData.TournamentDataId[tournamentNum];
-		if (string.IsNullOrEmpty(dataId)) {
-			SendTournamentDataSub(tournamentNum, ranking, isFishLog, true);
-			return;
-		}
-		NCMBQuery<NCMBObject> query = new NCMBQuery<NCMBObject>(TournamentClassName + tournamentNum);
-		query.Limit = 1;
-		query.WhereEqualTo("objectId", dataId);
-		AddSyncConnectingCount(1);
-		query.FindAsync((List<NCMBObject> objList, NCMBException e) => {
-			if (e != null) {
-				isConnectError = true;
+		FindSavedRecord(TournamentClassName + tournamentNum, Singleton<GameManager>.Instance.NiftyCloudData.TournamentDataId[tournamentNum], AddSyncConnectingCount,
+			(bool isNew) => SendTournamentDataSub(tournamentNum, ranking, isFishLog, isNew),
+			() => {
 				SetSendCheck(SEND_CHECK_NUM.TOURNAMENT, false);
 				mIsSendTournamentDataFlag = false;
-			} else {
-				// 保存していた ID がサーバーに無ければ新規登録
-				SendTournamentDataSub(tournamentNum, ranking, isFishLog, objList.Count == 0);
-			}
-			AddSyncConnectingCount(-1);
-		});
+			});
 	}
 
 	private void SendTournamentDataSub(int tournamentNum, long ranking, bool isFishLog, bool isNew){
@@ -195,9 +179,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 		if (!isNew) {
 			obj.ObjectId = Singleton<GameManager>.Instance.NiftyCloudData.TournamentDataId[tournamentNum];
 		}
-		obj["PlayerName"] = Singleton<GameManager>.Instance.PlayerName;
-		obj["avatarFace"] = Singleton<GameManager>.Instance.PlayerData.getEquipFace();
-		obj["avatarBody"] = Singleton<GameManager>.Instance.PlayerData.getEquipClothes();
+		SetPlayerFields(obj);
 		obj["avatarBoat"] = (int)Singleton<GameManager>.Instance.PlayerData.getEquipBoat();
 		obj["ProfileId"] = Singleton<GameManager>.Instance.NiftyCloudData.ProfileId;
 		// 周回 × FishNumIndexSort + 成績
@@ -221,31 +203,18 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 			obj["playDataWeight"] = playDataWeight;
 			obj["playDataLength"] = playDataLength;
 		}
-		AddSyncConnectingCount(1);
-		obj.SaveAsync((NCMBException e1) => {
-			if (e1 != null) {
-				isConnectError = true;
-				SetSendCheck(SEND_CHECK_NUM.TOURNAMENT, false);
-			} else {
-				isConnectError = false;
-				SetSendCheck(SEND_CHECK_NUM.TOURNAMENT, true);
-				if (isNew) {
-					Singleton<GameManager>.Instance.NiftyCloudData.TournamentDataId[tournamentNum] = obj.ObjectId;
-					Singleton<GameManager>.Instance.SaveNifty();
+		SaveRecord(obj, isNew, SEND_CHECK_NUM.TOURNAMENT, AddSyncConnectingCount,
+			(string id) => Singleton<GameManager>.Instance.NiftyCloudData.TournamentDataId[tournamentNum] = id,
+			(bool isSaved) => {
+				if (isSaved) {
+					// 同じ周回で自分より上の件数 + 1 が順位
+					NCMBQuery<NCMBObject> query = new NCMBQuery<NCMBObject>(className);
+					query.WhereGreaterThan("sort", ranking);
+					query.WhereLessThan("sort", (ranking / Bass3Define.FishNumIndexSort + 1) * Bass3Define.FishNumIndexSort);
+					CountRank(query, (int rank) => Singleton<GameManager>.Instance.TournamentPlayerRank = rank);
 				}
-				// 同じ周回で自分より上の件数 + 1 が順位
-				NCMBQuery<NCMBObject> query = new NCMBQuery<NCMBObject>(className);
-				query.WhereGreaterThan("sort", ranking);
-				query.WhereLessThan("sort", (ranking / Bass3Define.FishNumIndexSort + 1) * Bass3Define.FishNumIndexSort);
-				AddSyncConnectingCount(1);
-				query.CountAsync((int count, NCMBException e2) => {
-					Singleton<GameManager>.Instance.TournamentPlayerRank = (e2 != null) ? -1 : count + 1;
-					AddSyncConnectingCount(-1);
-				});
-			}
-			mIsSendTournamentDataFlag = false;
-			AddSyncConnectingCount(-1);
-		});
+				mIsSendTournamentDataFlag = false;
+			});
 	}
 
 	/// <summary>
@@ -253,8 +222,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 	/// 件数は TournamentRank(NPC 10 人が今の周回に揃えば 10 以上)。
 	/// </summary>
 	public void GetTournamentRankingData(int index){
-		if (!IsReachableNetwork()) {
-			isConnectError = true;
+		if (IsOffline()) {
 			return;
 		}
 		long round = index / Bass3Define.TournamentNum;
@@ -304,8 +272,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 	/// 値は 重さ×100 × WEEKLYWEIGHTSORT + 長さ×100、今週の値には 週番号 × WEEKLYSORT が付く。
 	/// </summary>
 	public void SendFishData(int fishNum){
-		if (!IsReachableNetwork()) {
-			isConnectError = true;
+		if (IsOffline()) {
 			SetSendCheck(SEND_CHECK_NUM.FISH_DATA, false);
 			return;
 		}
@@ -314,25 +281,12 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 		}
 		mIsSendFishDataFlag[fishNum] = true;
 
-		string dataId = Singleton<GameManager>.Instance.NiftyCloudData.WeeklyFishDataId[fishNum];
-		if (string.IsNullOrEmpty(dataId)) {
-			SendFishDataSub(fishNum, true);
-			return;
-		}
-		NCMBQuery<NCMBObject> query = new NCMBQuery<NCMBObject>(FishDataClassName);
-		query.Limit = 1;
-		query.WhereEqualTo("objectId", dataId);
-		AddAsyncConnectingCount(1);
-		query.FindAsync((List<NCMBObject> objList, NCMBException e) => {
-			if (e != null) {
-				isConnectError = true;
+		FindSavedRecord(FishDataClassName, Singleton<GameManager>.Instance.NiftyCloudData.WeeklyFishDataId[fishNum], AddAsyncConnectingCount,
+			(bool isNew) => SendFishDataSub(fishNum, isNew),
+			() => {
 				SetSendCheck(SEND_CHECK_NUM.FISH_DATA, false);
 				mIsSendFishDataFlag[fishNum] = false;
-			} else {
-				SendFishDataSub(fishNum, objList.Count == 0);
-			}
-			AddAsyncConnectingCount(-1);
-		});
+			});
 	}
 
 	private void SendFishDataSub(int fishNum, bool isNew){
@@ -340,29 +294,68 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 		if (!isNew) {
 			obj.ObjectId = Singleton<GameManager>.Instance.NiftyCloudData.WeeklyFishDataId[fishNum];
 		}
-		obj["PlayerName"] = Singleton<GameManager>.Instance.PlayerName;
-		obj["avatarFace"] = Singleton<GameManager>.Instance.PlayerData.getEquipFace();
-		obj["avatarBody"] = Singleton<GameManager>.Instance.PlayerData.getEquipClothes();
+		SetPlayerFields(obj);
 		obj["ProfileId"] = Singleton<GameManager>.Instance.NiftyCloudData.ProfileId;
 		obj["FishKind"] = fishNum;
 		obj["AllFishData"] = GetAllFishValue(fishNum);
 		obj["WeeklyFishData"] = GetWeeklyFishValue(fishNum);
-		AddAsyncConnectingCount(1);
-		obj.SaveAsync((NCMBException e1) => {
-			if (e1 != null) {
+		SaveRecord(obj, isNew, SEND_CHECK_NUM.FISH_DATA, AddAsyncConnectingCount,
+			(string id) => Singleton<GameManager>.Instance.NiftyCloudData.WeeklyFishDataId[fishNum] = id,
+			(bool isSaved) => {
+				if (isSaved) {
+					Singleton<GameManager>.Instance.SetWeeklyFishDataUpdateFlag(fishNum, false);
+				}
+				mIsSendFishDataFlag[fishNum] = false;
+			});
+	}
+
+	// 保存してある ID(dataId)の記録がサーバーにあるか調べてから send(新規か) を呼ぶ。ID が無ければすぐ新規で送る。
+	// 調べられなかった時は onError
+	private void FindSavedRecord(string className, string dataId, Action<int> addCount, Action<bool> send, Action onError){
+		if (string.IsNullOrEmpty(dataId)) {
+			send(true);
+			return;
+		}
+		NCMBQuery<NCMBObject> query = new NCMBQuery<NCMBObject>(className);
+		query.Limit = 1;
+		query.WhereEqualTo("objectId", dataId);
+		addCount(1);
+		query.FindAsync((List<NCMBObject> objList, NCMBException e) => {
+			if (e != null) {
 				isConnectError = true;
-				SetSendCheck(SEND_CHECK_NUM.FISH_DATA, false);
+				onError();
+			} else {
+				// 保存していた ID がサーバーに無ければ新規登録
+				send(objList.Count == 0);
+			}
+			addCount(-1);
+		});
+	}
+
+	// 自分の名前と見た目
+	private void SetPlayerFields(NCMBObject obj){
+		obj["PlayerName"] = Singleton<GameManager>.Instance.PlayerName;
+		obj["avatarFace"] = Singleton<GameManager>.Instance.PlayerData.getEquipFace();
+		obj["avatarBody"] = Singleton<GameManager>.Instance.PlayerData.getEquipClothes();
+	}
+
+	// 記録を保存して送信の成否を記録する。新規なら振られた ID を storeId で残して保存する。最後に done(成功したか)
+	private void SaveRecord(NCMBObject obj, bool isNew, SEND_CHECK_NUM check, Action<int> addCount, Action<string> storeId, Action<bool> done){
+		addCount(1);
+		obj.SaveAsync((NCMBException e) => {
+			if (e != null) {
+				isConnectError = true;
+				SetSendCheck(check, false);
 			} else {
 				isConnectError = false;
-				SetSendCheck(SEND_CHECK_NUM.FISH_DATA, true);
-				Singleton<GameManager>.Instance.SetWeeklyFishDataUpdateFlag(fishNum, false);
+				SetSendCheck(check, true);
 				if (isNew) {
-					Singleton<GameManager>.Instance.NiftyCloudData.WeeklyFishDataId[fishNum] = obj.ObjectId;
+					storeId(obj.ObjectId);
 					Singleton<GameManager>.Instance.SaveNifty();
 				}
 			}
-			mIsSendFishDataFlag[fishNum] = false;
-			AddAsyncConnectingCount(-1);
+			done(e == null);
+			addCount(-1);
 		});
 	}
 
@@ -406,8 +399,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 
 	// 大物ランキングの上位 25 件。週間は今週の記録だけ
 	private void GetFishRanking(int fishNum, bool isWeekly){
-		if (!IsReachableNetwork()) {
-			isConnectError = true;
+		if (IsOffline()) {
 			return;
 		}
 		string key = isWeekly ? "WeeklyFishData" : "AllFishData";
@@ -455,8 +447,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 
 	// 自分の記録より上の件数 + 1 が順位。失敗は -1
 	private void GetFishOwnRank(int fishNum, bool isWeekly){
-		if (!IsReachableNetwork()) {
-			isConnectError = true;
+		if (IsOffline()) {
 			return;
 		}
 		string key = isWeekly ? "WeeklyFishData" : "AllFishData";
@@ -468,15 +459,12 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 		if (isWeekly) {
 			query.WhereLessThan(key, (week + 1) * WEEKLYSORT);
 		}
-		AddSyncConnectingCount(1);
-		query.CountAsync((int count, NCMBException e) => {
-			int rank = (e != null) ? -1 : count + 1;
+		CountRank(query, (int rank) => {
 			if (isWeekly) {
 				Singleton<GameManager>.Instance.WeeklyPlayerRank = rank;
 			} else {
 				Singleton<GameManager>.Instance.AllPlayerRank = rank;
 			}
-			AddSyncConnectingCount(-1);
 		});
 	}
 
@@ -488,52 +476,26 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 	/// SMBモンスターランキング(上位 25 件)を SelectProfile に取得する。件数は RankingCount。
 	/// </summary>
 	public void GetSMBMonsterData(){
-		if (!IsReachableNetwork()) {
-			isConnectError = true;
+		if (IsOffline()) {
 			return;
 		}
 		NCMBQuery<NCMBObject> query = new NCMBQuery<NCMBObject>("ProfileData");
-		query.Limit = 25;
 		query.OrderByDescending("FishDataSMB");
-		AddSyncConnectingCount(1);
-		query.FindAsync((List<NCMBObject> objList, NCMBException e0) => {
-			Singleton<GameManager>.Instance.RankingCount = 0;
-			if (e0 != null) {
-				isConnectError = true;
-				OpenErrorWindow(15, null);
-			} else {
-				isConnectError = false;
-				int idx = 0;
-				foreach (NCMBObject obj in objList) {
-					if (idx >= 25) {
-						break;
-					}
-					SetRankingProfile(Singleton<GameManager>.Instance.SelectProfile[idx], obj);
-					idx++;
-					Singleton<GameManager>.Instance.RankingCount = idx;
-				}
-			}
-			AddSyncConnectingCount(-1);
-		});
+		FindRankingProfiles(query);
 	}
 
 	/// <summary>
 	/// SMBモンスターランキングの自分の順位(EventPlayerRank)。失敗は -1。
 	/// </summary>
 	public void GetSMBMonsterOwnRank(){
-		if (!IsReachableNetwork()) {
-			isConnectError = true;
+		if (IsOffline()) {
 			return;
 		}
 		// FishDataSMB と同じ形(匹数 × FISHDATASOAT + 最大重量 × 100)
 		float ownRecord = Singleton<GameManager>.Instance.monsterSizeFishing(5) * FISHDATASOAT + Singleton<GameManager>.Instance.getMaxWeight(5) * 100;
 		NCMBQuery<NCMBObject> query = new NCMBQuery<NCMBObject>("ProfileData");
 		query.WhereGreaterThan("FishDataSMB", ownRecord);
-		AddSyncConnectingCount(1);
-		query.CountAsync((int count, NCMBException e) => {
-			Singleton<GameManager>.Instance.EventPlayerRank = (e != null) ? -1 : count + 1;
-			AddSyncConnectingCount(-1);
-		});
+		CountRank(query, (int rank) => Singleton<GameManager>.Instance.EventPlayerRank = rank);
 	}
 
 	// ProfileData の 1 件をランキングのプロフィール欄に読む。無い項目は各ランキングと同じ既定値
@@ -597,8 +559,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 	/// 周回 -1 で登録するので、釣果は次の UpdateNPCEventData が作る。
 	/// </summary>
 	public void SetNpcTournamentData(int npcIndex){
-		if (!IsReachableNetwork()) {
-			isConnectError = true;
+		if (IsOffline()) {
 			return;
 		}
 		for (int number = 0; number < Bass3Define.TournamentNum; number++) {
@@ -634,8 +595,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 	/// デバッグ: 今のトーナメント(EventCourseDay + TournamentIndex)の表に名前・成績がランダムな記録を 1 件登録する。
 	/// </summary>
 	public void SetTournamentDummyData(){
-		if (!IsReachableNetwork()) {
-			isConnectError = true;
+		if (IsOffline()) {
 			return;
 		}
 		int index = EventCourseDay + Singleton<GameManager>.Instance.TournamentIndex;
@@ -653,8 +613,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 	/// デバッグ: 値がランダムなプロフィールを 1 件登録する。
 	/// </summary>
 	public void SetProfileDummyData(){
-		if (!IsReachableNetwork()) {
-			isConnectError = true;
+		if (IsOffline()) {
 			return;
 		}
 		NCMBObject obj = new NCMBObject("ProfileData");
@@ -687,33 +646,18 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 
 	#region 受信データの読み出し
 
-	// キーが無ければ既定値
-	private static int GetInt(NCMBObject obj, string key, int defaultValue){
-		return obj.ContainsKey(key) ? Convert.ToInt32(obj[key]) : defaultValue;
-	}
-
-	private static long GetLong(NCMBObject obj, string key, long defaultValue){
-		return obj.ContainsKey(key) ? Convert.ToInt64(obj[key]) : defaultValue;
-	}
-
-	private static string GetString(NCMBObject obj, string key, string defaultValue){
-		return obj.ContainsKey(key) ? Convert.ToString(obj[key]) : defaultValue;
-	}
-
-	#endregion
-
-	/// <summary>
-	/// トロフィー数ランキング(上位 25 件、OnlineAchievement の多い順)を SelectProfile に取得する。件数は RankingCount。
-	/// </summary>
-	public void GetTrophyRankingData(){
+	// 通信できなければエラーにして true
+	private bool IsOffline(){
 		if (!IsReachableNetwork()) {
 			isConnectError = true;
-			return;
+			return true;
 		}
-		NCMBQuery<NCMBObject> query = new NCMBQuery<NCMBObject>("ProfileData");
+		return false;
+	}
+
+	// ProfileData の上位 25 件(query の並び)を SelectProfile に取得する。件数は RankingCount
+	private void FindRankingProfiles(NCMBQuery<NCMBObject> query){
 		query.Limit = 25;
-		query.OrderByDescending("OnlineAchievement");
-		query.WhereGreaterThan("OnlineAchievement", 0);
 		AddSyncConnectingCount(1);
 		query.FindAsync((List<NCMBObject> objList, NCMBException e0) => {
 			Singleton<GameManager>.Instance.RankingCount = 0;
@@ -736,12 +680,48 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 		});
 	}
 
+	// query に合う件数(自分より上の件数)+ 1 を順位として setRank に渡す。失敗は -1
+	private void CountRank(NCMBQuery<NCMBObject> query, Action<int> setRank){
+		AddSyncConnectingCount(1);
+		query.CountAsync((int count, NCMBException e) => {
+			setRank((e != null) ? -1 : count + 1);
+			AddSyncConnectingCount(-1);
+		});
+	}
+
+	// キーが無ければ既定値
+	private static int GetInt(NCMBObject obj, string key, int defaultValue){
+		return obj.ContainsKey(key) ? Convert.ToInt32(obj[key]) : defaultValue;
+	}
+
+	private static long GetLong(NCMBObject obj, string key, long defaultValue){
+		return obj.ContainsKey(key) ? Convert.ToInt64(obj[key]) : defaultValue;
+	}
+
+	private static string GetString(NCMBObject obj, string key, string defaultValue){
+		return obj.ContainsKey(key) ? Convert.ToString(obj[key]) : defaultValue;
+	}
+
+	#endregion
+
+	/// <summary>
+	/// トロフィー数ランキング(上位 25 件、OnlineAchievement の多い順)を SelectProfile に取得する。件数は RankingCount。
+	/// </summary>
+	public void GetTrophyRankingData(){
+		if (IsOffline()) {
+			return;
+		}
+		NCMBQuery<NCMBObject> query = new NCMBQuery<NCMBObject>("ProfileData");
+		query.OrderByDescending("OnlineAchievement");
+		query.WhereGreaterThan("OnlineAchievement", 0);
+		FindRankingProfiles(query);
+	}
+
 	/// <summary>
 	/// トロフィー数ランキングの自分の順位(EventPlayerRank)。自分より多い件数 + 1、失敗は -1。
 	/// </summary>
 	public void GetTrophyOwnRank(){
-		if (!IsReachableNetwork()) {
-			isConnectError = true;
+		if (IsOffline()) {
 			return;
 		}
 		int own = Singleton<GameManager>.Instance.getSumGoldTrophy() * Bass3Define.GOLDNUM
@@ -749,11 +729,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 			+ Singleton<GameManager>.Instance.getSumBronzeTrophy();
 		NCMBQuery<NCMBObject> query = new NCMBQuery<NCMBObject>("ProfileData");
 		query.WhereGreaterThan("OnlineAchievement", own);
-		AddSyncConnectingCount(1);
-		query.CountAsync((int count, NCMBException e) => {
-			Singleton<GameManager>.Instance.EventPlayerRank = (e != null) ? -1 : count + 1;
-			AddSyncConnectingCount(-1);
-		});
+		CountRank(query, (int rank) => Singleton<GameManager>.Instance.EventPlayerRank = rank);
 	}
 
 	/// <summary>
@@ -761,8 +737,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 	/// 保存してある成績が同じ周回のものの時だけ、同じ周回で上の件数 + 1。無い・失敗は -1。
 	/// </summary>
 	public void GetTournamentOwnRank(int index){
-		if (!IsReachableNetwork()) {
-			isConnectError = true;
+		if (IsOffline()) {
 			return;
 		}
 		long round = index / Bass3Define.TournamentNum;
@@ -774,10 +749,6 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 		NCMBQuery<NCMBObject> query = new NCMBQuery<NCMBObject>(TournamentClassName + (index % Bass3Define.TournamentNum));
 		query.WhereGreaterThan("sort", own);
 		query.WhereLessThan("sort", (round + 1) * Bass3Define.FishNumIndexSort);
-		AddSyncConnectingCount(1);
-		query.CountAsync((int count, NCMBException e) => {
-			Singleton<GameManager>.Instance.TournamentPlayerRank = (e != null) ? -1 : count + 1;
-			AddSyncConnectingCount(-1);
-		});
+		CountRank(query, (int rank) => Singleton<GameManager>.Instance.TournamentPlayerRank = rank);
 	}
 }

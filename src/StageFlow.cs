@@ -26,6 +26,25 @@ public class StageFlow : Singleton<StageFlow>
 		SetTimeLimit();
 	}
 
+	void Start()
+	{
+		// コースのマップを出す（釣り場の魚は各釣り場の Awake で置かれている）
+		Singleton<StageParent>.Instance.StageChange(Singleton<GameManager>.Instance.getCourseType());
+		Singleton<StageParent>.Instance.SkyChange();
+		StartCoroutine(WaitFishPlacement());
+	}
+
+	/// <summary>
+	/// マップの読み込みが済んだら、魚の配置の終わりを知らせる（InGameGUIManager がフェードインして始める）
+	/// </summary>
+	private System.Collections.IEnumerator WaitFishPlacement()
+	{
+		while (Singleton<SceneMapLodeManager>.Instance.IsNowLoading) yield return null;
+		StageFishGeneration points = FindObjectOfType<StageFishGeneration>();
+		if (points) Singleton<FishManager>.Instance.Summary = points.gameObject;
+		Singleton<GameManager>.Instance.LoadFishPlacementEnd = true;
+	}
+
 	void Update()
 	{
 		// デバッグのミッション失敗ボタンは即タイムアップ

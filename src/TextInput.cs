@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -49,7 +50,7 @@ public class TextInput : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// 日本語・英語の NG ワードを含むか（そのままの文字で比べる："Bass" は "Ass" に当たらない）
+	/// 日本語・英語の NG ワードを含むか（英語の一覧は頭文字が大文字なので、大文字小文字を区別せずに比べる）
 	/// </summary>
 	private static bool IsNGWord(string name)
 	{
@@ -62,7 +63,7 @@ public class TextInput : MonoBehaviour {
 		}
 		foreach(string word in NGWord.English)
 		{
-			if(name.Contains(word))
+			if(name.IndexOf(word, StringComparison.OrdinalIgnoreCase) >= 0)
 			{
 				return true;
 			}

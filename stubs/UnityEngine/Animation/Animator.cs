@@ -2,7 +2,7 @@
 // plays through once per second of game time (its clip's length when the controller lists it) times speed.
 // Models and controllers are not shipped, so the state machine is the one the scripts' controllers follow:
 // a bool parameter switched on moves to the state of the same name. Parameters appear as they are set.
-// Inverse kinematics does nothing.
+// A clip's events call their methods on the object as the play reaches them. Inverse kinematics does nothing.
 using System;
 using System.Collections.Generic;
 
@@ -31,6 +31,37 @@ namespace UnityEngine
 		{
 			m_State = stateName;
 			m_StateStart = Time.time;
+			m_EventsFired = 0;
+			if (!s_Playing.Contains(this)) s_Playing.Add(this);
+		}
+
+		// 再生中のクリップのイベント (時間順) のうち、呼んだ数
+		[NonSerialized] int m_EventsFired;
+		static readonly List<Animator> s_Playing = new List<Animator>();
+
+		/// Stand-in only (the frame loop calls it after Update): each playing clip's events whose time has
+		/// come send their method to the animated object, once per play.
+		internal static void FireEvents()
+		{
+			foreach (Animator a in s_Playing.ToArray())
+			{
+				AnimationClip clip = a == null ? null : a.Clip();
+				if (clip == null || a.m_EventsFired >= clip.events.Length)
+				{
+					s_Playing.Remove(a);
+					continue;
+				}
+				if (!a.enabled || !a.gameObject.activeInHierarchy) continue;
+				float played = (Time.time - a.m_StateStart) * a.speed;
+				AnimationEvent[] events = (AnimationEvent[])clip.events.Clone();
+				Array.Sort(events, (x, y) => x.time.CompareTo(y.time));
+				while (a.m_EventsFired < events.Length && events[a.m_EventsFired].time <= played)
+				{
+					AnimationEvent e = events[a.m_EventsFired++];
+					if (e.stringParameter != null) a.gameObject.SendMessage(e.functionName, e.stringParameter);
+					else a.gameObject.SendMessage(e.functionName);
+				}
+			}
 		}
 
 		public void PlayInFixedTime(string stateName, int layer, float fixedTime)
@@ -77,9 +108,14 @@ namespace UnityEngine
 		{
 		}
 
+		AnimationClip Clip()
+		{
+			return runtimeAnimatorController == null ? null : Array.Find(runtimeAnimatorController.animationClips, c => c != null && c.name == m_State);
+		}
+
 		float Length()
 		{
-			AnimationClip clip = runtimeAnimatorController == null ? null : Array.Find(runtimeAnimatorController.animationClips, c => c != null && c.name == m_State);
+			AnimationClip clip = Clip();
 			return clip != null && clip.length > 0f ? clip.length : 1f;
 		}
 	}

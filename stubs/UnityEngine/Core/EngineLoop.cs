@@ -67,6 +67,7 @@ namespace UnityEngine
 				StartIfNeeded(mb);
 				if (Runs(mb)) LifeCycle.Call(mb, "Update");
 			}
+			Animator.FireEvents();
 			foreach (MonoBehaviour mb in LifeCycle.s_Behaviours.ToArray())
 			{
 				if (!mb.m_Destroyed && mb.m_Invokes.Count > 0) mb.RunInvokes();
@@ -80,6 +81,7 @@ namespace UnityEngine
 			{
 				if (Runs(mb)) LifeCycle.Call(mb, "OnGUI");
 			}
+			GUI.EndFrame();
 			ResumeCoroutines(true);
 			DestroyDue();
 		}
@@ -122,7 +124,8 @@ namespace UnityEngine
 			}
 		}
 
-		/// Destroys every object and clears the queues and the clock (tests start from here).
+		/// Destroys every object and clears the queues, the clock, the input and the loaded assets (tests start
+		/// from here).
 		public static void Reset()
 		{
 			foreach (GameObject go in GameObject.s_All.ToArray())
@@ -135,6 +138,10 @@ namespace UnityEngine
 			s_DestroyQueue.Clear();
 			Exceptions.Clear();
 			Time.Reset();
+			Input.Clear();
+			GUI.EndFrame();
+			Resources.ClearCache();
+			SceneLoader.Deferred.Clear();
 		}
 	}
 }

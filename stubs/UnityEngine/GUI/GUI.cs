@@ -1,6 +1,6 @@
 // Stand-in for the engine's immediate-mode GUI (UnityEngine), used by the debug menus in OnGUI. Nothing is
 // drawn: a label's text is kept for the host to read (stand-in only: Labels), and GUI.Button answers true
-// once for a label the host clicked (stand-in only: Click).
+// once for a label the host clicked in that frame (stand-in only: Click).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -16,6 +16,13 @@ namespace UnityEngine
 		public static void Click(string text)
 		{
 			s_Clicks.Add(text);
+		}
+
+		/// Stand-in only: a click that no button drawn this frame took falls on nothing (the engine loop
+		/// calls this after OnGUI).
+		internal static void EndFrame()
+		{
+			s_Clicks.Clear();
 		}
 
 		public static bool Button(Rect position, string text)

@@ -87,6 +87,19 @@ namespace UnityEngine
 			s_KeysQueued.Add(key);
 		}
 
+		/// Drops every touch, key and click still queued (EngineLoop.Reset).
+		internal static void Clear()
+		{
+			s_Touches.Clear();
+			s_Pressed.Clear();
+			s_Released.Clear();
+			s_Taps.Clear();
+			s_KeysQueued.Clear();
+			s_KeysDown.Clear();
+			s_MouseHeld = s_MouseDown = false;
+			s_MousePosition = Vector3.zero;
+		}
+
 		/// Moves the input on by one frame (EngineLoop.Step calls it first).
 		public static void NextFrame()
 		{

@@ -16,6 +16,12 @@ namespace UnityEngine
 		static readonly string[] s_TextExtensions = { ".txt", ".json", ".csv", ".bytes", ".xml" };
 		static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
 
+		/// Forgets the loaded assets (EngineLoop.Reset: each test starts from the files).
+		internal static void ClearCache()
+		{
+			s_Cache.Clear();
+		}
+
 		/// Stand-in only: the kind of placeholder an untyped Load gives for a missing file, by the path's
 		/// first folder (art is not shipped).
 		public static Dictionary<string, Type> PlaceholderFolders = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase)

@@ -1,7 +1,8 @@
-// Stand-in for the engine's UI Slider (UnityEngine.UI): a value kept between minValue and maxValue.
+// Stand-in for the engine's UI Slider (UnityEngine.UI): a value kept between minValue and maxValue. A script
+// (MonoBehaviour) as in the engine, so a drag's new value can reach it by message (set_value).
 namespace UnityEngine.UI
 {
-	public class Slider : Behaviour
+	public class Slider : MonoBehaviour
 	{
 		public float minValue;
 		public float maxValue = 1f;

@@ -1,0 +1,194 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The fishing jobs from the title, through the host's scene list and commands as a player's taps:
+// free fishing (cast, bite, fight, landing: the catch in the save and experience), a solo mission
+// and a VS mission against NPCs.
+public class FishingJobTests : IDisposable
+{
+	readonly Commands host = new Commands(TextWriter.Null);
+
+	public FishingJobTests()
+	{
+		EngineLoop.Reset();
+		UnityEngine.Random.InitState(1);
+		File.Delete(SaveData.FilePath);
+		SceneList.Register();
+	}
+
+	/// The backend store written for the VS test goes with it (other tests start without a server).
+	public void Dispose()
+	{
+		File.Delete(StorePath);
+	}
+
+	static string StorePath
+	{
+		get { return Path.Combine(Application.persistentDataPath, "ncmb_local_store.json"); }
+	}
+
+	void ToMainMenu()
+	{
+		SceneManager.Load("Title");
+		host.Execute("wait 1");
+		host.Execute("send GameManager LoadNextScene MainMenu");
+		host.Execute("wait 5");
+	}
+
+	/// The backend's server-time record (TimeManager), which the connection check before VS asks for.
+	static void ServerTime()
+	{
+		string t = "2026-01-01T00:00:00.000Z";
+		string store = "{\"TimeManager_Google\":[{\"objectId\":\"TimeManager00001\",\"createDate\":\"" + t + "\",\"updateDate\":\"" + t +
+			"\",\"version\":1,\"forcedVersion\":1,\"eventState\":1,\"startDate\":\"" + DateTime.Now.AddHours(9).AddDays(-4).ToString("yyyy-MM-dd HH:mm:00") +
+			"\",\"lastDate\":\"" + DateTime.Now.AddDays(30).ToString("yyyy-MM-dd 00:00:00") +
+			"\",\"releaseData\":\"2026-01-01 00:00:00\",\"purchaseEndFlag\":false,\"coinPresent\":0}]}";
+		Directory.CreateDirectory(Application.persistentDataPath);
+		File.WriteAllText(StorePath, store);
+	}
+
+	static bool Is(string type, string member, string value)
+	{
+		return Commands.Get(type, member) == value;
+	}
+
+	/// Casts and waits for a bite; with none after a while, reels back (the retrieve's return
+	/// button, then the back rectangle's close) and casts again.
+	void CastUntilBite()
+	{
+		for (int cast = 0; cast < 8 && !Is("FishManager", "IsFighting", "True"); cast++)
+		{
+			if (cast > 0)
+			{
+				host.Execute("send RetrieveGUI TouchCastingCancel");
+				host.Execute("send RetrieveGUI closeRectangle");
+				host.Execute("wait 1");
+			}
+			host.Execute("send CastingGUI startCasting");
+			for (int s = 0; s < 60 && !Is("FishManager", "IsFighting", "True"); s++) host.Execute("wait 1");
+		}
+		Assert.Equal("True", Commands.Get("FishManager", "IsFighting"));
+	}
+
+	/// Reels while the fish is in the fight frame and the reel gauge has charge, until it is landed.
+	void FightToLanding()
+	{
+		for (int i = 0; i < 30 * 240 && Is("FishManager", "IsFighting", "True"); i++)
+		{
+			HitBoxCollision frame = UnityEngine.Object.FindObjectOfType<HitBoxCollision>();
+			if (frame && frame.isHitBox() && Singleton<TackleManager>.Instance.ElektelVolumeRate > 0.3f) host.Execute("tap ReelRotation");
+			else EngineLoop.Step();
+		}
+		host.Execute("wait 3");
+	}
+
+	[Fact]
+	public void FreeFishingCatchesAFishIntoTheSaveWithExperience()
+	{
+		ToMainMenu();
+		GameManager gm = Singleton<GameManager>.Instance;
+		int exp = gm.PlayerEXP;
+		host.Execute("send GameGUIManager TouchFreeFishing");
+		host.Execute("wait 3");
+		Assert.Equal("FreeFishing", Commands.Get("GameManager", "GameStatus"));
+		host.Execute("send GameGUIManager PressFishingGo");
+		host.Execute("wait 5");
+		Assert.Equal("Game", SceneManager.GetActiveScene().name);
+
+		CastUntilBite();
+		Assert.Equal("True", Commands.Get("FightGUI", "GUI.activeSelf"));
+		FightToLanding();
+		Assert.Equal("True", Commands.Get("LandingGUI", "GUI.activeSelf"));
+
+		PlayerManager.PlayerGetFishList fish = Singleton<PlayerManager>.Instance.getFishList()[0];
+		int index = System.Array.IndexOf(gm.GetFreeMapInfoPoint().FishType, fish.fishType);
+		Assert.True(gm.getFishFlag((int)gm.getCourseType(), index));
+		Assert.True(gm.getMaxWeight((int)fish.fishType) >= fish.weight);
+		Assert.True(gm.PlayerEXP > exp);
+		Assert.Contains("\"EXP\": " + gm.PlayerEXP, File.ReadAllText(Path.Combine(Application.persistentDataPath, "savedata.json")));
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
+	public void SoloMissionIsClearedByItsCatchWithStars()
+	{
+		ToMainMenu();
+		GameManager gm = Singleton<GameManager>.Instance;
+		host.Execute("send GameGUIManager TouchMission");
+		host.Execute("wait 3");
+		host.Execute("send GameGUIManager PressFishingGo");
+		host.Execute("wait 5");
+		Assert.Equal("Game", SceneManager.GetActiveScene().name);
+		Assert.Equal("Mission", Commands.Get("GameManager", "GameStatus"));
+		Assert.Equal("Solo_Mission", Commands.Get("GameManager", "GetMissionInformation.missionType"));
+		int clears = gm.GetMissionTotalClear();
+
+		// 一匹釣ればクリアのミッション: 釣り上げで条件を満たし、残り時間で星が決まって残る
+		CastUntilBite();
+		FightToLanding();
+		Assert.True(Singleton<MissionManager>.Instance.IsSoloMissionClear());
+		Assert.True(Singleton<InGameGUIManager>.Instance.ClearGUI.activeSelf);
+		Assert.InRange(gm.getStarNum(gm.getCourseType(), gm.MissionNum), 1, 3);
+		Assert.Equal(clears + 1, gm.GetMissionTotalClear());
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
+	public void VSMissionAgainstAnNpcEndsAtTimeUpWithTheResult()
+	{
+		ServerTime();
+		ToMainMenu();
+		GameManager gm = Singleton<GameManager>.Instance;
+		// 接続の確かめにサーバー時間の ID が要る: イベントのボタンで取ってから VS へ
+		host.Execute("send MainMenuGUI openEventGUI");
+		host.Execute("wait 2");
+		host.Execute("send GameGUIManager TouchMatchPlay");
+		host.Execute("wait 3");
+		Assert.Equal("VS", Commands.Get("GameManager", "GameStatus"));
+		host.Execute("send GameGUIManager PressFishingGo");
+		host.Execute("wait 5");
+		Assert.Equal("Game", SceneManager.GetActiveScene().name);
+		Assert.Equal("VS_Mission", Commands.Get("GameManager", "GetMissionInformation.missionType"));
+		int rivals = gm.GetMissionInformation.npcDataNum.Length;
+		Assert.True(rivals > 0);
+		Assert.Equal(rivals.ToString(), Commands.Get("NPCManager", "mNpcPositionData.Count"));
+
+		// 釣らずに時間切れ: タイムアップの表示のあと、順位で負けの画面
+		float minutes = (gm.GetMissionInformation.endTimeHour - gm.GetMissionInformation.startTimeHour) * 60f;
+		host.Execute("wait " + (minutes + 10f).ToString(System.Globalization.CultureInfo.InvariantCulture));
+		Assert.True(gm.IsTimeUpFlag);
+		Assert.True(Singleton<InGameGUIManager>.Instance.FailedGUI.activeSelf);
+		Assert.False(Singleton<InGameGUIManager>.Instance.ClearGUI.activeSelf);
+		Assert.Equal(0, gm.getVSStarNum(gm.getCourseType(), gm.MissionNum));
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
+	public void TackleEquipSavesTheChosenRod()
+	{
+		// ロッド 1 を持っているプレイヤーが、釣り場の装備窓でロッド 1 に替える
+		SaveData save = new SaveData();
+		save.Load();
+		save.playerData.setTacklePurchased(TackleManager.TackleType.Tackle01);
+		save.Save();
+		ToMainMenu();
+		host.Execute("send GameGUIManager TouchFreeFishing");
+		host.Execute("wait 0.5");
+		host.Execute("send GameGUIManager PressFishingGo");
+		host.Execute("wait 4");
+		Assert.Equal("Game", SceneManager.GetActiveScene().name);
+		int errors = EngineLoop.Exceptions.Count;
+		host.Execute("send TackleEquipWindow startButtonAnimation");
+		host.Execute("tap TackleEquip/Icon_1");
+		host.Execute("send TackleEquipWindow startTackleEquipButtonCloseAnimation");
+		host.Execute("wait 0.2");
+
+		SaveData saved = new SaveData();
+		saved.Load();
+		Assert.Equal(TackleManager.TackleType.Tackle01, saved.playerData.getEquipTackle());
+		Assert.Equal(errors, EngineLoop.Exceptions.Count);
+	}
+}
