@@ -570,6 +570,26 @@ public static class SceneList
 		Link(gui, "mBoat", boat);
 		GameObject common = Obj("CommonGUI", gui, typeof(CommonGUI));
 		Link(gui, "m_CommonGUI", common);
+		// 釣り上げの「次へ」でリザルト (貯金箱と残り時間の数・一言アイコン)、そこから釣りに戻る (空振りの戻りと同じく
+		// Player がキャストに戻して時計を動かす) か、終えてメニューへ。ポーズのボタンはゲームメニュー、その終了でリザルト
+		Button("LandingNextButton", Get<Transform>(array[4].gameObject, "GUI").gameObject, gui, "ChangeResultGUI");
+		GameObject result = Get<Transform>(array[5].gameObject, "GUI").gameObject;
+		foreach (string f in new[] { "CoinNumber", "minutesNumber", "seconsNumber" })
+		{
+			GameObject counter = Obj(f, result);
+			Many<tk2dSprite>(counter, "Digit", 4);
+			Link(array[5].gameObject, f, counter.AddComponent<NumberCounter>());
+		}
+		Link(array[5].gameObject, "guidIcon", Obj("guidIcon", result, typeof(tk2dSprite)));
+		Set(array[5], "guidIconName", new[] { "g_result_comment_00", "g_result_comment_01", "g_result_comment_02" });
+		Button("ResultFishingButton", result, player, "closeRectangle");
+		Button("ResultEndButton", result, array[5].gameObject, "NextScene");
+		Button("GameMenuEndButton", Get<Transform>(array[6].gameObject, "GUI").gameObject, gui, "ChangeResultGUI");
+		GameObject pause = Button("PauseButton", gui, gui, "ChangeGameMenuGUI");
+		Link(gui, "m_PauseButton", pause);
+		Link(gui, "mPauseButton", pause);
+		Link(gui, "mPouseButtonBoxCollider", pause);
+		Link(common, "m_PauseButton", pause);
 		GameObject message = Obj("MessageGUI", gui, typeof(MessageGUI));
 		Link(gui, "m_MessageGUI", message);
 		// ヒット・フックオフ・コンティニュー・ボスの表示: 絵がはねて出て消える
@@ -739,6 +759,35 @@ public static class SceneList
 			Link(clear, "m_LandingGUI", GameObject.Find("LandingGUI"));
 			Link(gui, f, clear);
 		}
+		// フリーフィッシングの時間切れ: 「釣り終了」が出て消えると (EndAnime 二度) 釣果の記録、その OK でメニューへ
+		GameObject fishingEnd = Off("mFishingEndGUI", gui, typeof(FishingEndGUI));
+		GameObject fishingEndText = Obj("FishingEndText", fishingEnd, typeof(tk2dSprite), typeof(SpriteAlphaBouncingAnimation));
+		Set(fishingEndText.GetComponent<SpriteAlphaBouncingAnimation>(), "lastAlpha", 1f);
+		Set(fishingEndText.GetComponent<SpriteAlphaBouncingAnimation>(), "targetObject", fishingEnd);
+		Set(fishingEndText.GetComponent<SpriteAlphaBouncingAnimation>(), "methodName", "EndAnime");
+		Link(fishingEnd, "m_FishingEndAlphaAnim", fishingEndText);
+		Link(fishingEnd, "m_FishLogGUI", fishLog);
+		Link(gui, "mFishingEndGUI", fishingEnd);
+		Link(fishLog, "m_OkButton", Button("m_OkButton", fishLog, fishLog, "LoadMainMenu"));
+		Link(fishLog, "m_QuitButton", Button("m_QuitButton", fishLog, fishLog, "LoadMainMenu"));
+		Link(fishLog, "m_BackButton", Button("m_BackButton", fishLog, fishLog, "CloseFishLog"));
+		// VS の開始ポップアップ: 出ると時計を止め、既定の状態のクリップのイベントで文字と飾りを出し、閉じて時計を戻す
+		GameObject startFilter = Off("m_MissionStartFilter", gui);
+		Link(gui, "m_MissionStartFilter", startFilter);
+		GameObject vsStart = Off("m_VSStartGUI", gui, typeof(Animator), typeof(VSStartGUI));
+		Link(gui, "m_VSStartGUI", vsStart);
+		Link(vsStart, "m_MissionFilter", startFilter);
+		foreach (string f in new[] { "m_MissionStartAlphaBouncing", "m_MissionStartAlphaBouncing2" })
+		{
+			Set(vsStart.GetComponent<VSStartGUI>(), f, new[] { Obj(f + "0", vsStart, typeof(tk2dSprite), typeof(SpriteAlphaBouncingAnimation)) });
+		}
+		Link(vsStart, "m_MissionStartAlphaBouncingText", Obj("StartText", vsStart, typeof(UnityEngine.UI.Text), typeof(SpriteAlphaBouncingAnimationUnityText)));
+		Link(vsStart, "m_DescriptionText", Obj("Description", vsStart, typeof(UnityEngine.UI.Text), typeof(AutoTextSetter)));
+		Link(vsStart, "m_LastEffect", Off("LastEffect", vsStart));
+		AnimationClip popup = new AnimationClip { name = "VSStart", length = 3.5f };
+		popup.events = new[] { Event(0.3f, "MissionStartScaleBouncingComp"), Event(0.3f, "MissionStartScaleBouncingComp2"),
+			Event(3f, "AlphaBouncingComp"), Event(3.5f, "LastAlphaBouncingComp") };
+		vsStart.GetComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { popup }, defaultState = popup.name };
 		Hide(gui, "m_MissionStartGUI", "m_VSStartGUI", "m_MissionStartFilter", "mTextUpWindow", "mTextUnderWindow",
 			"mTouchFilter", "m_RodEvaluation", "m_ReelButtonEmission", "mItemEffectEnd", "mSkipConfirmationGUI", "m_TutorialGUI",
 			"mAutoMoveTestCube", "mHookOffReward", "mCoinRewardConfirmationGUI", "mExtendTimeConfirmationGUI", "filter", "mTimeUpAlphaAnime",
@@ -1044,6 +1093,21 @@ public static class SceneList
 		if (parent != null) go.transform.SetParent(parent.transform, false);
 		foreach (Type t in types) go.AddComponent(t);
 		return go;
+	}
+
+	/// A 2D toolkit button under parent that sends message to target when tapped.
+	static GameObject Button(string name, GameObject parent, GameObject target, string message)
+	{
+		GameObject go = Obj(name, parent, typeof(tk2dSprite), typeof(BoxCollider), typeof(tk2dButton));
+		go.GetComponent<tk2dButton>().targetObject = target;
+		go.GetComponent<tk2dButton>().messageName = message;
+		return go;
+	}
+
+	/// A key frame of a clip that calls method on the animated object at time.
+	static AnimationEvent Event(float time, string method)
+	{
+		return new AnimationEvent { time = time, functionName = method };
 	}
 
 	/// The same, switched off: a window that its screen opens later.

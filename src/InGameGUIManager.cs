@@ -781,7 +781,7 @@ public class InGameGUIManager : Singleton<InGameGUIManager>{
  		PlayerManager.Instance.Player.CastPointSetUp();
 
 		/// チュートリアル時はフィッシングボタンのコライダーを元に戻す
-		if(Singleton<GameManager>.Instance.GameStatus == GameManager.GameStatusNum.Tutorial){
+		if(Singleton<GameManager>.Instance.GameStatus == GameManager.GameStatusNum.Tutorial && mFishingButtonBoxCollider){
 			mFishingButtonBoxCollider.size = mFishingButtonInitialColliderSize;
 			mFishingButtonBoxCollider.center = mFishingButtonInitialColliderCenter;
 			mTutorialStateNum++;

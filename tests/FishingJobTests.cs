@@ -109,6 +109,13 @@ public class FishingJobTests : IDisposable
 		Assert.True(gm.getMaxWeight((int)fish.fishType) >= fish.weight);
 		Assert.True(gm.PlayerEXP > exp);
 		Assert.Contains("\"EXP\": " + gm.PlayerEXP, File.ReadAllText(Path.Combine(Application.persistentDataPath, "savedata.json")));
+		// 釣り上げの「次へ」でリザルト (貯金箱の数を数え上げる)、そこから釣りに戻る
+		host.Execute("tap LandingNextButton");
+		host.Execute("wait 1");
+		Assert.Equal("10", Commands.Get("ResultGUI", "CoinNumber.mNum"));
+		host.Execute("tap ResultFishingButton");
+		host.Execute("wait 1");
+		Assert.Equal("True", Commands.Get("CastingGUI", "GUI.activeSelf"));
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 
@@ -158,7 +165,10 @@ public class FishingJobTests : IDisposable
 
 		// 釣らずに時間切れ: タイムアップの表示のあと、順位で負けの画面
 		float minutes = (gm.GetMissionInformation.endTimeHour - gm.GetMissionInformation.startTimeHour) * 60f;
-		host.Execute("wait " + (minutes + 10f).ToString(System.Globalization.CultureInfo.InvariantCulture));
+		// NPC はデータの確率で釣り、時間切れの前から順位の一位にいる
+		host.Execute("wait " + (minutes - 10f).ToString(System.Globalization.CultureInfo.InvariantCulture));
+		Assert.True(Singleton<NPCManager>.Instance.getFishNum(0) > 0 && gm.getRanking(0) == 1 && !gm.IsTimeUpFlag);
+		host.Execute("wait 20");
 		Assert.True(gm.IsTimeUpFlag);
 		Assert.True(Singleton<InGameGUIManager>.Instance.FailedGUI.activeSelf);
 		Assert.False(Singleton<InGameGUIManager>.Instance.ClearGUI.activeSelf);

@@ -2,7 +2,9 @@
 // plays through once per second of game time (its clip's length when the controller lists it) times speed.
 // Models and controllers are not shipped, so the state machine is the one the scripts' controllers follow:
 // a bool parameter switched on moves to the state of the same name. Parameters appear as they are set.
-// A clip's events call their methods on the object as the play reaches them. Inverse kinematics does nothing.
+// A clip's events call their methods on the object as the play reaches them. When the animator comes on
+// (enabled on an active object), it plays its controller's default state, as the engine does. Inverse
+// kinematics does nothing.
 using System;
 using System.Collections.Generic;
 
@@ -16,6 +18,15 @@ namespace UnityEngine
 		Dictionary<string, bool> m_Bools = new Dictionary<string, bool>();
 		string m_State = "";
 		[NonSerialized] float m_StateStart = Time.time;
+
+		// 動いていたか (オンになった時に既定の状態から始めるため)
+		[NonSerialized] bool m_WasOn;
+		static readonly List<Animator> s_All = new List<Animator>();
+
+		public Animator()
+		{
+			s_All.Add(this);
+		}
 
 		public int parameterCount
 		{
@@ -39,10 +50,23 @@ namespace UnityEngine
 		[NonSerialized] int m_EventsFired;
 		static readonly List<Animator> s_Playing = new List<Animator>();
 
-		/// Stand-in only (the frame loop calls it after Update): each playing clip's events whose time has
-		/// come send their method to the animated object, once per play.
+		/// Stand-in only (the frame loop calls it after Update): an animator that has come on since the last
+		/// frame starts its default state; each playing clip's events whose time has come send their method to
+		/// the animated object, once per play.
 		internal static void FireEvents()
 		{
+			foreach (Animator a in s_All.ToArray())
+			{
+				if (a == null)
+				{
+					s_All.Remove(a);
+					continue;
+				}
+				bool on = a.enabled && a.gameObject.activeInHierarchy;
+				string entry = a.runtimeAnimatorController == null ? null : a.runtimeAnimatorController.defaultState;
+				if (on && !a.m_WasOn && !string.IsNullOrEmpty(entry)) a.Play(entry);
+				a.m_WasOn = on;
+			}
 			foreach (Animator a in s_Playing.ToArray())
 			{
 				AnimationClip clip = a == null ? null : a.Clip();
