@@ -25,7 +25,9 @@ public class Commands
 			case "quit":
 				return false;
 			case "wait":
-				EngineLoop.Run(words.Length > 1 ? float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) : 0f);
+				float seconds;
+				if (words.Length < 2 || !float.TryParse(words[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds)) return Fail("wait SECONDS");
+				EngineLoop.Run(seconds);
 				break;
 			case "tap":
 				Tap(Rest(line, 1));
@@ -34,7 +36,10 @@ public class Commands
 				Send(words);
 				break;
 			case "touch":
-				Input.SetTouch(new Vector2(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture)));
+				float x, y;
+				if (words.Length < 3 || !float.TryParse(words[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out x)
+					|| !float.TryParse(words[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out y)) return Fail("touch X Y");
+				Input.SetTouch(new Vector2(x, y));
 				EngineLoop.Step();
 				break;
 			case "release":
@@ -46,13 +51,19 @@ public class Commands
 				EngineLoop.Step();
 				break;
 			case "get":
+				if (words.Length < 2) return Fail("get TYPE MEMBER.PATH");
 				m_Out.WriteLine(Get(words[1], words.Length > 2 ? words[2] : ""));
 				break;
 			default:
-				m_Out.WriteLine("unknown command: " + words[0]);
-				break;
+				return Fail("unknown command: " + words[0]);
 		}
 		return true;
+	}
+
+	/// A command that could not be done: the host says so and goes on; a test that drives it fails.
+	static bool Fail(string message)
+	{
+		throw new CommandException(message);
 	}
 
 	static string Rest(string line, int skip)
@@ -74,7 +85,7 @@ public class Commands
 		tk2dButton button = go == null ? null : go.GetComponent<tk2dButton>();
 		if (button == null)
 		{
-			m_Out.WriteLine("no button: " + name);
+			Fail("no button: " + name);
 			return;
 		}
 		button.Tap();
@@ -86,7 +97,7 @@ public class Commands
 		GameObject go = words.Length > 2 ? FindObject(words[1]) : null;
 		if (go == null)
 		{
-			m_Out.WriteLine("no object: " + (words.Length > 1 ? words[1] : ""));
+			Fail("no object: " + (words.Length > 1 ? words[1] : ""));
 			return;
 		}
 		if (words.Length > 3) go.SendMessage(words[2], ParseArg(words[3]));

@@ -15,7 +15,14 @@ public static class Program
 		string line;
 		while ((line = Console.In.ReadLine()) != null)
 		{
-			if (!commands.Execute(line)) break;
+			try
+			{
+				if (!commands.Execute(line)) break;
+			}
+			catch (CommandException e)
+			{
+				Console.Out.WriteLine(e.Message);
+			}
 		}
 		return 0;
 	}

@@ -771,23 +771,27 @@ public static class SceneList
 		Link(fishLog, "m_OkButton", Button("m_OkButton", fishLog, fishLog, "LoadMainMenu"));
 		Link(fishLog, "m_QuitButton", Button("m_QuitButton", fishLog, fishLog, "LoadMainMenu"));
 		Link(fishLog, "m_BackButton", Button("m_BackButton", fishLog, fishLog, "CloseFishLog"));
-		// VS の開始ポップアップ: 出ると時計を止め、既定の状態のクリップのイベントで文字と飾りを出し、閉じて時計を戻す
+		// ミッションと VS の開始ポップアップ (同じ VSStartGUI、文言はモードで変わる): 出ると時計を止め、既定の状態の
+		// クリップのイベントで文字と飾りを出し、閉じて (開始のフィルターも) 時計を戻す
 		GameObject startFilter = Off("m_MissionStartFilter", gui);
 		Link(gui, "m_MissionStartFilter", startFilter);
-		GameObject vsStart = Off("m_VSStartGUI", gui, typeof(Animator), typeof(VSStartGUI));
-		Link(gui, "m_VSStartGUI", vsStart);
-		Link(vsStart, "m_MissionFilter", startFilter);
-		foreach (string f in new[] { "m_MissionStartAlphaBouncing", "m_MissionStartAlphaBouncing2" })
+		foreach (string start in new[] { "m_MissionStartGUI", "m_VSStartGUI" })
 		{
-			Set(vsStart.GetComponent<VSStartGUI>(), f, new[] { Obj(f + "0", vsStart, typeof(tk2dSprite), typeof(SpriteAlphaBouncingAnimation)) });
+			GameObject vsStart = Off(start, gui, typeof(Animator), typeof(VSStartGUI));
+			Link(gui, start, vsStart);
+			Link(vsStart, "m_MissionFilter", startFilter);
+			foreach (string f in new[] { "m_MissionStartAlphaBouncing", "m_MissionStartAlphaBouncing2" })
+			{
+				Set(vsStart.GetComponent<VSStartGUI>(), f, new[] { Obj(f + "0", vsStart, typeof(tk2dSprite), typeof(SpriteAlphaBouncingAnimation)) });
+			}
+			Link(vsStart, "m_MissionStartAlphaBouncingText", Obj("StartText", vsStart, typeof(UnityEngine.UI.Text), typeof(SpriteAlphaBouncingAnimationUnityText)));
+			Link(vsStart, "m_DescriptionText", Obj("Description", vsStart, typeof(UnityEngine.UI.Text), typeof(AutoTextSetter)));
+			Link(vsStart, "m_LastEffect", Off("LastEffect", vsStart));
+			AnimationClip popup = new AnimationClip { name = "VSStart", length = 3.5f };
+			popup.events = new[] { Event(0.3f, "MissionStartScaleBouncingComp"), Event(0.3f, "MissionStartScaleBouncingComp2"),
+				Event(3f, "AlphaBouncingComp"), Event(3.5f, "LastAlphaBouncingComp") };
+			vsStart.GetComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { popup }, defaultState = popup.name };
 		}
-		Link(vsStart, "m_MissionStartAlphaBouncingText", Obj("StartText", vsStart, typeof(UnityEngine.UI.Text), typeof(SpriteAlphaBouncingAnimationUnityText)));
-		Link(vsStart, "m_DescriptionText", Obj("Description", vsStart, typeof(UnityEngine.UI.Text), typeof(AutoTextSetter)));
-		Link(vsStart, "m_LastEffect", Off("LastEffect", vsStart));
-		AnimationClip popup = new AnimationClip { name = "VSStart", length = 3.5f };
-		popup.events = new[] { Event(0.3f, "MissionStartScaleBouncingComp"), Event(0.3f, "MissionStartScaleBouncingComp2"),
-			Event(3f, "AlphaBouncingComp"), Event(3.5f, "LastAlphaBouncingComp") };
-		vsStart.GetComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { popup }, defaultState = popup.name };
 		Hide(gui, "m_MissionStartGUI", "m_VSStartGUI", "m_MissionStartFilter", "mTextUpWindow", "mTextUnderWindow",
 			"mTouchFilter", "m_RodEvaluation", "m_ReelButtonEmission", "mItemEffectEnd", "mSkipConfirmationGUI", "m_TutorialGUI",
 			"mAutoMoveTestCube", "mHookOffReward", "mCoinRewardConfirmationGUI", "mExtendTimeConfirmationGUI", "filter", "mTimeUpAlphaAnime",
@@ -1056,8 +1060,10 @@ public static class SceneList
 	/// One tournament NPC's catches: a fish every few minutes, growing a little each time.
 	static TournamentNpcDataTbl.TournamentNpcFishData[] NpcCatches(int seed)
 	{
-		TournamentNpcDataTbl.TournamentNpcFishData[] rows = new TournamentNpcDataTbl.TournamentNpcFishData[5];
-		for (int i = 0; i < rows.Length; i++)
+		// ReplayDataNum slots (UpdateNPCEventData reads them all); from the sixth on, empty (weight -1)
+		TournamentNpcDataTbl.TournamentNpcFishData[] rows = new TournamentNpcDataTbl.TournamentNpcFishData[Bass3Define.ReplayDataNum];
+		for (int i = 5; i < rows.Length; i++) rows[i].playDataWeight = -1;
+		for (int i = 0; i < 5; i++)
 		{
 			rows[i].playDataTime = 10 + i * 12 + seed % 5;
 			rows[i].playDataWeight = 800 + 300 * i + 50 * (seed % 7);

@@ -225,7 +225,7 @@ public class AnotherWindowCamera : PivotBasedCamera
 			// それ以外は下から見る位置に切り替え
 			if( Singleton<PlayerManager>.Instance.Player.CurrentEquipBassLure >= BassLure.LureType.Pencil && Singleton<PlayerManager>.Instance.Player.CurrentEquipBassLure <= BassLure.LureType.Popper )
 			{
-				// Relies on enum order: every lure value from HEADBASS to BACKLIP_SSR inclusive
+				// Relies on enum order: every lure value from Pencil to Popper inclusive
 				// gets the top view.
 				m_CameraPos.localEulerAngles = TopViewRotation;
 			}

@@ -165,7 +165,7 @@ public class MissionFailedGUIMove : MonoBehaviour {
 	/// </summary>
 	private void MoveMissionSelect() {
 
-		// Mission types other than Normal and VS_Mission open no log and only hide this screen.
+		// Mission types other than Solo_Mission and VS_Mission open no log and only hide this screen.
 		if( Singleton<GameManager>.Instance.GetMissionInformation.missionType == GameManager.MissionType.Solo_Mission ) {
 			// フィッシュログを開く.
 			m_FishLogGUI.OpenFishLog( FishLogGUI.OpenType.LandingState );

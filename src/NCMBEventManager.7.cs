@@ -12,6 +12,18 @@ using NCMB;
 /// </summary>
 public partial class NCMBEventManager : Singleton<NCMBEventManager>
 {
+	//通信できるか確認し、できなければエラーウィンドウを出す(通信エラー:CONNECT、未接続:OFFLINE_NETWORK_ERROR)
+	public bool ErrorCheck(){
+		if (IsPreparedNetwork()) return true;
+		OpenErrorWindow((int)(isNetworkErrorNum == NetworkErrorNum.ConnectError ? ERROR_TYPE.CONNECT : ERROR_TYPE.OFFLINE_NETWORK_ERROR));
+		return false;
+	}
+
+	//エラーウィンドウを開く(番号はERROR_TYPE、onCloseは閉じた時の処理)
+	public void OpenErrorWindow(int errorType, Action onClose = null){
+		errorWindow.Open(errorType, onClose);
+	}
+
 	// 大物記録(魚種ごと 1 人 1 件)のクラス名
 	private const string FishDataClassName = "WeeklyFishData";
 	// トーナメントの表(TournamentData0～)
@@ -255,6 +267,11 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 					ranking[num].AvatarBoat = GetInt(obj, "avatarBoat", 0);
 					ranking[num].ProfileId = GetString(obj, "ProfileId", string.Empty);
 					ranking[num].RankingData = GetLong(obj, "sort", -1);
+					// 釣果ログ(SetTournamentData・UpdateNPCEventData が書く)。対戦相手のリプレイになる
+					ranking[num].PlayDataTime = GetIntArray(obj, "playDataTime");
+					ranking[num].PlayDataFishKind = GetIntArray(obj, "playDataFishKind");
+					ranking[num].PlayDataWeight = GetIntArray(obj, "playDataWeight");
+					ranking[num].PlayDataLength = GetIntArray(obj, "playDataLength");
 					num++;
 				}
 				Singleton<GameManager>.Instance.TournamentRank = num;
@@ -700,6 +717,19 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 
 	private static string GetString(NCMBObject obj, string key, string defaultValue){
 		return obj.ContainsKey(key) ? Convert.ToString(obj[key]) : defaultValue;
+	}
+
+	// 数の配列。無ければ null
+	private static int[] GetIntArray(NCMBObject obj, string key){
+		IList list = obj.ContainsKey(key) ? obj[key] as IList : null;
+		if (list == null) {
+			return null;
+		}
+		int[] array = new int[list.Count];
+		for (int i = 0; i < array.Length; i++) {
+			array[i] = Convert.ToInt32(list[i]);
+		}
+		return array;
 	}
 
 	#endregion

@@ -196,18 +196,6 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 	public bool ErrorLogCheckActive(){
 		return errorWindow.gameObject.activeInHierarchy;
 	}
-
-	//通信できるか確認し、できなければエラーウィンドウを出す(通信エラー:CONNECT、未接続:OFFLINE_NETWORK_ERROR)
-	public bool ErrorCheck(){
-		if (IsPreparedNetwork()) return true;
-		OpenErrorWindow((int)(isNetworkErrorNum == NetworkErrorNum.ConnectError ? ERROR_TYPE.CONNECT : ERROR_TYPE.OFFLINE_NETWORK_ERROR));
-		return false;
-	}
-
-	//エラーウィンドウを開く(番号はERROR_TYPE、onCloseは閉じた時の処理)
-	public void OpenErrorWindow(int errorType, Action onClose = null){
-		errorWindow.Open(errorType, onClose);
-	}
 	
 	// ネットワーク接続状態を取得します。
 	public bool IsReachableNetwork()

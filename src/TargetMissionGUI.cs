@@ -83,7 +83,7 @@ public class TargetMissionGUI : MonoBehaviour {
         {
             MissionInfoTbl.MissionInfo getCurrentMission = GameManager.Instance.GetMissionInformation;
 
-            // Several icons are used for Each or Or conditions or more than one target; each icon
+            // Several icons are used for And or Or conditions or more than one target; each icon
             // reads the target of its own index.
             if (getCurrentMission.fishConditionType == GameManager.FishConditionType.And || getCurrentMission.fishConditionType == GameManager.FishConditionType.Or ||getCurrentMission.targetFishName.Length > 1)
             {

@@ -171,7 +171,7 @@ public class TournamentGUI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// 釣りに出る。参加を記録し(翌日以降の報酬の元)、ランキングの上位から対戦相手を二人選び、
+	/// 釣りに出る。参加を記録し(翌日以降の報酬の元)、ランキングの上位から対戦相手を二人選んで釣果ログを写し、
 	/// 上位3人を控えてからトーナメントのシーンへ。
 	/// </summary>
 	public void GoFishingPress()
@@ -228,6 +228,11 @@ public class TournamentGUI : MonoBehaviour
 			replay.AvatarBoat = rival.AvatarBoat;
 			replay.ProfileId = rival.ProfileId;
 			replay.RankingData = rival.RankingData;
+			// 相手の釣果ログ(ランキングの記録から)。足りない枠は -1 のまま
+			CopyLog(rival.PlayDataTime, replay.PlayDataTime);
+			CopyLog(rival.PlayDataFishKind, replay.PlayDataFishKind);
+			CopyLog(rival.PlayDataWeight, replay.PlayDataWeight);
+			CopyLog(rival.PlayDataLength, replay.PlayDataLength);
 			rivalNum++;
 		}
 		gm.TournamentReplayDataNumNpc = rivalNum;
@@ -236,6 +241,15 @@ public class TournamentGUI : MonoBehaviour
 
 		gm.Save();
 		gm.LoadGameTournamentScene();
+	}
+
+	// 記録の釣果ログをリプレイの枠(ReplayDataNum)に写す
+	private static void CopyLog(int[] from, int[] to)
+	{
+		for (int i = 0; from != null && i < from.Length && i < to.Length; i++)
+		{
+			to[i] = from[i];
+		}
 	}
 
 	// ランキング(ボタン): この大会の条件のランキングを開く

@@ -211,7 +211,7 @@ public class UpgradeGUI : Singleton<UpgradeGUI> {
         Singleton<GameManager>.Instance.AddPlayerMoney(Bass3Define.UpgradeCoin);
         Singleton<GameManager>.Instance.PlayerData.BuyUpgrade = true;
 
-        // Unlocks every course ID from 0 up to MaxID - 1; MaxID must stay the last enum entry for
+        // Unlocks every course ID from 0 up to Num - 1; Num must stay the last enum entry for
         // this loop to cover them all.
         for (int i = 0; i < (int)GameManager.CourseType.Num; i++)
         {

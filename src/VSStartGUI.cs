@@ -105,6 +105,7 @@ public class VSStartGUI : MonoBehaviour
             }
         }
 
+        if (currentMissionInfo.npcDataNum.Length == 0) return; // NPC のいないミッション
         // npcの顔を差し替えをする
         int face = NpcInfoTable.getFishInfo(currentMissionInfo.npcDataNum[0].npcActorNum).npcFaceNumber;
         m_NpcFace.SetSprite("icon_l_character" + face.ToString("D3"));

@@ -9,6 +9,8 @@ public class BootTests
 	public BootTests()
 	{
 		EngineLoop.Reset();
+		File.Delete(SaveData.FilePath);
+		File.Delete(Path.Combine(Application.persistentDataPath, "ncmb_local_store.json"));
 		SceneList.Register();
 	}
 

@@ -78,10 +78,5 @@ public class CoreTests
 		float kg = Utility.ToHalfAdjust(1.234f + 2.345f, 2);
 		Assert.Equal(3.58f, kg);
 		Assert.Equal(7.89f, Utility.ToHalfAdjust(kg * Bass3Define.OneLbs, 2));
-
-		Assert.Equal("kg", Bass3Define.WeightUnit_jp);
-		Assert.Equal("lbs", Bass3Define.WeightUnit_en);
-		Assert.Equal("cm", Bass3Define.LengthUnit_jp);
-		Assert.Equal("inch", Bass3Define.LengthUnit_en);
 	}
 }

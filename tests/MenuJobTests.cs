@@ -14,6 +14,7 @@ public class MenuJobTests
 	{
 		EngineLoop.Reset();
 		File.Delete(SaveData.FilePath);
+		File.Delete(Path.Combine(Application.persistentDataPath, "ncmb_local_store.json"));
 		SceneList.Register();
 		SceneManager.Load("Title");
 		Run("wait 1", "send GameManager LoadNextScene MainMenu", "wait 3");

@@ -150,6 +150,12 @@ public class OnlineJobTests : IDisposable
 		// 4 日目の大会 (TournamentData4、周回 0): 登録済みの NPC の枠 (NPCNum) の 3 人の記録
 		JObject[] npc = Players("sort", 5000000200L, 4000000100L, 3000000050L);
 		for (int i = 0; i < npc.Length; i++) npc[i]["NPCNum"] = i + 1;
+		// 釣果ログ (UpdateNPCEventData が書いた形): 30 分に魚種 2、0.64kg・40.00cm の一匹
+		foreach (JObject row in npc)
+		{
+			row["playDataTime"] = new JArray(30, -1); row["playDataFishKind"] = new JArray(2, -1);
+			row["playDataWeight"] = new JArray(64, -1); row["playDataLength"] = new JArray(4000, -1);
+		}
 		Store("TournamentData4", npc, "TournamentData3", Players("sort", 2000000100L), "ProfileData", Players("OnlineAchievement", 3000100, 1000000));
 		ToMainMenu();
 		// 日が変わった最初のタップは NPC の更新と知らせ、次のタップで開く
@@ -185,6 +191,9 @@ public class OnlineJobTests : IDisposable
 		Assert.Equal(0, gm.PlayerData.getTournamentParticipationIndex(4));
 		Assert.Equal(2, gm.TournamentReplayDataNumNpc);
 		Assert.StartsWith("Rival", gm.TournamentReplayDataNpc[0].PlayerName);
+		// 選んだ相手 (NpcAId) の釣果ログは記録のもの、残りの枠は空き (-1)
+		TournamentReplayData rivalA = gm.TournamentReplayDataNpc[gm.NpcAId];
+		Assert.Equal(new[] { 30, 2, 64, 4000, -1 }, new[] { rivalA.PlayDataTime[0], rivalA.PlayDataFishKind[0], rivalA.PlayDataWeight[0], rivalA.PlayDataLength[0], rivalA.PlayDataTime[1] });
 		Assert.Equal(3, gm.TournamentTopRankerDataNum);
 	}
 

@@ -10,6 +10,17 @@ namespace GoogleMobileAds.Api
 	{
 		private static readonly RewardBasedVideoAd sInstance = new RewardBasedVideoAd();
 
+		static RewardBasedVideoAd()
+		{
+			// The engine's Reset starts a new world: listeners of the old one go.
+			EngineLoop.Resetting += () =>
+			{
+				sInstance.OnAdFailedToLoad = null;
+				sInstance.OnAdRewarded = null;
+				sInstance.OnAdClosed = null;
+			};
+		}
+
 		public static RewardBasedVideoAd Instance
 		{
 			get { return sInstance; }

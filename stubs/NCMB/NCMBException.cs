@@ -6,14 +6,10 @@ namespace NCMB
 {
 	public class NCMBException : Exception
 	{
-		public NCMBException(string errorCode, string errorMessage) : base(errorMessage)
+		public NCMBException(string errorMessage) : base(errorMessage)
 		{
-			ErrorCode = errorCode;
 			ErrorMessage = errorMessage;
 		}
-
-		// サーバーのエラーコード (例: "E404001")
-		public string ErrorCode { get; private set; }
 
 		public string ErrorMessage { get; private set; }
 	}

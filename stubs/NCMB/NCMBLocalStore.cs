@@ -38,7 +38,7 @@ namespace NCMB
 
 		public static NCMBException NotFound()
 		{
-			return new NCMBException("E404001", "No data available.");
+			return new NCMBException("No data available.");
 		}
 
 		// クラスの全レコードの写し (保存順)

@@ -1,17 +1,8 @@
-// Stand-in for the extension methods of the Utage asset's namespace UtageExtensions that MissionMoveGUI
-// calls. (A global-namespace extension of the same name, if the game has one, is chosen first.)
-using UnityEngine;
-
+// Stand-in for the Utage asset's namespace UtageExtensions: empty, as the game only imports it (a using
+// needs a type in it); the SetLocalPositionY it calls is the game's own (TransformExtensions).
 namespace UtageExtensions
 {
 	public static class UtageExtensions
 	{
-		/// <summary>ローカル座標の y だけを変える</summary>
-		public static void SetLocalPositionY(this Transform transform, float y)
-		{
-			Vector3 pos = transform.localPosition;
-			pos.y = y;
-			transform.localPosition = pos;
-		}
 	}
 }

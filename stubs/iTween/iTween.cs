@@ -60,16 +60,6 @@ public class iTween : MonoBehaviour
 	private Vector3 mMoveFrom;
 	private Vector3 mMoveTo;
 
-	public static Hashtable Hash(params object[] args)
-	{
-		Hashtable hash = new Hashtable();
-		for (int i = 0; i + 1 < args.Length; i += 2)
-		{
-			hash[args[i]] = args[i + 1];
-		}
-		return hash;
-	}
-
 	/// <summary>"from" から "to" へ値を動かし、毎フレーム "onupdate" にその値を送る</summary>
 	public static void ValueTo(GameObject target, Hashtable args)
 	{

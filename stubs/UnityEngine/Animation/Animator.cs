@@ -21,7 +21,10 @@ namespace UnityEngine
 
 		// 動いていたか (オンになった時に既定の状態から始めるため)
 		[NonSerialized] bool m_WasOn;
+		// 再生中のクリップのイベント (時間順) のうち、呼んだ数
+		[NonSerialized] int m_EventsFired;
 		static readonly List<Animator> s_All = new List<Animator>();
+		static readonly List<Animator> s_Playing = new List<Animator>();
 
 		public Animator()
 		{
@@ -45,10 +48,6 @@ namespace UnityEngine
 			m_EventsFired = 0;
 			if (!s_Playing.Contains(this)) s_Playing.Add(this);
 		}
-
-		// 再生中のクリップのイベント (時間順) のうち、呼んだ数
-		[NonSerialized] int m_EventsFired;
-		static readonly List<Animator> s_Playing = new List<Animator>();
 
 		/// Stand-in only (the frame loop calls it after Update): an animator that has come on since the last
 		/// frame starts its default state; each playing clip's events whose time has come send their method to
@@ -90,7 +89,7 @@ namespace UnityEngine
 
 		public void PlayInFixedTime(string stateName, int layer, float fixedTime)
 		{
-			m_State = stateName;
+			Play(stateName);
 			m_StateStart = Time.time - fixedTime;
 		}
 

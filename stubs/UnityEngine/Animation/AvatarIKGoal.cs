@@ -1,11 +1,9 @@
-// Stand-in for the engine's AvatarIKGoal (UnityEngine): the hands and feet inverse kinematics can place.
+// Stand-in for the engine's AvatarIKGoal (UnityEngine): the hand inverse kinematics would place (the game
+// uses only the right hand).
 namespace UnityEngine
 {
 	public enum AvatarIKGoal
 	{
-		LeftFoot = 0,
-		RightFoot = 1,
-		LeftHand = 2,
 		RightHand = 3
 	}
 }

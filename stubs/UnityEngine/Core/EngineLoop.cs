@@ -11,6 +11,9 @@ namespace UnityEngine
 		static readonly List<Action> s_Posted = new List<Action>();
 		static readonly List<KeyValuePair<Object, float>> s_DestroyQueue = new List<KeyValuePair<Object, float>>();
 
+		/// Stand-ins with state of their own (plug-ins' static instances) clear it here on Reset.
+		internal static event Action Resetting;
+
 		/// Exceptions the scripts threw (the engine logs them and goes on).
 		public static readonly List<Exception> Exceptions = new List<Exception>();
 
@@ -142,6 +145,8 @@ namespace UnityEngine
 			GUI.EndFrame();
 			Resources.ClearCache();
 			SceneLoader.Deferred.Clear();
+			Random.InitState(0);
+			if (Resetting != null) Resetting();
 		}
 	}
 }

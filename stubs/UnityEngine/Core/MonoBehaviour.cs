@@ -1,6 +1,6 @@
 // Stand-in for the engine's MonoBehaviour (UnityEngine): the base of the game's scripts, whose Awake,
 // OnEnable, Start, Update, LateUpdate, FixedUpdate, OnDisable and OnDestroy the frame loop calls, with
-// coroutines, Invoke and InvokeRepeating.
+// coroutines and Invoke.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,17 +15,10 @@ namespace UnityEngine
 		internal readonly List<Coroutine> m_Coroutines = new List<Coroutine>();
 		internal readonly List<InvokeEntry> m_Invokes = new List<InvokeEntry>();
 
-		public bool useGUILayout = true;
-
 		/// Calls Awake and, when enabled, OnEnable (used once a scene load has filled the fields).
 		internal void CallAwakeAndEnable()
 		{
 			LifeCycle.Activate(this);
-		}
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
 		}
 
 		// --- Coroutines ---
@@ -67,19 +60,6 @@ namespace UnityEngine
 			return co;
 		}
 
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine co in m_Coroutines.ToArray())
-			{
-				if (co.m_Root == routine) co.Stop();
-			}
-		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine != null) routine.Stop();
-		}
-
 		public void StopCoroutine(string methodName)
 		{
 			foreach (Coroutine co in m_Coroutines.ToArray())
@@ -97,32 +77,12 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time)
 		{
-			m_Invokes.Add(new InvokeEntry(methodName, Time.time + time, -1f));
-		}
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			m_Invokes.Add(new InvokeEntry(methodName, Time.time + time, repeatRate));
-		}
-
-		public void CancelInvoke()
-		{
-			m_Invokes.Clear();
+			m_Invokes.Add(new InvokeEntry(methodName, Time.time + time));
 		}
 
 		public void CancelInvoke(string methodName)
 		{
 			m_Invokes.RemoveAll(e => e.m_MethodName == methodName);
-		}
-
-		public bool IsInvoking()
-		{
-			return m_Invokes.Count > 0;
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return m_Invokes.Exists(e => e.m_MethodName == methodName);
 		}
 
 		internal void RunInvokes()
@@ -131,8 +91,7 @@ namespace UnityEngine
 			{
 				if (m_Destroyed) return;
 				if (!m_Invokes.Contains(e) || Time.time + 1e-5f < e.m_Time) continue;
-				if (e.m_Repeat > 0f) e.m_Time += e.m_Repeat;
-				else m_Invokes.Remove(e);
+				m_Invokes.Remove(e);
 				Messages.Invoke(this, e.m_MethodName, null, false);
 			}
 		}
@@ -140,14 +99,12 @@ namespace UnityEngine
 		internal class InvokeEntry
 		{
 			internal readonly string m_MethodName;
-			internal float m_Time;
-			internal readonly float m_Repeat;
+			internal readonly float m_Time;
 
-			internal InvokeEntry(string methodName, float time, float repeat)
+			internal InvokeEntry(string methodName, float time)
 			{
 				m_MethodName = methodName;
 				m_Time = time;
-				m_Repeat = repeat;
 			}
 		}
 	}

@@ -19,11 +19,6 @@ namespace UnityEngine
 			set { m_Name = value; }
 		}
 
-		public int GetInstanceID()
-		{
-			return m_InstanceId;
-		}
-
 		public override string ToString()
 		{
 			return name + " (" + GetType().Name + ")";
@@ -82,11 +77,6 @@ namespace UnityEngine
 			obj.DestroyNow();
 		}
 
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-		{
-			DestroyImmediate(obj);
-		}
-
 		internal virtual void DestroyNow()
 		{
 			m_Destroyed = true;
@@ -115,11 +105,6 @@ namespace UnityEngine
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
 			return AllOfType(typeof(T), false).Cast<T>().ToArray();
-		}
-
-		public static Object[] FindObjectsOfType(Type type)
-		{
-			return AllOfType(type, false).ToArray();
 		}
 
 		internal static IEnumerable<Object> AllOfType(Type type, bool includeInactive)
@@ -152,11 +137,6 @@ namespace UnityEngine
 			return (T)Instantiate((Object)original, parent, false);
 		}
 
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-		{
-			return (T)Instantiate((Object)original, parent, worldPositionStays);
-		}
-
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			return (T)Instantiate((Object)original, position, rotation);
@@ -170,11 +150,6 @@ namespace UnityEngine
 		public static Object Instantiate(Object original)
 		{
 			return Clone(original, null, false, null, null);
-		}
-
-		public static Object Instantiate(Object original, Transform parent)
-		{
-			return Clone(original, parent, false, null, null);
 		}
 
 		public static Object Instantiate(Object original, Transform parent, bool worldPositionStays)

@@ -8,7 +8,7 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public float duration = 1f;
-		public float startLifetime = 1f;
+		float m_StartLifetime = 1f;
 		public bool loop;
 		MinMaxCurve m_StartSize = new MinMaxCurve(1f);
 		float m_SimulationSpeed = 1f;
@@ -22,7 +22,7 @@ namespace UnityEngine
 
 		public bool IsAlive()
 		{
-			return loop || (Time.time - m_StartTime) * m_SimulationSpeed < duration + startLifetime;
+			return loop || (Time.time - m_StartTime) * m_SimulationSpeed < duration + m_StartLifetime;
 		}
 
 		public struct MainModule

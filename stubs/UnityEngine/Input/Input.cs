@@ -1,5 +1,5 @@
-// Stand-in for the engine's Input (UnityEngine): touches, the mouse and keys, fed by the host through the
-// stand-in-only SetTouch/Release/PressKey and moved on each frame by NextFrame (EngineLoop.Step calls it
+// Stand-in for the engine's Input (UnityEngine): touches and the mouse, fed by the host through the
+// stand-in-only SetTouch/Release and moved on each frame by NextFrame (EngineLoop.Step calls it
 // first). A finger goes Began -> Moved or Stationary -> Ended over frames; the first finger also works
 // as mouse button 0, as on a phone.
 using System.Collections.Generic;
@@ -12,8 +12,6 @@ namespace UnityEngine
 		static readonly Dictionary<int, Vector2> s_Pressed = new Dictionary<int, Vector2>();
 		static readonly HashSet<int> s_Released = new HashSet<int>();
 		static readonly HashSet<int> s_Taps = new HashSet<int>();
-		static readonly HashSet<KeyCode> s_KeysQueued = new HashSet<KeyCode>();
-		static readonly HashSet<KeyCode> s_KeysDown = new HashSet<KeyCode>();
 		static Vector3 s_MousePosition;
 		static bool s_MouseHeld, s_MouseDown;
 
@@ -55,9 +53,10 @@ namespace UnityEngine
 			return buttonName == "Fire1" && s_MouseHeld;
 		}
 
+		/// The host feeds no keys (the back key is never pressed here).
 		public static bool GetKeyDown(KeyCode key)
 		{
-			return s_KeysDown.Contains(key);
+			return false;
 		}
 
 		// --- stand-in only: what the host feeds in (seen from the next frame on) ---
@@ -81,12 +80,6 @@ namespace UnityEngine
 			s_Released.Add(fingerId);
 		}
 
-		/// Presses a key for one frame.
-		public static void PressKey(KeyCode key)
-		{
-			s_KeysQueued.Add(key);
-		}
-
 		/// Drops every touch, key and click still queued (EngineLoop.Reset).
 		internal static void Clear()
 		{
@@ -94,8 +87,6 @@ namespace UnityEngine
 			s_Pressed.Clear();
 			s_Released.Clear();
 			s_Taps.Clear();
-			s_KeysQueued.Clear();
-			s_KeysDown.Clear();
 			s_MouseHeld = s_MouseDown = false;
 			s_MousePosition = Vector3.zero;
 		}
@@ -149,10 +140,6 @@ namespace UnityEngine
 			}
 			s_MouseDown = held && !s_MouseHeld;
 			s_MouseHeld = held;
-
-			s_KeysDown.Clear();
-			s_KeysDown.UnionWith(s_KeysQueued);
-			s_KeysQueued.Clear();
 		}
 	}
 }

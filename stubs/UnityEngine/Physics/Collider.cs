@@ -57,7 +57,6 @@ namespace UnityEngine
 			hit.m_Distance = enter;
 			hit.m_Normal = n;
 			hit.m_Point = ray.GetPoint(enter) - n * radius;
-			hit.m_Collider = this;
 			return true;
 		}
 

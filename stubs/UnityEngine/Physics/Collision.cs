@@ -6,11 +6,6 @@ namespace UnityEngine
 	{
 		internal Collider m_Collider;
 
-		public Collider collider
-		{
-			get { return m_Collider; }
-		}
-
 		public GameObject gameObject
 		{
 			get { return m_Collider == null ? null : m_Collider.gameObject; }

@@ -6,7 +6,6 @@ namespace UnityEngine
 		internal Vector3 m_Point;
 		internal Vector3 m_Normal;
 		internal float m_Distance;
-		internal Collider m_Collider;
 
 		public Vector3 point
 		{
@@ -21,16 +20,6 @@ namespace UnityEngine
 		public float distance
 		{
 			get { return m_Distance; }
-		}
-
-		public Collider collider
-		{
-			get { return m_Collider; }
-		}
-
-		public Transform transform
-		{
-			get { return m_Collider == null ? null : m_Collider.transform; }
 		}
 	}
 }

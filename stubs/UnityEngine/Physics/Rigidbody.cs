@@ -10,11 +10,6 @@ namespace UnityEngine
 		public float mass = 1f;
 		public RigidbodyConstraints constraints = RigidbodyConstraints.None;
 
-		public void AddForce(Vector3 force)
-		{
-			AddForce(force, ForceMode.Force);
-		}
-
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
 			if (isKinematic) return;

@@ -24,7 +24,6 @@ namespace UnityEngine
 			hit.m_Distance = dist;
 			hit.m_Normal = n;
 			hit.m_Point = ray.GetPoint(dist) - n * sweepRadius;
-			hit.m_Collider = this;
 			return true;
 		}
 	}

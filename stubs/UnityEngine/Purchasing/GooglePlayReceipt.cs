@@ -8,13 +8,5 @@ namespace UnityEngine.Purchasing.Security
 		public string transactionID { get; private set; }
 		public string purchaseToken { get; private set; }
 		public GooglePurchaseState purchaseState { get; private set; }
-
-		public GooglePlayReceipt(string productID, string transactionID, string purchaseToken, GooglePurchaseState purchaseState)
-		{
-			this.productID = productID;
-			this.transactionID = transactionID;
-			this.purchaseToken = purchaseToken;
-			this.purchaseState = purchaseState;
-		}
 	}
 }

@@ -5,10 +5,10 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
+		const float NearClipPlane = 0.3f;
 		public float fieldOfView = 60f;
 		public bool orthographic;
 		public float orthographicSize = 5f;
-		public float nearClipPlane = 0.3f;
 		public int cullingMask = -1;
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
 
@@ -60,13 +60,6 @@ namespace UnityEngine
 			return transform.position + transform.rotation * v;
 		}
 
-		public Vector3 WorldToScreenPoint(Vector3 position)
-		{
-			Vector3 v = WorldToViewportPoint(position);
-			Rect p = pixelRect;
-			return new Vector3(p.x + v.x * p.width, p.y + v.y * p.height, v.z);
-		}
-
 		public Vector3 ScreenToWorldPoint(Vector3 position)
 		{
 			return ViewportToWorldPoint(ScreenToViewport(position));
@@ -75,7 +68,7 @@ namespace UnityEngine
 		public Ray ScreenPointToRay(Vector3 position)
 		{
 			Vector3 v = ScreenToViewport(position);
-			v.z = nearClipPlane;
+			v.z = NearClipPlane;
 			Vector3 origin = ViewportToWorldPoint(v);
 			return new Ray(origin, orthographic ? transform.forward : origin - transform.position);
 		}

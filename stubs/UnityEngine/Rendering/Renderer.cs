@@ -5,13 +5,13 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		public Material[] sharedMaterials = { new Material((Shader)null) };
+		Material[] m_SharedMaterials = { new Material((Shader)null) };
 		Material[] m_Materials;
 
 		public Material sharedMaterial
 		{
-			get { return sharedMaterials.Length > 0 ? sharedMaterials[0] : null; }
-			set { sharedMaterials = new[] { value }; }
+			get { return m_SharedMaterials.Length > 0 ? m_SharedMaterials[0] : null; }
+			set { m_SharedMaterials = new[] { value }; }
 		}
 
 		public Material material
@@ -29,21 +29,21 @@ namespace UnityEngine
 			get
 			{
 				// 複製したオブジェクトは元の複製を共有しているので、自分用に作り直す。
-				if (m_Materials == null || m_Materials.Length != sharedMaterials.Length || (m_Materials.Length > 0 && m_Materials[0].m_Owner != this))
+				if (m_Materials == null || m_Materials.Length != m_SharedMaterials.Length || (m_Materials.Length > 0 && m_Materials[0].m_Owner != this))
 				{
-					m_Materials = new Material[sharedMaterials.Length];
+					m_Materials = new Material[m_SharedMaterials.Length];
 					for (int i = 0; i < m_Materials.Length; i++)
 					{
-						m_Materials[i] = sharedMaterials[i] == null ? null : new Material(sharedMaterials[i]);
+						m_Materials[i] = m_SharedMaterials[i] == null ? null : new Material(m_SharedMaterials[i]);
 						if (m_Materials[i] != null) m_Materials[i].m_Owner = this;
 					}
-					sharedMaterials = (Material[])m_Materials.Clone();
+					m_SharedMaterials = (Material[])m_Materials.Clone();
 				}
 				return m_Materials;
 			}
 			set
 			{
-				sharedMaterials = value;
+				m_SharedMaterials = value;
 				m_Materials = null;
 			}
 		}

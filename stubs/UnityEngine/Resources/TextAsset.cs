@@ -7,11 +7,6 @@ namespace UnityEngine
 	{
 		byte[] m_Bytes;
 
-		public TextAsset(string text)
-		{
-			m_Bytes = Encoding.UTF8.GetBytes(text ?? "");
-		}
-
 		internal TextAsset(byte[] bytes)
 		{
 			m_Bytes = bytes;
@@ -20,11 +15,6 @@ namespace UnityEngine
 		public string text
 		{
 			get { return Encoding.UTF8.GetString(m_Bytes); }
-		}
-
-		public byte[] bytes
-		{
-			get { return m_Bytes; }
 		}
 	}
 }

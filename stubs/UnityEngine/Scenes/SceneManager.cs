@@ -65,7 +65,6 @@ namespace UnityEngine.SceneManagement
 			{
 				SceneLoader.EndLoad();
 			}
-			Time.s_LevelLoadTime = Time.time;
 			int index = new List<string>(Builders.Keys).IndexOf(sceneName);
 			foreach (MonoBehaviour mb in LifeCycle.s_Behaviours.ToArray())
 			{
