@@ -43,8 +43,8 @@ public class FishingJobTests : IDisposable
 	{
 		string t = "2026-01-01T00:00:00.000Z";
 		string store = "{\"TimeManager_Google\":[{\"objectId\":\"TimeManager00001\",\"createDate\":\"" + t + "\",\"updateDate\":\"" + t +
-			"\",\"version\":1,\"forcedVersion\":1,\"eventState\":1,\"startDate\":\"" + DateTime.Now.AddHours(9).AddDays(-4).ToString("yyyy-MM-dd HH:mm:00") +
-			"\",\"lastDate\":\"" + DateTime.Now.AddDays(30).ToString("yyyy-MM-dd 00:00:00") +
+			"\",\"version\":1,\"forcedVersion\":1,\"eventState\":1,\"startDate\":\"" + DateTime.Now.AddHours(9).AddDays(-4).ToString("yyyy-MM-dd HH:mm:00", System.Globalization.CultureInfo.InvariantCulture) +
+			"\",\"lastDate\":\"" + DateTime.Now.AddDays(30).ToString("yyyy-MM-dd 00:00:00", System.Globalization.CultureInfo.InvariantCulture) +
 			"\",\"releaseData\":\"2026-01-01 00:00:00\",\"purchaseEndFlag\":false,\"coinPresent\":0}]}";
 		Directory.CreateDirectory(Application.persistentDataPath);
 		File.WriteAllText(StorePath, store);

@@ -31,8 +31,8 @@ public class OnlineJobTests : IDisposable
 		JObject tm = new JObject { ["objectId"] = "TimeManager00001", ["createDate"] = t, ["updateDate"] = t,
 			["version"] = 1, ["forcedVersion"] = 1, ["eventState"] = 1,
 			// 日の切り替えは日本時間 (+9 時間) で数える: 今日は 4 日目
-			["startDate"] = DateTime.Now.AddHours(9).AddDays(-4).AddMinutes(-30).ToString("yyyy-MM-dd HH:mm:00"),
-			["lastDate"] = DateTime.Now.AddDays(30).ToString("yyyy-MM-dd 00:00:00"),
+			["startDate"] = DateTime.Now.AddHours(9).AddDays(-4).AddMinutes(-30).ToString("yyyy-MM-dd HH:mm:00", System.Globalization.CultureInfo.InvariantCulture),
+			["lastDate"] = DateTime.Now.AddDays(30).ToString("yyyy-MM-dd 00:00:00", System.Globalization.CultureInfo.InvariantCulture),
 			["releaseData"] = "2026-01-01 00:00:00", ["purchaseEndFlag"] = false, ["coinPresent"] = 0 };
 		JObject root = new JObject { ["TimeManager_Google"] = new JArray(tm) };
 		for (int i = 0; i + 1 < classAndRows.Length; i += 2)
@@ -113,7 +113,7 @@ public class OnlineJobTests : IDisposable
 		Assert.Equal(2000000L, (long)rows[3]["RankingData"]);
 		// 3 日が過ぎてサーバーの暦が次の期間 (7 日目) に進むと、終わったイベントの報酬: 4 位 (2～5 位) と目標 1
 		JObject store = StoreFile();
-		store["TimeManager_Google"][0]["startDate"] = DateTime.Now.AddHours(9).AddDays(-7).AddMinutes(-30).ToString("yyyy-MM-dd HH:mm:00");
+		store["TimeManager_Google"][0]["startDate"] = DateTime.Now.AddHours(9).AddDays(-7).AddMinutes(-30).ToString("yyyy-MM-dd HH:mm:00", System.Globalization.CultureInfo.InvariantCulture);
 		File.WriteAllText(Path.Combine(Application.persistentDataPath, "ncmb_local_store.json"), store.ToString());
 		host.Execute("send EventGUI closeEventGUI");
 		host.Execute("send MainMenuGUI openEventGUI");
