@@ -444,10 +444,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
                                     {
                                         bool isCheck = false;
 
-                                        // The loop bound comes from GetTournamentData, but it
-                                        // indexes courceDate.target, so courceDate.target must be
-                                        // at least that long.
-                                        for (int j = 0; j < Singleton<GameManager>.Instance.GetTournamentData.target.Length; j++)
+                                        for (int j = 0; j < courceDate.target.Length; j++)
                                         {
                                             if (courceDate.target[j] == (FishManager.FishType)playDataFishKind[time])
                                             {
@@ -503,7 +500,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
                                     {
                                         bool isCheck = false;
 
-                                        for (int j = 0; j < Singleton<GameManager>.Instance.GetTournamentData.target.Length; j++)
+                                        for (int j = 0; j < courceDate.target.Length; j++)
                                         {
                                             if (courceDate.target[j] == (FishManager.FishType)replayData[time].sortFishKind)
                                             {
@@ -577,7 +574,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
                                     {
                                         bool isCheck = false;
 
-                                        for (int j = 0; j < Singleton<GameManager>.Instance.GetTournamentData.target.Length; j++)
+                                        for (int j = 0; j < courceDate.target.Length; j++)
                                         {
                                             if (courceDate.target[j] == (FishManager.FishType)replayData[time].sortFishKind)
                                             {
