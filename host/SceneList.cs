@@ -274,6 +274,11 @@ public static class SceneList
 			}
 			return new object[] { "initPosition", pos, "initRotation", rot };
 		});
+		// メニューに浮かぶ三そうの NPC のボート: NPCManager がコースごとの位置に並べる (沖に横一列、岸を向く)
+		GameObject npc = Obj("NPCManager", null, typeof(NPCManager));
+		Rows(Child<SettingBoatParamPositionTbl>(npc.GetComponent<NPCManager>(), "m_SettingBoatParam"), "m_SettingBoatParamPosition",
+			(int)GameManager.CourseType.Num, c => new object[] { "NpcData", Array.ConvertAll(new[] { -8f, 0f, 8f }, x =>
+				new SettingBoatParamPositionTbl.SettingNpcBoatParamPosition { BoatPos = new Vector3(x, 0f, 25f), BoatAngle = new Vector3(0f, 180f, 0f) }) });
 		MenuStage();
 		BackKeyWindow();
 	}

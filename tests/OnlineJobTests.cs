@@ -195,6 +195,9 @@ public class OnlineJobTests : IDisposable
 		TournamentReplayData rivalA = gm.TournamentReplayDataNpc[gm.NpcAId];
 		Assert.Equal(new[] { 30, 2, 64, 4000, -1 }, new[] { rivalA.PlayDataTime[0], rivalA.PlayDataFishKind[0], rivalA.PlayDataWeight[0], rivalA.PlayDataLength[0], rivalA.PlayDataTime[1] });
 		Assert.Equal(3, gm.TournamentTopRankerDataNum);
+		// デモからゲームへ: ゲーム内の 30 分を過ぎると、相手はログどおり一匹 (0.64kg) を釣っている
+		host.Execute("wait 60");
+		Assert.Equal(new[] { 1f, 0.64f }, new[] { Singleton<NPCManager>.Instance.getFishNum(0), Singleton<NPCManager>.Instance.getTotalWeight(0) });
 	}
 
 	[Fact]
