@@ -120,9 +120,92 @@ public static class SceneList
 	{
 		Common();
 		GameObject title = Obj("TitleGameGUI", null, typeof(TitleGameGUI));
-		Off("StartRestoreGUI", title, typeof(StartRestoreGUI));
+		GameObject restore = Off("StartRestoreGUI", title, typeof(StartRestoreGUI));
 		MenuStage();
 		BackKeyWindow();
+		// タイトルのボタン: タップで先へ、復元の窓 (はい・いいえ・OK)
+		GameObject screen = Obj("TitleGUI", title);
+		Link(title, "m_TitleGUI", screen);
+		Button("StartButton", screen, title, "TouchTitle");
+		Button("RestoreButton", screen, title, "OpenRestore");
+		Link(title, "m_StartRestoreGUI", restore);
+		Link(restore, "mYesButton", Button("RestoreYesButton", restore, restore, "TouchRestoreYesButton"));
+		Link(restore, "mNoButton", Button("RestoreNoButton", restore, restore, "TouchRestoreNoButton"));
+		Link(restore, "mOkButton", Button("RestoreOkButton", restore, restore, "TouchRestoreOkButton"));
+		FirstStart(title);
+	}
+
+	/// A new player's first start in the title: the face and clothes shop (with the shop's try-on holder
+	/// and clothes counter), the name, the how-to-play pages, then the title's tutorial start.
+	static void FirstStart(GameObject title)
+	{
+		GameObject shop = Off("FirstStartShopGUIManager", null, typeof(FirstStartShopGUIManager));
+		Link(title, "m_FirstStartShop", shop);
+		FirstStartShopGUIManager manager = shop.GetComponent<FirstStartShopGUIManager>();
+		GameObject boat = PlayerStage();
+		GameObject body = Get<Transform>(GameObject.Find("PlayerManager"), "m_PlayerBodyTrans").gameObject;
+		Link(shop, "m_Boat", boat);
+		Link(shop, "m_Player", body);
+		Link(shop, "m_Main3DCamera", GameObject.Find("MenuCamera"));
+		Rows(Child<SettingMenuTransTbl>(manager, "m_SettingMenuTransTbl"), "m_SettingMenuTransTbl", 2, null);
+		Set(manager, "m_ScrollBar", Many<RectTransform>(shop, "ScrollBar", (int)GameManager.TitleShopNum.Num));
+		Hide(shop, "m_CoinShortageGUI", "m_PurchaseWarningGUI", "mFacePurchaseGUI");
+		GameObject fast = Button("FastText", shop, shop, "FastTextFilterTouch");
+		fast.SetActive(false);
+		Link(shop, "m_FastText", fast);
+		// 売り場 (TitleShopNum 順): 顔、服。試着はショップと同じく ShopGUIManager が持つ
+		Obj("ShopGUIManager", shop, typeof(ShopGUIManager));
+		GameObject clothes = Off("ClothesPurchaseGUI", shop, typeof(ClothesPurchaseGUI));
+		Set(manager, "m_ShopCategory", new[] { Off("FaceShopGUI", shop), clothes });
+		ShopInfoTbl info = Obj("ShopInfoTbl", shop, typeof(ShopInfoTbl)).GetComponent<ShopInfoTbl>();
+		ShopPrices(info);
+		Link(clothes, "m_ShopInfoTbl", info);
+		GameObject content = Obj("Content", clothes);
+		Link(clothes, "m_Content", content);
+		Hide(clothes, "m_PurchaseDialog", "m_PurchaseEndDialog", "m_CoinShortageGUI");
+		Button("BuyButton", Get<Transform>(clothes, "m_PurchaseDialog").gameObject, clothes, "PressPurchaseButton");
+		Button("CloseButton", Get<Transform>(clothes, "m_PurchaseEndDialog").gameObject, clothes, "ClosePurchaseEndDialog");
+		for (int i = 0; i < Bass3Define.ClothesTypeNum; i++)
+		{
+			GameObject row = Obj("Clothes" + i.ToString("D2"), content);
+			Obj("Price", row, typeof(tk2dTextMesh));
+			Obj("Equip", row);
+			foreach (string b in new[] { "TryonButton", "PurchaseButton", "UseButton" })
+			{
+				GameObject button = Button(b, row, null, "Pressed" + b);
+				button.GetComponent<tk2dButton>().targetObject = button;
+				Set(button.AddComponent<ClothesPurchaseButtonIndex>(), "m_ClothesIndex", i);
+				Link(button, "m_ClothesPurchaseGUI", clothes);
+			}
+		}
+		// 売り場のボタンと OK (名前の入力へ)
+		GameObject menu = Off("FirstStartShopMenuGUI", shop, typeof(FirstStartShopMenuGUI));
+		Link(shop, "mShopMenuGUI", menu);
+		Set(menu.GetComponent<FirstStartShopMenuGUI>(), "m_CategoryIcon", new[] {
+			Button("FaceCategoryButton", menu, shop, "OpenShopCategory0"), Button("ClothesCategoryButton", menu, shop, "OpenShopCategory1") });
+		Button("FirstStartOkButton", menu, menu, "TouchOkButton");
+		Link(menu, "mGameGUI", shop);
+		// 名前: 入力の窓 (OK で説明の頁へ)、頁を送る幕
+		GameObject name = Off("NameEditGUI", null, typeof(NameEditGUI));
+		Link(menu, "mNameEditGUI", name);
+		Link(name, "m_Player", body);
+		GameObject window = Obj("NameEditWindow", name);
+		Link(name, "mNameEditWindow", window);
+		Link(name, "mTextInput", Obj("NameInput", window, typeof(TextInput)));
+		Button("NameOkButton", window, name, "TouchOkButton");
+		GameObject filter = Button("NameEditFilter", name, name, "TouchFilter");
+		filter.SetActive(false);
+		Link(name, "mFilter", filter);
+		// 操作説明: 頁をめくり、終わるとタイトルのチュートリアルへ (前の画面は無い)
+		GameObject how = Obj("HowToPlayGUI", null, typeof(HowToPlayGUI));
+		Link(name, "mTitleTutorialGUI", how);
+		GameObject pages = Off("HowToPlayWindow", how);
+		Link(how, "m_HowToPlayWindow", pages);
+		Set(how.GetComponent<HowToPlayGUI>(), "m_HowToPlayObject", new[] {
+			Button("HowToPlayPage0", pages, how, "NextHowToPlay"), Button("HowToPlayPage1", pages, how, "NextHowToPlay"), Button("HowToPlayPage2", pages, how, "NextHowToPlay") });
+		Link(how, "m_BeforeGUI", None());
+		Link(how, "m_NextProcessingObject", title);
+		Set(how.GetComponent<HowToPlayGUI>(), "m_NextProcessing", "StartTutorial");
 	}
 
 	static void MainMenu()
@@ -1112,6 +1195,15 @@ public static class SceneList
 		GameObject go = Obj(name, parent, typeof(tk2dSprite), typeof(BoxCollider), typeof(tk2dButton));
 		go.GetComponent<tk2dButton>().targetObject = target;
 		go.GetComponent<tk2dButton>().messageName = message;
+		return go;
+	}
+
+	/// An inspector field left empty (None): the scene loader fills only null fields, so it gets an
+	/// object already destroyed, which the game's checks see as null.
+	static GameObject None()
+	{
+		GameObject go = new GameObject("None");
+		UnityEngine.Object.DestroyImmediate(go);
 		return go;
 	}
 

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// The start: Title boots through the host's scene list, and the title's start moves to the main menu.
+// The start: Title boots through the host's scene list, and the title's tap takes a returning player to the main menu.
 public class BootTests
 {
 	public BootTests()
@@ -15,7 +15,7 @@ public class BootTests
 	}
 
 	[Fact]
-	public void TitleBootsAndItsStartReachesTheMainMenu()
+	public void TitleBootsAndItsTapTakesAReturningPlayerToTheMainMenu()
 	{
 		SceneManager.Load("Title");
 		Commands host = new Commands(TextWriter.Null);
@@ -23,7 +23,9 @@ public class BootTests
 		Assert.Equal("Title", Commands.Get("GameManager", "GameStatus"));
 		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "savedata.json")));
 
-		host.Execute("send GameManager LoadNextScene MainMenu");
+		// チュートリアルを終えたプレイヤーのセーブ (終わりに InGameGUIManager が立てる)
+		Singleton<GameManager>.Instance.PlayerData.FirstStart = true;
+		host.Execute("tap StartButton");
 		host.Execute("wait 5");
 		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
 		Assert.Equal("MainMenu", Commands.Get("GameManager", "GameStatus"));
