@@ -171,7 +171,20 @@ public static class SceneList
 		Set(Get<CoinBonusGUI>(gui, "m_CoinBonusGUI"), "m_CoinTable", new[] { 100, 200, 300, 500, 1000 });
 		GameObject reward = Obj("RewardItemGUI", gui, typeof(RewardItemGUI));
 		Link(gui, "m_RewardItemGUI", reward);
-		Hide(reward, "m_RewardWindow", "m_DisplayWindow");
+		Hide(reward, "m_RewardWindow");
+		// 動画の報酬 (コインのくじ、アイテム): ボタンはメインメニューが開いていて広告が読めている間だけ出る。
+		// くじの窓とアイテムの窓は閉じるボタンで閉じる
+		GameObject coinBonus = Get<CoinBonusGUI>(gui, "m_CoinBonusGUI").gameObject;
+		coinBonus.SetActive(true);
+		Hide(coinBonus, "m_BonusWindow");
+		Link(coinBonus, "m_DisplayWindow", main);
+		Link(coinBonus, "m_RewardButton", Button("CoinBonusButton", coinBonus, coinBonus, "OnRewardAdsMove"));
+		Button("CoinBonusCloseButton", Get<Transform>(coinBonus, "m_BonusWindow").gameObject, coinBonus, "CloseWindow");
+		Link(reward, "m_DisplayWindow", main);
+		Link(reward, "m_RewardButton", Button("RewardItemButton", reward, reward, "OnRewardAdsMove"));
+		Button("RewardItemCloseButton", Get<Transform>(reward, "m_RewardWindow").gameObject, reward, "CloseWindow");
+		// 鍵の付いたミッションの「釣りへ」: 押すと動画、見終わると開く
+		Link(mission, "m_LockGoFishingGUI", Button("LockGoFishingButton", mission, mission, "OnRewardAdsMove"));
 		// メインメニューと、そこから開く画面が同じものを指す
 		Link(main, "m_OptionGUI", option);
 		Link(main, "m_ProfileGUI", profile);
@@ -802,6 +815,32 @@ public static class SceneList
 			"mAutoMoveTestCube", "mHookOffReward", "mCoinRewardConfirmationGUI", "mExtendTimeConfirmationGUI", "filter", "mTimeUpAlphaAnime",
 			"mFishingEndGUI", "m_LogGUI", "mComboUI", "mBackRectangle", "m_RewardCoinWindow", "m_OverSizedLineBreakGUI", "m_VsClearGUI",
 			"m_MissionClearGUI", "m_VsFailedGUI", "m_MissionFailedGUI");
+		// タイムアップの延長 (動画の報酬): 見る・見ないのボタン (閉じておく)、確かめる窓のはい・いいえ、暗くする幕。
+		// 見終わると「再出発」の文字がはねて (ReStartScaleBouncingStart)、薄れて消えると (ReStartAlphaBouncingEnd) 時計が戻る
+		Set(gui.GetComponent<InGameGUIManager>(), "mRewardIsReadyFlag", true);
+		GameObject look = Button("TimeUpLookButton", gui, gui, "LookTimeUpMovie");
+		GameObject notLook = Button("NotTimeUpLookButton", gui, gui, "NotLookTimeUpMovie");
+		Link(gui, "mTimeUpLookButton", look);
+		Link(gui, "mNotTimeUpLookButton", notLook);
+		look.SetActive(false);
+		notLook.SetActive(false);
+		GameObject extend = Get<Transform>(gui, "mExtendTimeConfirmationGUI").gameObject;
+		Button("ExtendTimeYesButton", extend, gui, "DecideLookTimeUpMovie");
+		Button("ExtendTimeNoButton", extend, gui, "DecideNotLookTimeUpMovie");
+		// コインの動画の報酬を確かめる窓: はいで動画、見終わるとコインが入る (GetRewardCoin)
+		GameObject coinReward = Get<Transform>(gui, "mCoinRewardConfirmationGUI").gameObject;
+		Button("CoinRewardYesButton", coinReward, gui, "DecideShowCoinReward");
+		Button("CoinRewardNoButton", coinReward, gui, "NotDecideShowCoinReward");
+		Get<Transform>(gui, "filter").gameObject.AddComponent<MeshRenderer>();
+		GameObject restart = Off("ReStartText", gui, typeof(tk2dSprite), typeof(ScaleBouncingAnimation), typeof(SpriteAlphaBouncingAnimation), typeof(Animator));
+		Rows(restart.GetComponent<ScaleBouncingAnimation>(), "targetStatus", 1, i => new object[] { "targetScale", Vector3.one, "moveTime", 0.3f });
+		Set(restart.GetComponent<ScaleBouncingAnimation>(), "targetObject", gui);
+		Set(restart.GetComponent<ScaleBouncingAnimation>(), "methodName", "ReStartScaleBouncingStart");
+		Set(restart.GetComponent<SpriteAlphaBouncingAnimation>(), "targetObject", gui);
+		Set(restart.GetComponent<SpriteAlphaBouncingAnimation>(), "methodName", "ReStartAlphaBouncingEnd");
+		AnimationClip bounce = new AnimationClip { name = "ReStart", length = 0.1f, events = new[] { Event(0f, "StartAnimationDeray") } };
+		restart.GetComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { bounce }, defaultState = bounce.name };
+		Set(gui.GetComponent<InGameGUIManager>(), "m_ReStartAlphaBouncing", new[] { restart });
 		Link(gui, "mFightGUI", array[3]);
 		Link(gui, "m_TensionGauge", Off("m_TensionGauge", gui, typeof(UnityEngine.UI.Slider)));
 		// レベルアップの表示 (釣り上げで経験値が溜まると出る)

@@ -2,14 +2,18 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 動画を見た報酬のコインくじ。候補の枚数を次々に表示して（シャッフル）、止まった枚数をもらう。
-/// 候補が無ければ設定の報酬コイン数だけ。
+/// 動画を見た報酬のコインくじ。動画のボタンは広告が読めていて、出す画面が開いている間だけ出す。
+/// 見終わると（GameManager.RewardSucces から）くじの窓で候補の枚数を次々に表示して（シャッフル）、
+/// 止まった枚数をもらう。候補が無ければ設定の報酬コイン数だけ。
 /// </summary>
 public class CoinBonusGUI : MonoBehaviour {
 	[SerializeField] private int[] m_CoinTable;				// 当たりの候補（枚）
 	[SerializeField] private Text m_CoinText;				// 表示中の枚数
 	[SerializeField] private float m_ShuffleTime = 2f;		// シャッフルする時間
 	[SerializeField] private float m_ChangeInterval = 0.1f;	// 表示を切り替える間隔
+	[SerializeField] private tk2dSprite m_RewardButton;		// 動画を見るボタン
+	[SerializeField] private GameObject m_DisplayWindow;	// ボタンを出す画面
+	[SerializeField] private GameObject m_BonusWindow;		// くじの窓
 	private float mShuffleTimer;
 	private float mChangeTimer;
 	private int mIndex;
@@ -20,7 +24,7 @@ public class CoinBonusGUI : MonoBehaviour {
 	/// </summary>
 	public void StartShuffle()
 	{
-		gameObject.SetActive(true);
+		m_BonusWindow.SetActive(true);
 		mShuffleTimer = m_ShuffleTime;
 		mChangeTimer = 0f;
 		mIsShuffle = true;
@@ -28,6 +32,7 @@ public class CoinBonusGUI : MonoBehaviour {
 
 	void Update()
 	{
+		m_RewardButton.gameObject.SetActive(AdmobRewardManager.Instance.IsLode && m_DisplayWindow.activeInHierarchy);
 		if(!mIsShuffle)
 		{
 			return;
@@ -50,6 +55,26 @@ public class CoinBonusGUI : MonoBehaviour {
 			Singleton<GameManager>.Instance.AddPlayerMoney(coin);
 			Singleton<GameManager>.Instance.Save();
 		}
+	}
+
+	/// <summary>
+	/// 動画を見るボタン: 読めている広告を出す
+	/// </summary>
+	void OnRewardAdsMove()
+	{
+		if(AdmobRewardManager.Instance.IsLode)
+		{
+			AdmobRewardManager.Instance.Show(AdmobRewardManager.RewardState.CoinPresents);
+		}
+	}
+
+	/// <summary>
+	/// くじの窓を閉じる
+	/// </summary>
+	void CloseWindow()
+	{
+		Singleton<SoundManager>.Instance.PlaySE("seButton");
+		m_BonusWindow.SetActive(false);
 	}
 
 	private int TableLength()

@@ -111,6 +111,14 @@ void Update ()
 
 void MissionGUIUpdate()
 {
+	// 動画を見て鍵を開けたミッションを解放する
+	if(Singleton<GameManager>.Instance.UnLockCheckFlag)
+	{
+		Singleton<GameManager>.Instance.UnLockCheckFlag = false;
+		Singleton<GameManager>.Instance.setCourseRelease(Singleton<GameManager>.Instance.getCourseType(),Singleton<GameManager>.Instance.MissionNum);
+		Singleton<GameManager>.Instance.Save();
+	}
+
 	// Mission 0 is never locked; any other mission shows the lock until isCourseRelease reports it
 	// open.
 	if(Singleton<GameManager>.Instance.MissionNum != 0)
@@ -276,6 +284,17 @@ void MissionTextUpdate()
 			m_MissionStageSelectGUI.SetActive(true);
 		}
 
+	}
+
+	/// <summary>
+	/// 鍵の付いたミッションを押した: リワード広告へ行く（見終わると GameManager.UnLockMission）
+	/// </summary>
+	private void OnRewardAdsMove()
+	{
+		if(AdmobRewardManager.Instance.IsLode)
+		{
+			AdmobRewardManager.Instance.Show(AdmobRewardManager.RewardState.StageRelease);
+		}
 	}
 
 	private void OpenSettingGUI()

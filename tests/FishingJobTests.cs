@@ -6,7 +6,7 @@ using Xunit;
 
 // The fishing jobs from the title, through the host's scene list and commands as a player's taps:
 // free fishing (cast, bite, fight, landing: the catch in the save and experience), a solo mission
-// and a VS mission against NPCs.
+// with its time-up retry by a watched ad, and a VS mission against NPCs.
 public class FishingJobTests : IDisposable
 {
 	readonly Commands host = new Commands(TextWriter.Null);
@@ -56,7 +56,7 @@ public class FishingJobTests : IDisposable
 	}
 
 	/// Casts and waits for a bite; with none after a while, reels back (the retrieve's return
-	/// button, then the back rectangle's close) and casts again.
+	/// button; the rectangle ad closes by itself) and casts again.
 	void CastUntilBite()
 	{
 		for (int cast = 0; cast < 8 && !Is("FishManager", "IsFighting", "True"); cast++)
@@ -64,7 +64,6 @@ public class FishingJobTests : IDisposable
 			if (cast > 0)
 			{
 				host.Execute("send RetrieveGUI TouchCastingCancel");
-				host.Execute("send RetrieveGUI closeRectangle");
 				host.Execute("wait 1");
 			}
 			host.Execute("send CastingGUI startCasting");
@@ -144,6 +143,30 @@ public class FishingJobTests : IDisposable
 	}
 
 	[Fact]
+	public void SoloMissionTimeUpRetryByAWatchedAdContinuesThePlay()
+	{
+		ToMainMenu();
+		host.Execute("send GameGUIManager TouchMission");
+		host.Execute("wait 3");
+		host.Execute("send GameGUIManager PressFishingGo");
+		host.Execute("wait 5");
+		StageFlow flow = Singleton<StageFlow>.Instance;
+		MissionInfoTbl.MissionInfo mission = Singleton<GameManager>.Instance.GetMissionInformation;
+		// 釣らずに時間切れ: 延長するかを聞かれ、はいで動画を見ると時間が延びて続く
+		host.Execute("wait " + ((mission.endTimeHour - mission.startTimeHour) * 60f + 5f).ToString(System.Globalization.CultureInfo.InvariantCulture));
+		Assert.True(Singleton<GameManager>.Instance.IsTimeUpFlag);
+		host.Execute("tap TimeUpLookButton");
+		host.Execute("tap ExtendTimeYesButton");
+		host.Execute("wait 5");
+		float played = flow.getGameTime();
+		host.Execute("wait 2");
+		Assert.True(flow.getGameTime() > played);
+		Assert.False(Singleton<GameManager>.Instance.IsTimeUpFlag);
+		Assert.False(Singleton<InGameGUIManager>.Instance.FailedGUI.activeSelf);
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
 	public void VSMissionAgainstAnNpcEndsAtTimeUpWithTheResult()
 	{
 		ServerTime();
@@ -170,6 +193,9 @@ public class FishingJobTests : IDisposable
 		Assert.True(Singleton<NPCManager>.Instance.getFishNum(0) > 0 && gm.getRanking(0) == 1 && !gm.IsTimeUpFlag);
 		host.Execute("wait 20");
 		Assert.True(gm.IsTimeUpFlag);
+		// 動画で延長するかを聞かれ、見ない
+		host.Execute("tap NotTimeUpLookButton");
+		host.Execute("wait 3");
 		Assert.True(Singleton<InGameGUIManager>.Instance.FailedGUI.activeSelf);
 		Assert.False(Singleton<InGameGUIManager>.Instance.ClearGUI.activeSelf);
 		Assert.Equal(0, gm.getVSStarNum(gm.getCourseType(), gm.MissionNum));

@@ -4,7 +4,8 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 // The menu jobs from the start (Title, then the main menu), through the host's scene list and commands
-// as a player's taps: stage select and course release, the shop, options, and the profile's name edit.
+// as a player's taps: stage select and course release, the shop, options, the coin bonus by a watched ad,
+// and the profile's name edit.
 // What the player gets is read back from the save file.
 public class MenuJobTests
 {
@@ -100,6 +101,19 @@ public class MenuJobTests
 		Assert.Equal(50, saved.systemData.SEVolume);
 		Assert.False(saved.systemData.IsVibration);
 		Assert.Equal("MainMenu", Commands.Get("GameManager", "GameStatus"));
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
+	public void CoinBonusByAWatchedAdAddsTheCoinsItLandsOnToTheSave()
+	{
+		// 広告が読めるとメインメニューに動画のボタンが出る: 見終わるとくじが回り、止まった枚数が保存される
+		Assert.Equal("True", Commands.Get("CoinBonusGUI", "m_RewardButton.gameObject.activeInHierarchy"));
+		int money = Saved().playerData.Money;
+		Run("tap CoinBonusButton", "wait 3");
+		int coin = int.Parse(Commands.Get("CoinBonusGUI", "m_CoinText.text"));
+		Assert.True(coin > 0);
+		Assert.Equal(money + coin, Saved().playerData.Money);
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 

@@ -217,7 +217,7 @@ public class OnlineJobTests : IDisposable
 	}
 
 	[Fact]
-	public void TournamentRewardIsTakenOnceAndAdRewardsTakeTheNoAdPath()
+	public void TournamentRewardIsTakenOnce()
 	{
 		Store();
 		SceneManager.Load("Title");
@@ -243,13 +243,6 @@ public class OnlineJobTests : IDisposable
 		host.Execute("send mTournamentInformationWindowGUI ReceiveReward");
 		Assert.Equal(after, gm.PlayerMoney);
 		Assert.Equal(gold + 1, gm.getSumGoldTrophy());
-		// 動画広告は読めない: 見るボタンは出ず、押しても何も渡らない (コインのボーナスも回らない)
-		Assert.True(AdmobRewardManager.Instance.IsAdRequest);
-		Assert.False(AdmobRewardManager.Instance.IsLode);
-		host.Execute("send RewardItemGUI OnRewardAdsMove");
-		host.Execute("wait 1");
-		Assert.Equal(after, gm.PlayerMoney);
-		Assert.Equal("False", Get("RewardItemGUI", "m_RewardWindow.activeSelf"));
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 

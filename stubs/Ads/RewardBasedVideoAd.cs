@@ -1,6 +1,7 @@
 // Stand-in for the Google Mobile Ads plug-in's RewardBasedVideoAd (namespace GoogleMobileAds.Api): the
-// rewarded video ad. Nothing loads here: each LoadAd fails, through OnAdFailedToLoad on the next frame,
-// so the game's own no-ad path runs; nothing is shown, so no reward or close event comes.
+// rewarded video ad. Nothing is fetched or played here: LoadAd has an ad ready on the next frame (IsLoaded),
+// and Show plays nothing and reports on the next frame that it was watched to the end, through OnAdRewarded
+// then OnAdClosed. It pays nothing: the game's listeners do. A new LoadAd is needed after each Show.
 using System;
 using UnityEngine;
 
@@ -10,14 +11,17 @@ namespace GoogleMobileAds.Api
 	{
 		private static readonly RewardBasedVideoAd sInstance = new RewardBasedVideoAd();
 
+		private bool mLoaded;
+
 		static RewardBasedVideoAd()
 		{
-			// The engine's Reset starts a new world: listeners of the old one go.
+			// The engine's Reset starts a new world: listeners of the old one and the loaded ad go.
 			EngineLoop.Resetting += () =>
 			{
 				sInstance.OnAdFailedToLoad = null;
 				sInstance.OnAdRewarded = null;
 				sInstance.OnAdClosed = null;
+				sInstance.mLoaded = false;
 			};
 		}
 
@@ -32,24 +36,34 @@ namespace GoogleMobileAds.Api
 
 		public bool IsLoaded()
 		{
-			return false;
+			return mLoaded;
 		}
 
 		public void LoadAd(AdRequest request, string adUnitId)
 		{
-			Debug.Log("[Ads] rewarded video " + adUnitId + ": no ad to load (stand-in)");
-			EngineLoop.Post(() =>
-			{
-				if (OnAdFailedToLoad != null)
-				{
-					OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "No fill (ads stand-in)" });
-				}
-			});
+			Debug.Log("[Ads] rewarded video " + adUnitId + ": loads (stand-in)");
+			EngineLoop.Post(() => mLoaded = true);
 		}
 
 		public void Show()
 		{
-			Debug.Log("[Ads] rewarded video: nothing to show (stand-in)");
+			if (!mLoaded)
+			{
+				return;
+			}
+			mLoaded = false;
+			Debug.Log("[Ads] rewarded video: plays nothing, watched to the end (stand-in)");
+			EngineLoop.Post(() =>
+			{
+				if (OnAdRewarded != null)
+				{
+					OnAdRewarded(this, new Reward());
+				}
+				if (OnAdClosed != null)
+				{
+					OnAdClosed(this, EventArgs.Empty);
+				}
+			});
 		}
 	}
 }

@@ -1,6 +1,6 @@
-// Stand-in for the game's rectangle ad plug-in (the one with its own close button): it is never
-// displayed here, so IsDisplay is false and the game shows its own close button; the object set with
-// SetSendObject hears nothing from it.
+// Stand-in for the game's rectangle ad plug-in (the one with its own close button): nothing is displayed
+// here, so IsDisplay is false and the game shows its own close button; the rectangle counts as closed at
+// once: on the next frame the object set with SetSendObject is sent its method, as the ad's close button does.
 using UnityEngine;
 
 public class TormeToRectangle
@@ -22,9 +22,16 @@ public class TormeToRectangle
 		Debug.Log("[Ads] rectangle display: nothing to show (stand-in)");
 	}
 
-	/// <summary>広告の閉じるボタンで methodName を送る相手（広告が出ないので送られない）</summary>
+	/// <summary>広告の閉じるボタンで methodName を送る相手（何も出ないので次のフレームで送る）</summary>
 	public void SetSendObject(GameObject target, string methodName)
 	{
-		Debug.Log("[Ads] rectangle close callback " + methodName + ": no ad, not sent (stand-in)");
+		Debug.Log("[Ads] rectangle: nothing shown, closes at once (stand-in)");
+		EngineLoop.Post(() =>
+		{
+			if (target != null && !string.IsNullOrEmpty(methodName))
+			{
+				target.SendMessage(methodName);
+			}
+		});
 	}
 }
