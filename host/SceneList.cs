@@ -147,7 +147,11 @@ public static class SceneList
 		GameObject upgradeIcon = Obj("UpgradeIcon", main);
 		// コース解放の窓: 本体 (mParent) と、買った後・コイン不足の窓
 		GameObject courseRelease = Off("CourseReleaseGUI", gui, typeof(CourseReleaseGUI));
-		Hide(courseRelease, "mParent", "m_ReleaseEndGUI", "m_CoinShortageGUI");
+		Hide(courseRelease, "mParent", "m_ReleaseEndGUI");
+		Button("CloseButton", Get<Transform>(courseRelease, "m_ReleaseEndGUI").gameObject, courseRelease, "CloseReleaseEndGUI");
+		// コイン不足の窓はメニューのもの: 閉じると解放の窓に戻る (ステージ解放の GUI は解放の窓の本体)
+		Link(gui, "m_Freefishing_PointReleaseGUI", Get<Transform>(courseRelease, "mParent").gameObject);
+		Link(gui, "m_Mission_PointReleaseGUI", Get<Transform>(courseRelease, "mParent").gameObject);
 		Link(gui, "mMainMenuGUI", main);
 		Link(gui, "mOptionGUI", option);
 		Link(gui, "m_TournamentGUI", tournament);
@@ -163,12 +167,58 @@ public static class SceneList
 		Link(gui, "m_LMBMonsterRankingGUI", lmb);
 		Link(gui, "m_SMBMonsterRankingGUI", smb);
 		Link(gui, "m_TrophyRankingGUI", trophy);
+		// 経験値と大物 (魚種を選んでから) のランキング: 今週・全期間のタブはプロフィールから戻る先と同じもの
+		GameObject exp = Off("ExpRankingGUI", gui, typeof(ExpRankingGUI));
+		Hide(exp, "m_WeeklyExpRankingGUI", "m_AllExpRankingGUI");
+		Link(exp, "m_LeaderBoardIndexGUI", leaderBoard);
+		GameObject fishKind = Off("SelectFishKindGUI", gui, typeof(SelectFishKindGUI));
+		GameObject bigFish = Off("BigFishRankingGUI", gui, typeof(BigFishRankingGUI));
+		Hide(bigFish, "m_BigFishWeeklyRankingGUI", "m_BigFishAllRankingGUI");
+		Link(bigFish, "m_SelectFishKindGUI", fishKind);
+		Link(fishKind, "m_BigFishRanking", bigFish);
+		Link(fishKind, "m_BigFishRankingGUI", bigFish);
+		// 魚種のボタンは魚の番号順 (押すとその魚のランキング)
+		tk2dButton[] fishIcons = new tk2dButton[(int)FishManager.FishType.Num];
+		for (int i = 0; i < fishIcons.Length; i++) fishIcons[i] = Button("FishKindIcon" + i, fishKind, null, "").GetComponent<tk2dButton>();
+		Set(fishKind.GetComponent<SelectFishKindGUI>(), "m_FishIcon", fishIcons);
+		Link(gui, "m_ExpRankingGUI", exp);
+		Link(gui, "m_SelectFishKindGUI", fishKind);
+		foreach (string f in new[] { "m_WeeklyExpRankingGUI", "m_AllExpRankingGUI" }) Link(profile, f, Get<Component>(exp, f));
+		foreach (string f in new[] { "m_BigFishWeeklyRankingGUI", "m_BigFishAllRankingGUI" }) Link(profile, f, Get<Component>(bigFish, f));
+		// SMB のランキング: 行の順位の数字 (0-9)・顔・服・線の絵、自分の順位の四桁、行のボタンを受けるのは自分
+		SMBMonsterRankingGUI smbRanking = smb.GetComponent<SMBMonsterRankingGUI>();
+		Set(smbRanking, "m_RankNumImage", Pictures("Texture/Ranking/rank_num_", 10));
+		Set(smbRanking, "m_PlayerFaceImage", Pictures("Texture/Ranking/icon_character", Bass3Define.FaceTypeNum + 1));
+		Set(smbRanking, "m_PlayerClothesImage", Pictures("Texture/Ranking/icon_character_body", Bass3Define.ClothesTypeNum + 1));
+		Set(smbRanking, "m_Line", Pictures("Texture/Ranking/line", 1));
+		Set(smbRanking, "m_PlayerRankNum", Many<tk2dSprite>(smb, "PlayerRankNum", 4));
+		Link(smb, "mSMBMonsterRanking", smb);
+		// お金のプレゼント (受け取ると閉じる) とデータ引き継ぎ (オプションから開き、閉じるとオプションへ)
+		GameObject present = Off("CoinPresentGUI", gui, typeof(CoinPresentGUI));
+		Button("PresentReceiveButton", present, present, "ReceiveCoinPresent");
+		Link(gui, "mCoinPresentGUI", present);
+		GameObject takeover = Off("DataTakeoverGUI", gui, typeof(DataTakeoverGUI));
+		Link(takeover, "m_OptionGUI", option);
+		Hide(takeover, "m_SaveEndGUI", "m_ReceiveEndGUI", "m_ErrorGUI");
+		foreach (string f in new[] { "m_SaveEndGUI", "m_ReceiveEndGUI", "m_ErrorGUI" }) Button("OkButton", Get<Transform>(takeover, f).gameObject, takeover, "CloseResult");
+		Link(takeover, "m_IdText", Obj("IdText", Get<Transform>(takeover, "m_SaveEndGUI").gameObject, typeof(UnityEngine.UI.Text)));
+		Link(takeover, "m_PasswordText", Obj("PasswordText", Get<Transform>(takeover, "m_SaveEndGUI").gameObject, typeof(UnityEngine.UI.Text)));
+		Button("TakeoverIssueButton", takeover, takeover, "IssueDataTakeover");
+		Button("TakeoverReceiveButton", takeover, takeover, "ReceiveDataTakeover");
+		Button("TakeoverCloseButton", takeover, takeover, "CloseDataTakeover");
+		Link(gui, "mDataTakeoverBase", takeover);
+		Link(gui, "mDataTakeoverSaveEnd", Get<Transform>(takeover, "m_SaveEndGUI").gameObject);
+		Link(option, "m_DataTakeoverGUI", takeover);
+		Button("DataTakeoverButton", option, option, "OpenDataTakeover");
 		Hide(gui, "m_MatchPlayRankingGUI", "m_LeaderBoardBackRectangle", "m_ExpRankingGUI", "m_SelectFishKindGUI",
 			"mTournamentPastIndexGUI", "m_PurchaseWarningGUI", "m_CoinShortageGUI", "mTournamentInformationWindowGUI",
 			"mCoinPresentGUI", "mDataTakeoverBase", "mDataTakeoverSaveEnd",
 			"mDirectionGUI", "m3DRotationGUI", "mReleaseMemorialGUI", "m_SettingGUI", "m_CoinBonusGUI",
 			"m_Mission_PointReleaseGUI", "m_Freefishing_PointReleaseGUI", "m_StageRotationGUI");
 		Set(Get<CoinBonusGUI>(gui, "m_CoinBonusGUI"), "m_CoinTable", new[] { 100, 200, 300, 500, 1000 });
+		GameObject menuShortage = Get<Transform>(gui, "m_CoinShortageGUI").gameObject;
+		Link(courseRelease, "m_CoinShortageGUI", menuShortage);
+		Button("CloseButton", menuShortage, gui, "CloseCoinShortageGUI");
 		GameObject reward = Obj("RewardItemGUI", gui, typeof(RewardItemGUI));
 		Link(gui, "m_RewardItemGUI", reward);
 		Hide(reward, "m_RewardWindow", "m_DisplayWindow");
@@ -280,6 +330,8 @@ public static class SceneList
 			(int)GameManager.CourseType.Num, c => new object[] { "NpcData", Array.ConvertAll(new[] { -8f, 0f, 8f }, x =>
 				new SettingBoatParamPositionTbl.SettingNpcBoatParamPosition { BoatPos = new Vector3(x, 0f, 25f), BoatAngle = new Vector3(0f, 180f, 0f) }) });
 		MenuStage();
+		// 水槽の切り替えボタン (自分の水槽の時は枠の中のボタンで戻す)
+		Link(main, "m_WaterTank", Button("m_WaterTank", main, GameObject.Find("Aquarium"), "PushChange"));
 		BackKeyWindow();
 	}
 
@@ -360,11 +412,16 @@ public static class SceneList
 	{
 		Common();
 		GameObject shop = Obj("ShopGUIManager", null, typeof(ShopGUIManager));
+		// コイン不足の窓: どの売り場の窓もこれを開き、ShopGUIManager が閉じる (購入の注意は閉じておく)
+		Hide(shop, "m_CoinShortageGUI", "m_PurchaseWarningGUI");
+		GameObject shortage = Get<Transform>(shop, "m_CoinShortageGUI").gameObject;
+		SceneList.Button("CloseButton", shortage, shop, "CloseCoinShortageGUI");
 		ShopInfoTbl info = Obj("ShopInfoTbl", shop, typeof(ShopInfoTbl)).GetComponent<ShopInfoTbl>();
 		ShopPrices(info);
 		GameObject boat = Off("BoatPurchaseGUI", shop, typeof(BoatPurchaseGUI));
 		GameObject lure = Off("LureStrengtheningGUI", shop, typeof(LureStrengtheningGUI));
 		GameObject clothes = Off("ClothesPurchaseGUI", shop, typeof(ClothesPurchaseGUI));
+		GameObject face = Off("FaceShopGUI", shop, typeof(ClothesPurchaseGUI));
 		GameObject boatDialog = Off("BoatPurchaseDialogGUI", shop, typeof(BoatPurchaseDialogGUI));
 		GameObject lureDialog = Off("LureStrengtheningDialogGUI", shop, typeof(LureStrengtheningDialogGUI));
 		// ボタンの絵は日本語と英語の二枚 (Bass3Define.Jp_Texture_Index, En_Texture_Index)
@@ -380,19 +437,33 @@ public static class SceneList
 		{
 			Set(lure.GetComponent<LureStrengtheningGUI>(), f, Art(f.Substring(2)));
 		}
-		// 押すと target に message を送る 2D ツールキットのボタン
+		// 押すと target に message を送る 2D ツールキットのボタン (触れる当たり判定付き)
 		void Button(GameObject go, GameObject target, string message)
 		{
+			go.AddComponent<BoxCollider>();
 			tk2dButton button = go.AddComponent<tk2dButton>();
 			button.targetObject = target;
 			button.messageName = message;
 		}
 		// 売り場 (GameManager.ShopNum 順): アイテム、ボート、ルアー、顔、服。アイテムは購入の窓から使う窓へ
 		GameObject items = Off("ItemShopGUI", shop);
-		Set(shop.GetComponent<ShopGUIManager>(), "m_ShopCategory", new[] { items, boat, lure, Off("FaceShopGUI", shop), clothes });
+		Set(shop.GetComponent<ShopGUIManager>(), "m_ShopCategory", new[] { items, boat, lure, face, clothes });
 		GameObject purchase = Off("PurchaseWindowGUI", items, typeof(PurchaseWindowGUI));
-		Link(purchase, "m_UseItemWindowGUI", Off("UseItemWindowGUI", items, typeof(UseItemWindowGUI)));
-		Hide(purchase, "m_CoinShortageGUI");
+		GameObject use = Off("UseItemWindowGUI", items, typeof(UseItemWindowGUI));
+		Link(purchase, "m_UseItemWindowGUI", use);
+		Link(purchase, "m_CoinShortageGUI", shortage);
+		Link(purchase, "m_PurchaseButton", SceneList.Button("m_PurchaseButton", purchase, purchase, "PressPurchaseButton"));
+		Link(purchase, "m_CancelButton", SceneList.Button("m_CancelButton", purchase, purchase, "ClosePurchaseWindow"));
+		Link(use, "m_UseButton", SceneList.Button("m_UseButton", use, use, "PressUseItemButton"));
+		SceneList.Button("CloseButton", use, use, "CloseItemUseWindow");
+		// アイテムの行: Item00.. の購入ボタンが行のアイテムの購入の窓を開く
+		for (int i = 0; i < Bass3Define.ItemKindMax; i++)
+		{
+			GameObject button = SceneList.Button("PurchaseButton", Obj("Item" + i.ToString("D2"), items), null, "PressedPurchaseButton");
+			button.GetComponent<tk2dButton>().targetObject = button;
+			Set(button.AddComponent<ItemPurchaseButtonIndex>(), "m_ItemIndex", i);
+			Link(button, "m_PurchaseWindowGUI", purchase);
+		}
 		// ルアーの行 (押すと強化か購入の窓)
 		for (int i = 0; i < (int)BassLure.LureType.Num; i++)
 		{
@@ -405,7 +476,8 @@ public static class SceneList
 		GameObject content = Obj("Content", clothes);
 		Link(clothes, "m_Content", content);
 		Link(clothes, "m_ShopInfoTbl", info);
-		Hide(clothes, "m_PurchaseDialog", "m_PurchaseEndDialog", "m_CoinShortageGUI");
+		Link(clothes, "m_CoinShortageGUI", shortage);
+		Hide(clothes, "m_PurchaseDialog", "m_PurchaseEndDialog");
 		for (int i = 0; i < Bass3Define.ClothesTypeNum; i++)
 		{
 			GameObject row = Obj("Clothes" + i.ToString("D2"), content);
@@ -419,6 +491,33 @@ public static class SceneList
 				Button(button, button, "Pressed" + b);
 			}
 		}
+		// 顔の売り場は服と同じ窓 (m_IsFace): Face00.. の行のボタンは顔の番号を持つ
+		Set(face.GetComponent<ClothesPurchaseGUI>(), "m_IsFace", true);
+		GameObject faceContent = Obj("Content", face);
+		Link(face, "m_Content", faceContent);
+		Link(face, "m_ShopInfoTbl", info);
+		Link(face, "m_CoinShortageGUI", shortage);
+		Hide(face, "m_PurchaseDialog", "m_PurchaseEndDialog");
+		for (int i = 0; i < Bass3Define.FaceTypeNum; i++)
+		{
+			GameObject row = Obj("Face" + i.ToString("D2"), faceContent);
+			Obj("Price", row, typeof(tk2dTextMesh));
+			Obj("Equip", row);
+			foreach (string b in new[] { "TryonButton", "PurchaseButton", "UseButton" })
+			{
+				GameObject button = SceneList.Button(b, row, null, "Pressed" + b);
+				button.GetComponent<tk2dButton>().targetObject = button;
+				Set(button.AddComponent<FacePurchaseButtonIndex>(), "m_FaceIndex", i);
+				Link(button, "m_FacePurchaseGUI", face);
+			}
+		}
+		// 顔と服の確認の窓 (買う・やめる) と、買った後の窓 (閉じる)
+		foreach (GameObject counter in new[] { clothes, face })
+		{
+			SceneList.Button("BuyButton", Get<Transform>(counter, "m_PurchaseDialog").gameObject, counter, "PressPurchaseButton");
+			SceneList.Button("CancelButton", Get<Transform>(counter, "m_PurchaseDialog").gameObject, counter, "ClosePurchaseDialog");
+			SceneList.Button("CloseButton", Get<Transform>(counter, "m_PurchaseEndDialog").gameObject, counter, "ClosePurchaseEndDialog");
+		}
 		Link(boat, "m_ShopInfoTbl", info);
 		Link(boat, "m_PurchaseDialogGUI", boatDialog);
 		Link(boatDialog, "m_ShopInfoTbl", info);
@@ -426,9 +525,16 @@ public static class SceneList
 		Link(lure, "m_ShopInfotbl", info);
 		Link(lureDialog, "m_ShopInfoTbl", info);
 		Hide(boat, "m_PurchaseEndDialogGUI");
-		Hide(boatDialog, "m_PurchaseEndDialog", "m_CoinShortageGUI");
 		Hide(lure, "m_LureStrengtheningEndDialogGUI");
-		Hide(lureDialog, "m_LureStrengtheningEndDialogGUI", "m_CoinShortageGUI");
+		// ボートとルアーの窓は買った後の窓 (売り場のもの、売り場が閉じる) かコイン不足の窓を開いてから自分を閉じる
+		GameObject boatEnd = Get<Transform>(boat, "m_PurchaseEndDialogGUI").gameObject;
+		GameObject lureEnd = Get<Transform>(lure, "m_LureStrengtheningEndDialogGUI").gameObject;
+		Link(boatDialog, "m_PurchaseEndDialog", boatEnd);
+		Link(lureDialog, "m_LureStrengtheningEndDialogGUI", lureEnd);
+		Link(boatDialog, "m_CoinShortageGUI", shortage);
+		Link(lureDialog, "m_CoinShortageGUI", shortage);
+		SceneList.Button("CloseButton", boatEnd, boat, "CloseBoatPurchaseEndDialog");
+		SceneList.Button("CloseButton", lureEnd, lure, "CloseLureStrengtheningEndDialogGUI");
 		Set(boat.GetComponent<BoatPurchaseGUI>(), "m_BoatPriceText", Many<UnityEngine.UI.Text>(boat, "BoatPrice", BoatNum));
 		foreach (string f in new[] { "m_CoinIcon", "m_PlayerEquip", "m_EquipButton", "m_TestDriveButton", "m_PurchaseButton" })
 		{
@@ -896,7 +1002,12 @@ public static class SceneList
 		Link(tank, "m_ForbiddenEntry", forbidden);
 		Link(tank, "m_FishCreatePosManager", points);
 		Set(aquarium, "m_FishSummary", Obj("FishSummary", tank));
-		Hide(tank, "m_MyWaterTankGUI");
+		// 自分の水槽の枠: 魚の数とコースの名前、初めての時の説明 (閉じるボタン)、ふつうの水槽に戻すボタン
+		GameObject frame = Off("m_MyWaterTankGUI", tank, typeof(MyFishTankframeGUI));
+		Link(tank, "m_MyWaterTankGUI", frame);
+		Hide(frame, "m_AboutAquarium");
+		Button("CloseButton", Get<Transform>(frame, "m_AboutAquarium").gameObject, frame, "CloseAbout");
+		Button("WaterTankButton", frame, tank, "PushChange");
 		Set(aquarium, "m_FishNum", kinds == 0 ? 0 : 4);
 		Set(cam.GetComponent<MenuCamera>(), "m_AquariumFishGenerator", aquarium);
 	}
@@ -1077,6 +1188,14 @@ public static class SceneList
 			rows[i].lengthRange = 2;
 		}
 		return rows;
+	}
+
+	/// n blank pictures, Resources <path>0, <path>1.. (the art is a placeholder).
+	static Texture[] Pictures(string path, int n)
+	{
+		Texture[] a = new Texture[n];
+		for (int i = 0; i < n; i++) a[i] = Resources.Load<Texture>(path + i);
+		return a;
 	}
 
 	static int[] Series(int n, int first, int step)

@@ -5,6 +5,7 @@ using UnityEngine;
 /// "UseButton"・"Equip")。行のボタンは ClothesPurchaseButtonIndex が受けてここを呼ぶ。
 /// 行は「装備中」「使う(買ってある)」「試着」のどれかで、試着中の買っていない服は「買う」になる。
 /// 買う時は確認の窓を出し、コインが足りれば引いて買い、そのまま着る。
+/// 顔の売り場も同じ作り(m_IsFace: 行は "Face00"～、行のボタンは FacePurchaseButtonIndex)。
 /// </summary>
 public class ClothesPurchaseGUI : MonoBehaviour
 {
@@ -15,6 +16,7 @@ public class ClothesPurchaseGUI : MonoBehaviour
 	[SerializeField] private tk2dTextMesh m_DialogPrice;
 	[SerializeField] private GameObject m_PurchaseEndDialog;
 	[SerializeField] private GameObject m_CoinShortageGUI;
+	[SerializeField] private bool m_IsFace;						// 顔の売り場か
 
 	private int mDialogIndex = -1;
 
@@ -29,17 +31,17 @@ public class ClothesPurchaseGUI : MonoBehaviour
 	private void ClothesPurchaseGUIUpdate()
 	{
 		SaveData.PlayerData player = Singleton<GameManager>.Instance.PlayerData;
-		int tryon = Singleton<ShopGUIManager>.Instance.TryonClothes;
-		for (int i = 0; i < Bass3Define.ClothesTypeNum; i++)
+		int tryon = m_IsFace ? Singleton<ShopGUIManager>.Instance.TryonFace : Singleton<ShopGUIManager>.Instance.TryonClothes;
+		for (int i = 0; i < (m_IsFace ? Bass3Define.FaceTypeNum : Bass3Define.ClothesTypeNum); i++)
 		{
-			Transform row = m_Content.Find("Clothes" + i.ToString("D2"));
+			Transform row = m_Content.Find((m_IsFace ? "Face" : "Clothes") + i.ToString("D2"));
 			if (row == null)
 			{
 				continue;
 			}
-			bool purchased = player.getClothesPurchased(i);
-			bool equip = player.getEquipClothes() == i;
-			row.Find("Price").GetComponent<tk2dTextMesh>().text = m_ShopInfoTbl.getShopInfo().clothesPrice[i].ToString();
+			bool purchased = Purchased(i);
+			bool equip = (m_IsFace ? player.getEquipFace() : player.getEquipClothes()) == i;
+			row.Find("Price").GetComponent<tk2dTextMesh>().text = Price(i).ToString();
 			row.Find("Price").gameObject.SetActive(!purchased);
 			row.Find("Equip").gameObject.SetActive(equip);
 			row.Find("UseButton").gameObject.SetActive(purchased && !equip);
@@ -58,15 +60,15 @@ public class ClothesPurchaseGUI : MonoBehaviour
 	public void PressedPurchaseButton(int index)
 	{
 		mDialogIndex = index;
-		m_DialogIcon.SetSprite("icon_character_body" + index.ToString("D3"));
-		m_DialogPrice.text = m_ShopInfoTbl.getShopInfo().clothesPrice[index].ToString();
+		m_DialogIcon.SetSprite((m_IsFace ? "icon_character" : "icon_character_body") + index.ToString("D3"));
+		m_DialogPrice.text = Price(index).ToString();
 		m_PurchaseDialog.SetActive(true);
 	}
 
 	// 使う(行のボタン): 買ってある服を装備して着る
 	public void PressedUseButton(int index)
 	{
-		if (!Singleton<GameManager>.Instance.PlayerData.getClothesPurchased(index))
+		if (!Purchased(index))
 		{
 			return;
 		}
@@ -75,9 +77,17 @@ public class ClothesPurchaseGUI : MonoBehaviour
 
 	private void Equip(int index)
 	{
-		Singleton<GameManager>.Instance.PlayerData.setEquipClothes(index);
+		if (m_IsFace)
+		{
+			Singleton<GameManager>.Instance.PlayerData.setEquipFace(index);
+			Singleton<ShopGUIManager>.Instance.TryonFace = index;
+		}
+		else
+		{
+			Singleton<GameManager>.Instance.PlayerData.setEquipClothes(index);
+			Singleton<ShopGUIManager>.Instance.TryonClothes = index;
+		}
 		Singleton<GameManager>.Instance.PlayerData.IsProfileUpdateConnect = true;
-		Singleton<ShopGUIManager>.Instance.TryonClothes = index;
 		Singleton<PlayerManager>.Instance.ChangeDressTexture(false);
 		Singleton<GameManager>.Instance.Save();
 		ClothesPurchaseGUIUpdate();
@@ -86,16 +96,23 @@ public class ClothesPurchaseGUI : MonoBehaviour
 	// 確認の窓の「買う」(ボタン)。足りなければコイン不足の窓
 	private void PressPurchaseButton()
 	{
-		int price = m_ShopInfoTbl.getShopInfo().clothesPrice[mDialogIndex];
+		int price = Price(mDialogIndex);
 		m_PurchaseDialog.SetActive(false);
 		if (Singleton<GameManager>.Instance.PlayerMoney >= price)
 		{
 			Singleton<GameManager>.Instance.AddPlayerMoney(-price);
-			Singleton<GameManager>.Instance.PlayerData.setClothesPurchased(mDialogIndex);
+			if (m_IsFace)
+			{
+				Singleton<GameManager>.Instance.PlayerData.setFacePurchasedFlag(mDialogIndex, true);
+			}
+			else
+			{
+				Singleton<GameManager>.Instance.PlayerData.setClothesPurchased(mDialogIndex);
+			}
 			Equip(mDialogIndex);
 			m_PurchaseEndDialog.SetActive(true);
 			Singleton<SoundManager>.Instance.PlaySE("seButton");
-			GoogleAnalyticsV3.instance.LogEvent("BuyItem", "Clothes_" + mDialogIndex.ToString(), "Label", 0);
+			GoogleAnalyticsV3.instance.LogEvent("BuyItem", (m_IsFace ? "Face_" : "Clothes_") + mDialogIndex.ToString(), "Label", 0);
 			Singleton<GameManager>.Instance.SetCloudData_SaveConnect();
 		}
 		else
@@ -103,6 +120,17 @@ public class ClothesPurchaseGUI : MonoBehaviour
 			m_CoinShortageGUI.SetActive(true);
 			Singleton<SoundManager>.Instance.PlaySE("seCancel");
 		}
+	}
+
+	private int Price(int index)
+	{
+		return (m_IsFace ? m_ShopInfoTbl.getShopInfo().facePrice : m_ShopInfoTbl.getShopInfo().clothesPrice)[index];
+	}
+
+	private bool Purchased(int index)
+	{
+		SaveData.PlayerData player = Singleton<GameManager>.Instance.PlayerData;
+		return m_IsFace ? player.getFacePurchased(index) : player.getClothesPurchased(index);
 	}
 
 	// 確認の窓の「やめる」(ボタン)

@@ -15,6 +15,14 @@ using NCMB;
 public partial class NCMBEventManager : Singleton<NCMBEventManager>
 {
 	/// <summary>
+	/// データ引き継ぎデータ取得(GetDataMigrationData)の結果.
+	/// </summary>
+	public DATAMIGRATION_TYPE DataMigrationType
+	{
+		get { return mDataMigrationType; }
+	}
+
+	/// <summary>
 	/// データ引き継ぎデータ保存.
 	/// </summary>
 	/// <param name="id">ID.</param>

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// ショップのシーンの管理。売り場(GameManager.ShopNum 順: アイテム、ボート、ルアー、顔、服)を切り替え、
 /// 離れる売り場のスクロール位置を覚え、試着中の顔と服を持つ。売り場の画面はスクロール位置を
-/// CurrentShopIndex で引く。試着は買うか使うまで保存されず、服の売り場を離れると元に戻る。
+/// CurrentShopIndex で引く。試着は買うか使うまで保存されず、顔か服の売り場を離れると元に戻る。
 /// </summary>
 public class ShopGUIManager : Singleton<ShopGUIManager>
 {
@@ -49,8 +49,8 @@ public class ShopGUIManager : Singleton<ShopGUIManager>
 		{
 			Singleton<GameManager>.Instance.SetShopScrollBarPosY(mCurrentIndex, m_ScrollBar[mCurrentIndex].localPosition.y);
 		}
-		// 服の売り場を離れたら試着をやめる
-		if (mCurrentIndex == (int)GameManager.ShopNum.Clothes && openIndex != mCurrentIndex)
+		// 顔か服の売り場を離れたら試着をやめる
+		if ((mCurrentIndex == (int)GameManager.ShopNum.Face || mCurrentIndex == (int)GameManager.ShopNum.Clothes) && openIndex != mCurrentIndex)
 		{
 			ResetTryon();
 		}
@@ -136,10 +136,11 @@ public class ShopGUIManager : Singleton<ShopGUIManager>
 		get { return mCurrentIndex; }
 	}
 
-	// 試着中の顔
+	// 試着中の顔(顔の試着ボタンが書く)
 	public int TryonFace
 	{
 		get { return mTryonFace; }
+		set { mTryonFace = value; }
 	}
 
 	// 試着中の服(服の試着ボタンが書く)

@@ -36,6 +36,8 @@ public class TextInput : MonoBehaviour {
 		else
 		{
 			Singleton<GameManager>.Instance.PlayerName = name;
+			// 次にメインメニューを開いた時にプロフィールを送る
+			Singleton<GameManager>.Instance.PlayerData.IsProfileUpdateConnect = true;
 			Singleton<GameManager>.Instance.Save();
 		}
 		ShowName();

@@ -1,20 +1,29 @@
 using System.IO;
+using NCMB;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
 // The menu jobs from the start (Title, then the main menu), through the host's scene list and commands
-// as a player's taps: stage select and course release, the shop, options, and the profile's name edit.
-// What the player gets is read back from the save file.
+// as a player's taps: stage select and course release, the shop, options, the profile's name edit, the
+// coin present, the data takeover and the rankings. What the player gets is read back from the save file.
 public class MenuJobTests
 {
 	readonly Commands mHost = new Commands(TextWriter.Null);
+	static readonly string StorePath = Path.Combine(Application.persistentDataPath, "ncmb_local_store.json");
 
 	public MenuJobTests()
 	{
+		File.Delete(StorePath);
+		Start();
+	}
+
+	// A start on a fresh data folder (the server's store stays), to the main menu.
+	void Start()
+	{
 		EngineLoop.Reset();
 		File.Delete(SaveData.FilePath);
-		File.Delete(Path.Combine(Application.persistentDataPath, "ncmb_local_store.json"));
 		SceneList.Register();
 		SceneManager.Load("Title");
 		Run("wait 1", "send GameManager LoadNextScene MainMenu", "wait 3");
@@ -30,6 +39,20 @@ public class MenuJobTests
 		SaveData saved = new SaveData();
 		saved.Load();
 		return saved;
+	}
+
+	// Another player's record, as their game saved it to the server.
+	static void Save(string className, params object[] fields)
+	{
+		NCMBObject obj = new NCMBObject(className);
+		for (int i = 0; i < fields.Length; i += 2) obj[(string)fields[i]] = fields[i + 1];
+		obj.SaveAsync();
+		EngineLoop.Step();
+	}
+
+	static string Text(string path)
+	{
+		return GameObject.Find(path).GetComponent<tk2dTextMesh>().text;
 	}
 
 	[Fact]
@@ -111,6 +134,104 @@ public class MenuJobTests
 		Run("send m_TextInput EndEdit ばかもの", "wait 0.2");
 		Assert.Equal("Angler Joe", Saved().playerData.Name);
 		Assert.Equal("Angler Joe", Commands.Get("ProfileGUI", "m_PlayerName.text"));
+
+		// 次のメインメニューでプロフィールがサーバーに送られる
+		Run("send ProfileGUI closeRectangle", "send MainMenuGUI moveShopScene", "wait 3", "send ShopGUIManager ReturnMainMenu", "wait 3");
+		Assert.Equal("Angler Joe", (string)JObject.Parse(File.ReadAllText(StorePath))["ProfileData"][0]["PlayerName"]);
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
+	public void ShopSellsItemsAndFacesAndEveryWindowCloses()
+	{
+		Run("send MainMenuGUI moveShopScene", "wait 3");
+		// アイテム 5 (500): 買うと使う窓が開き、閉じる
+		Run("tap Item05/PurchaseButton", "tap m_PurchaseButton");
+		Assert.NotNull(GameObject.Find("UseItemWindowGUI"));
+		Run("tap UseItemWindowGUI/CloseButton");
+		// 顔 4 (2000): 試着して買うと着ている。買った後の窓を閉じる
+		Run("send ShopGUIManager OpenShopCategory3", "tap Face04/TryonButton");
+		Assert.Equal("4", Commands.Get("ShopGUIManager", "TryonFace"));
+		Run("tap Face04/PurchaseButton", "tap FaceShopGUI/m_PurchaseDialog/BuyButton", "tap FaceShopGUI/m_PurchaseEndDialog/CloseButton");
+		// 残り 500: アイテム 9 (100 で 3 個) は買え、アイテム 5 はコイン不足の窓で断られ、その窓を閉じる
+		Run("send ShopGUIManager OpenShopCategory0", "tap Item09/PurchaseButton", "tap m_PurchaseButton", "tap UseItemWindowGUI/CloseButton",
+			"tap Item05/PurchaseButton", "tap m_PurchaseButton");
+		Assert.NotNull(GameObject.Find("m_CoinShortageGUI"));
+		Run("tap m_CoinShortageGUI/CloseButton");
+		foreach (string window in new[] { "UseItemWindowGUI", "PurchaseWindowGUI", "m_CoinShortageGUI", "m_PurchaseDialog", "m_PurchaseEndDialog" })
+		{
+			Assert.Null(GameObject.Find(window));
+		}
+
+		Run("send ShopGUIManager ReturnMainMenu", "wait 3");
+		SaveData saved = Saved();
+		Assert.Equal(400, saved.playerData.Money);
+		Assert.Equal(1, saved.playerData.getItemPossessionNum(5));
+		Assert.Equal(3, saved.playerData.getItemPossessionNum(9));
+		Assert.True(saved.playerData.getFacePurchased(4));
+		Assert.Equal(4, saved.playerData.getEquipFace());
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
+	public void CoinPresentIsPaidOnceAndClosesItsWindow()
+	{
+		// サーバーの一括配布が前の値と違う時に NCMBEventManager がすること: メニューが窓を開く
+		GameManager gm = Singleton<GameManager>.Instance;
+		gm.PlayerData.AllCoinPresent = 700;
+		gm.AllCoinPresentFlag = true;
+		Run("wait 0.5");
+		Assert.Equal("700", Commands.Get("CoinPresentGUI", "m_CoinNum.text"));
+		Run("tap PresentReceiveButton", "wait 0.5");
+		Assert.Null(GameObject.Find("CoinPresentGUI"));
+		Assert.False(gm.AllCoinPresentFlag);
+		Assert.Equal(3700, Saved().playerData.Money);
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
+	public void TakeoverIdAndPasswordTakeTheSaveOverOnAFreshStart()
+	{
+		Run("send MainMenuGUI openProfileGUI", "wait 0.5", "send m_TextInput EndEdit Angler Joe", "send ProfileGUI closeRectangle",
+			"send MainMenuGUI openOptionGUI", "tap DataTakeoverButton", "tap TakeoverIssueButton", "wait 0.5");
+		string id = Commands.Get("DataTakeoverGUI", "m_IdText.text");
+		string password = Commands.Get("DataTakeoverGUI", "m_PasswordText.text");
+		string profileId = Singleton<GameManager>.Instance.NiftyCloudData.ProfileId;
+		Run("tap m_SaveEndGUI/OkButton", "tap TakeoverCloseButton");
+		Assert.NotNull(GameObject.Find("OptionGUI"));
+
+		// 新しい端末: 違うパスワードは断られ、正しいもので預けたセーブになる
+		Start();
+		Assert.NotEqual("Angler Joe", Saved().playerData.Name);
+		Run("send MainMenuGUI openOptionGUI", "tap DataTakeoverButton", "send DataTakeoverGUI EndEditId " + id,
+			"send DataTakeoverGUI EndEditPassword x" + password, "tap TakeoverReceiveButton", "wait 0.5");
+		Assert.NotNull(GameObject.Find("m_ErrorGUI"));
+		Run("tap m_ErrorGUI/OkButton", "send DataTakeoverGUI EndEditPassword " + password, "tap TakeoverReceiveButton", "wait 0.5");
+		Assert.NotNull(GameObject.Find("m_ReceiveEndGUI"));
+		Run("tap m_ReceiveEndGUI/OkButton", "tap TakeoverCloseButton");
+		Assert.NotNull(GameObject.Find("OptionGUI"));
+		Assert.Equal("Angler Joe", Saved().playerData.Name);
+		Assert.Equal(profileId, Saved().m_NiftyCloud.ProfileId);
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
+	public void ExpSmbAndBigFishRankingsShowTheStoreRows()
+	{
+		for (int i = 0; i < 3; i++)
+		{
+			Save("ProfileData", "PlayerName", "Rival" + i, "Exp", 5000 - 1000 * i, "FishDataSMB", (3 - i) * 10000000L + 2500);
+			Save("WeeklyFishData", "PlayerName", "Rival" + i, "FishKind", 5, "AllFishData", (300 - 10 * i) * 100000L + 5000);
+		}
+		Run("send GameGUIManager TouchLeaderBoardIcon", "wait 1", "send GameGUIManager OpenExpRanking", "wait 1", "send ExpRankingGUI OpenAllRanking");
+		Assert.Equal("Rival0", Text("AllExpRankingLog0/Name"));
+		Assert.Equal("Rival2", Text("AllExpRankingLog2/Name"));
+		Run("send ExpRankingGUI closeRectangle", "send GameGUIManager OpenSMBMonsterRanking", "wait 1");
+		Assert.Equal("Rival1", GameObject.Find("SMBMonsterRankingLog1/Name").GetComponent<UnityEngine.UI.Text>().text);
+		Run("send SMBMonsterRankingGUI closeRectangle", "send GameGUIManager OpenSelectFishKindGUI", "tap FishKindIcon5", "wait 1",
+			"send BigFishRankingGUI OpenAllRanking");
+		Assert.Equal("Rival0", Text("BigFishAllRankingLog0/Name"));
+		Assert.Equal("3", Text("BigFishAllRankingLog2/Rank"));
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 }

@@ -1,6 +1,7 @@
 // Stand-in only (the SDK has no such type): the local store that takes the place of the mobile
 // backend's server for the NCMB stand-ins. Every object of every class is kept in one JSON file,
-// Application.persistentDataPath/ncmb_local_store.json:
+// ncmb_local_store.json in the folder of the setting GAME_SERVER_DIR (one server that several data
+// folders share, as devices share the real one), else in Application.persistentDataPath:
 //   { "ClassName": [ { "objectId": "...", "createDate": "2024-01-02T03:04:05.678Z",
 //                      "updateDate": "...", "field": value, ... }, ... ], ... }
 // Values are stored as the SDK sends them: numbers, strings, bools, arrays (any list or array,
@@ -27,7 +28,10 @@ namespace NCMB
 
 		private static string FilePath
 		{
-			get { return Path.Combine(UnityEngine.Application.persistentDataPath, FileName); }
+			get {
+				string dir = Environment.GetEnvironmentVariable("GAME_SERVER_DIR");
+				return Path.Combine(string.IsNullOrEmpty(dir) ? UnityEngine.Application.persistentDataPath : dir, FileName);
+			}
 		}
 
 		// サーバーが持つキー (フィールドではない)
