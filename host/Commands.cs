@@ -1,5 +1,6 @@
 // The host's typed commands: wait SECONDS, tap OBJECT, send OBJECT METHOD [ARG], touch X Y, release,
-// click LABEL, get TYPE MEMBER.PATH, quit.
+// click LABEL, get TYPE MEMBER.PATH, quit. A tap is a touch at the button's place on the screen for a frame,
+// then released; an inactive button, or one without an enabled collider, takes none.
 using System;
 using System.IO;
 using System.Linq;
@@ -88,7 +89,16 @@ public class Commands
 			Fail("no button: " + name);
 			return;
 		}
+		if (!button.Touchable)
+		{
+			Fail("button takes no tap (disabled, or no enabled collider): " + name);
+			return;
+		}
+		// The finger goes down at the button's place for a frame, the button is pressed, the finger lifts.
+		Input.SetTouch(button.ScreenPosition);
+		EngineLoop.Step();
 		button.Tap();
+		Input.Release();
 		EngineLoop.Step();
 	}
 

@@ -250,7 +250,8 @@ public static class SceneList
 				Link(icon, "m_MissionGUI", mission);
 				Link(icon, "m_ConditionSelectGUI", condition);
 				Link(icon, "m_CourseReleaseGUI", courseRelease);
-				locks[i] = Obj("Lock", icon);
+				// 閉じたコースはアイコンの当たり判定が消え (StageSelctGUI)、上の鍵の印を押すと解放の窓
+				locks[i] = Button("Lock", icon, icon, "PressedStageSelectIcon");
 				fish[i] = Obj("FishIcon", icon);
 			}
 			Set(select.GetComponent<StageSelctGUI>() ?? select.AddComponent<StageSelctGUI>(), "m_LockGUI", locks);
@@ -384,6 +385,7 @@ public static class SceneList
 		void Button(GameObject go, GameObject target, string message)
 		{
 			tk2dButton button = go.AddComponent<tk2dButton>();
+			go.AddComponent<BoxCollider>();
 			button.targetObject = target;
 			button.messageName = message;
 		}
@@ -602,7 +604,20 @@ public static class SceneList
 		{
 			Link(message, f, Off(f, message, typeof(tk2dSprite), typeof(ScaleBouncingAnimation), typeof(SpriteAlphaBouncingAnimation)));
 		}
+		// はねて (二段のスケール) 終わると MessageGUI の end…Scale (ヒットはチュートリアルの endScaleAnimation)、消えて end…Message
+		foreach (string[] m in new[] { new[] { "m_FishOnMessage", "", "endFishOnMessage" }, new[] { "m_Boss", "", "endFishOnMessage" },
+			new[] { "m_HookOffMessage", "endHookOffMessageScale", "endHookOffMessage" }, new[] { "m_ContinueMessage", "endContinueMessageScale", "endContinueMessage" } })
+		{
+			GameObject shown = message.transform.Find(m[0]).gameObject;
+			ScaleBouncingAnimation pop = shown.GetComponent<ScaleBouncingAnimation>();
+			Rows(pop, "targetStatus", 2, i => new object[] { "targetScale", Vector3.one * (1.3f - 0.3f * i), "moveTime", 0.15f });
+			if (m[1] == "") OnEnd(pop, gui, "endScaleAnimation");
+			else OnEnd(pop, message, m[1]);
+			Set(shown.GetComponent<SpriteAlphaBouncingAnimation>(), "delayTime", 1f);
+			OnEnd(shown.GetComponent<SpriteAlphaBouncingAnimation>(), message, m[2]);
+		}
 		GameObject equip = Obj("EquipWindow", gui, typeof(EquipWindow));
+		WindowButtons(equip, "Lure");
 		Link(gui, "m_LureEquipWindow", equip);
 		Link(equip, "m_LureModel", lureModel);
 		Link(equip, "m_LureAction", summary);
@@ -636,6 +651,7 @@ public static class SceneList
 		// ロッドの装備窓: 開くと本体 (m_ParentObject) にロッドのアイコン Icon_<番号> (押すと TackleIconSelect)
 		int rods = (int)TackleManager.TackleType.MaxID;
 		GameObject tackle = Obj("TackleEquipWindow", gui, typeof(TackleEquipWindow));
+		WindowButtons(tackle, "Tackle");
 		Link(tackle, "mCommonGUI", common);
 		Link(tackle, "m_BoatGUI", array[0]);
 		Hide(tackle, "m_ParentObject", "m_BuyEndWindow", "m_BuyActiveWindow", "m_BuyCoinshortWindow", "m_TouchCover", "m_TouchBackButton");
@@ -675,7 +691,7 @@ public static class SceneList
 		Link(rod, "m_RodLeftDownButton", Obj("m_RodLeftDownButton", rod, typeof(tk2dSprite), typeof(tk2dButton), typeof(BoxCollider)));
 		Link(rod, "m_ReelButton", Many<Transform>(rod, "ReelButton", 2));
 		Link(rod, "m_SwipeDisplay", Many<FallAlphaBouncingAnimation>(rod, "SwipeDisplay", 2));
-		GameObject reel = Obj("ReelRotation", fight, typeof(tk2dSprite), typeof(tk2dButton), typeof(ReelRotation));
+		GameObject reel = Obj("ReelRotation", fight, typeof(tk2dSprite), typeof(tk2dButton), typeof(BoxCollider), typeof(ReelRotation));
 		Link(rod, "m_ReelRotation", reel);
 		Link(rod, "m_HitBoxCollision", hitBox);
 		Link(reel, "m_HitBoxCollision", hitBox);
@@ -763,6 +779,20 @@ public static class SceneList
 			Link(clear, "m_BattleMissionLogGUI", battleLog);
 			Link(clear, "m_LandingGUI", GameObject.Find("LandingGUI"));
 			Link(gui, f, clear);
+			// 「クリア」がはねて出て (ScaleAnimeEnd)、星が一つずつ回り (StarRotationChange0N、次の回転で StarRotationEnd0N)、OK のボタン
+			ScaleBouncingAnimation pop = clear.transform.Find("mMissionClear").GetComponent<ScaleBouncingAnimation>();
+			Rows(pop, "targetStatus", 1, i => new object[] { "targetScale", Vector3.one, "moveTime", 0.3f });
+			OnEnd(pop, clear, "ScaleAnimeEnd");
+			Set(pop.GetComponent<SpriteAlphaBouncingAnimation>(), "lastAlpha", 1f);
+			for (int i = 0; i < 3; i++)
+			{
+				RotationBouncingAnimation spin = clear.transform.Find("Star" + i).gameObject.AddComponent<RotationBouncingAnimation>();
+				spin.gameObject.AddComponent<tk2dSprite>();
+				Set(spin, "rotationVector", new Vector3(0f, 450f, 0f));
+				Set(spin, "rotationTime", 0.25f);
+				OnEnd(spin, clear, "StarRotationChange0" + i);
+			}
+			Link(clear, "mOkButton", Button("mOkButton", clear, clear, "TouchOkButton"));
 		}
 		// フリーフィッシングの時間切れ: 「釣り終了」が出て消えると (EndAnime 二度) 釣果の記録、その OK でメニューへ
 		GameObject fishingEnd = Off("mFishingEndGUI", gui, typeof(FishingEndGUI));
@@ -871,7 +901,7 @@ public static class SceneList
 	static void MenuStage()
 	{
 		GameObject cam = Obj("MenuCamera", null, typeof(Camera), typeof(MenuCamera), typeof(BaseCameraEffect), typeof(ShockWaveController));
-		Link(cam, "m_TouchFilter", Obj("TouchFilter", null, typeof(tk2dButton)));
+		Link(cam, "m_TouchFilter", Obj("TouchFilter", null, typeof(tk2dButton), typeof(BoxCollider)));
 		Set(cam.GetComponent<MenuCamera>(), "m_AttackWaitTime", 10f);
 		Set(cam.GetComponent<MenuCamera>(), "m_SaveSwipeCount", 5);
 		Set(cam.GetComponent<MenuCamera>(), "m_RestrictionAngle", 30f);
@@ -1113,6 +1143,35 @@ public static class SceneList
 		go.GetComponent<tk2dButton>().targetObject = target;
 		go.GetComponent<tk2dButton>().messageName = message;
 		return go;
+	}
+
+	/// An equipment window's buttons (EquipWindow, TackleEquipWindow): the open button, and the back button
+	/// shown while it is open, toggle it; the open button's fall ends the show (OnEndShowAnimation), the close
+	/// button's the hide (OnEndHideAnimation).
+	static void WindowButtons(GameObject window, string prefix)
+	{
+		GameObject open = Button(prefix + "OpenButton", window, window, "startButtonAnimation");
+		GameObject close = Obj(prefix + "CloseButton", window);
+		Link(window, "m_OpenButton", open);
+		Link(window, "m_CloseButton", close);
+		GameObject back = Button(prefix + "BackButton", window, window, "startButtonAnimation");
+		back.SetActive(false);
+		Link(window, "m_TouchBackButton", back);
+		foreach (GameObject b in new[] { open, close })
+		{
+			b.AddComponent<AutoScalePosition>();
+			FallBouncingAnimation fall = b.AddComponent<FallBouncingAnimation>();
+			Set(fall, "targetPositions", new[] { Vector2.zero });
+			Set(fall, "moveTimes", new[] { 0.3f });
+			OnEnd(fall, window, b == open ? "OnEndShowAnimation" : "OnEndHideAnimation");
+		}
+	}
+
+	/// The game's own tween animation (ScaleBouncingAnimation and the like) sends method to target when it ends.
+	static void OnEnd(Component animation, GameObject target, string method)
+	{
+		Set(animation, "targetObject", target);
+		Set(animation, "methodName", method);
 	}
 
 	/// A key frame of a clip that calls method on the animated object at time.

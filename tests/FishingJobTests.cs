@@ -140,6 +140,13 @@ public class FishingJobTests : IDisposable
 		Assert.True(Singleton<InGameGUIManager>.Instance.ClearGUI.activeSelf);
 		Assert.InRange(gm.getStarNum(gm.getCourseType(), gm.MissionNum), 1, 3);
 		Assert.Equal(clears + 1, gm.GetMissionTotalClear());
+		// クリアの演出 (文字がはねて星が回る) が終わると OK のボタン: 押すと初回クリアのコインが入る
+		int money = gm.PlayerMoney;
+		host.Execute("wait 2");
+		host.Execute("tap mOkButton");
+		Assert.True(gm.getMissionFastClearCoinNum(gm.MissionNum) > 0);
+		Assert.Equal(money + gm.getMissionFastClearCoinNum(gm.MissionNum), gm.PlayerMoney);
+		Assert.False(Singleton<InGameGUIManager>.Instance.ClearGUI.activeSelf);
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 
@@ -191,10 +198,14 @@ public class FishingJobTests : IDisposable
 		host.Execute("wait 4");
 		Assert.Equal("Game", SceneManager.GetActiveScene().name);
 		int errors = EngineLoop.Exceptions.Count;
-		host.Execute("send TackleEquipWindow startButtonAnimation");
+		// 窓のボタンで開き (開く動きが終わると閉じるボタンが出る)、ロッドを選んで閉じる。鍵のかかったロッドは押せない
+		host.Execute("tap TackleOpenButton");
+		host.Execute("wait 0.5");
+		Assert.Throws<CommandException>(() => host.Execute("tap TackleEquip/Icon_2"));
 		host.Execute("tap TackleEquip/Icon_1");
-		host.Execute("send TackleEquipWindow startTackleEquipButtonCloseAnimation");
-		host.Execute("wait 0.2");
+		host.Execute("tap TackleBackButton");
+		host.Execute("wait 0.5");
+		Assert.Equal("Close", Commands.Get("TackleEquipWindow", "mState"));
 
 		SaveData saved = new SaveData();
 		saved.Load();

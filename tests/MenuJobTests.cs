@@ -43,7 +43,7 @@ public class MenuJobTests
 		Assert.NotNull(GameObject.Find("StageSelectGUI"));
 
 		// レベル 3 のコースは Lv1 では閉じている: 押すと解放の窓、900 コインで開けて保存
-		Run("tap StageIcon2");
+		Run("tap StageIcon2/Lock");
 		Assert.NotNull(GameObject.Find("CourseReleaseGUI"));
 		Run("send CourseReleaseGUI PressReleaseButton", "send CourseReleaseGUI CloseReleaseEndGUI", "tap StageIcon2", "wait 0.2");
 		Assert.Equal(2100, Saved().playerData.Money);

@@ -1,6 +1,8 @@
 // Stand-in for the 2D Toolkit's tk2dButton: a button that raises its down, pressed and up events and
-// sends its message to its target object. There are no touches on colliders here: the host taps it
-// with Tap().
+// sends its message to its target object. tk2d finds the button a touch falls on by its collider; here
+// the host taps it: it puts a touch down at the button's place on the screen (ScreenPosition), raises the
+// events with Tap() and lifts the touch. A button that is inactive, disabled or without an enabled
+// collider takes no touch (Touchable).
 using UnityEngine;
 
 public class tk2dButton : MonoBehaviour
@@ -11,7 +13,7 @@ public class tk2dButton : MonoBehaviour
 	public GameObject targetObject;
 	public string messageName = "";
 
-	// 当たり判定に使うカメラ（ここでは持つだけ）
+	// 当たり判定に使うカメラ（無ければ 2D ツールキットのカメラ）
 	[System.NonSerialized] public Camera viewCamera;
 
 	[field: System.NonSerialized] public event ButtonHandlerDelegate ButtonDownEvent;
@@ -21,13 +23,63 @@ public class tk2dButton : MonoBehaviour
 	[field: System.NonSerialized] public event ButtonHandlerDelegate ButtonAutoFireEvent;
 
 	/// <summary>
+	/// Stand-in only: whether a touch can fall on it: active, enabled, and with an enabled collider
+	/// on its object.
+	/// </summary>
+	public bool Touchable
+	{
+		get
+		{
+			if (!enabled || !gameObject.activeInHierarchy)
+			{
+				return false;
+			}
+			foreach (Collider c in gameObject.GetComponents<Collider>())
+			{
+				if (c.enabled)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+	}
+
+	/// <summary>
+	/// Stand-in only: the button's place on the screen (pixels), through the camera it is seen by:
+	/// its viewCamera, else the 2D toolkit's camera, else the main camera.
+	/// </summary>
+	public Vector2 ScreenPosition
+	{
+		get
+		{
+			Camera cam = viewCamera;
+			tk2dCamera gui = cam == null ? FindObjectOfType<tk2dCamera>() : null;
+			if (gui != null)
+			{
+				cam = gui.GetComponent<Camera>();
+			}
+			if (cam == null)
+			{
+				cam = Camera.main;
+			}
+			if (cam == null)
+			{
+				return new Vector2(Screen.width * 0.5f, Screen.height * 0.5f);
+			}
+			Vector3 v = cam.WorldToViewportPoint(transform.position);
+			Rect p = cam.pixelRect;
+			return new Vector2(p.x + v.x * p.width, p.y + v.y * p.height);
+		}
+	}
+
+	/// <summary>
 	/// Stand-in only: one tap (down, then pressed with the message to the target, then up).
-	/// Returns false and does nothing when the button is inactive or disabled, as a hidden button
-	/// cannot be touched.
+	/// Returns false and does nothing when no touch can fall on it (Touchable).
 	/// </summary>
 	public bool Tap()
 	{
-		if (!enabled || !gameObject.activeInHierarchy)
+		if (!Touchable)
 		{
 			return false;
 		}
