@@ -136,7 +136,7 @@ public static class SceneList
 	}
 
 	/// A new player's first start in the title: the face and clothes shop (with the shop's try-on holder
-	/// and clothes counter), the name, the how-to-play pages, then the title's tutorial start.
+	/// and counters), the name, the how-to-play pages, then the title's tutorial start.
 	static void FirstStart(GameObject title)
 	{
 		GameObject shop = Off("FirstStartShopGUIManager", null, typeof(FirstStartShopGUIManager));
@@ -153,29 +153,35 @@ public static class SceneList
 		GameObject fast = Button("FastText", shop, shop, "FastTextFilterTouch");
 		fast.SetActive(false);
 		Link(shop, "m_FastText", fast);
-		// 売り場 (TitleShopNum 順): 顔、服。試着はショップと同じく ShopGUIManager が持つ
+		// 売り場 (TitleShopNum 順): 顔、服 (ショップと同じ窓と行、試着はショップと同じく ShopGUIManager が持つ)
 		Obj("ShopGUIManager", shop, typeof(ShopGUIManager));
+		GameObject face = Off("FaceShopGUI", shop, typeof(ClothesPurchaseGUI));
+		Set(face.GetComponent<ClothesPurchaseGUI>(), "m_IsFace", true);
 		GameObject clothes = Off("ClothesPurchaseGUI", shop, typeof(ClothesPurchaseGUI));
-		Set(manager, "m_ShopCategory", new[] { Off("FaceShopGUI", shop), clothes });
+		Set(manager, "m_ShopCategory", new[] { face, clothes });
 		ShopInfoTbl info = Obj("ShopInfoTbl", shop, typeof(ShopInfoTbl)).GetComponent<ShopInfoTbl>();
 		ShopPrices(info);
-		Link(clothes, "m_ShopInfoTbl", info);
-		GameObject content = Obj("Content", clothes);
-		Link(clothes, "m_Content", content);
-		Hide(clothes, "m_PurchaseDialog", "m_PurchaseEndDialog", "m_CoinShortageGUI");
-		Button("BuyButton", Get<Transform>(clothes, "m_PurchaseDialog").gameObject, clothes, "PressPurchaseButton");
-		Button("CloseButton", Get<Transform>(clothes, "m_PurchaseEndDialog").gameObject, clothes, "ClosePurchaseEndDialog");
-		for (int i = 0; i < Bass3Define.ClothesTypeNum; i++)
+		foreach (GameObject counter in new[] { face, clothes })
 		{
-			GameObject row = Obj("Clothes" + i.ToString("D2"), content);
-			Obj("Price", row, typeof(tk2dTextMesh));
-			Obj("Equip", row);
-			foreach (string b in new[] { "TryonButton", "PurchaseButton", "UseButton" })
+			string kind = counter == face ? "Face" : "Clothes";
+			Link(counter, "m_ShopInfoTbl", info);
+			GameObject content = Obj("Content", counter);
+			Link(counter, "m_Content", content);
+			Hide(counter, "m_PurchaseDialog", "m_PurchaseEndDialog", "m_CoinShortageGUI");
+			Button("BuyButton", Get<Transform>(counter, "m_PurchaseDialog").gameObject, counter, "PressPurchaseButton");
+			Button("CloseButton", Get<Transform>(counter, "m_PurchaseEndDialog").gameObject, counter, "ClosePurchaseEndDialog");
+			for (int i = 0; i < (counter == face ? Bass3Define.FaceTypeNum : Bass3Define.ClothesTypeNum); i++)
 			{
-				GameObject button = Button(b, row, null, "Pressed" + b);
-				button.GetComponent<tk2dButton>().targetObject = button;
-				Set(button.AddComponent<ClothesPurchaseButtonIndex>(), "m_ClothesIndex", i);
-				Link(button, "m_ClothesPurchaseGUI", clothes);
+				GameObject row = Obj(kind + i.ToString("D2"), content);
+				Obj("Price", row, typeof(tk2dTextMesh));
+				Obj("Equip", row);
+				foreach (string b in new[] { "TryonButton", "PurchaseButton", "UseButton" })
+				{
+					GameObject button = Button(b, row, null, "Pressed" + b);
+					button.GetComponent<tk2dButton>().targetObject = button;
+					Set(button.AddComponent(counter == face ? typeof(FacePurchaseButtonIndex) : typeof(ClothesPurchaseButtonIndex)), "m_" + kind + "Index", i);
+					Link(button, "m_" + kind + "PurchaseGUI", counter);
+				}
 			}
 		}
 		// 売り場のボタンと OK (名前の入力へ)
