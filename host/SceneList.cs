@@ -222,6 +222,9 @@ public static class SceneList
 			Link(select, "m_ConditionSelectGUI", condition);
 			Set(select.GetComponent<StageSelectGUIManager>(), "m_StageThemaInfo", Many<StageThemaInfo>(select, "StageThemaInfo", 4));
 			Set(select.GetComponent<StageSelectGUIManager>(), "m_FieldName", Many<AutoTextSetter>(select, "FieldName", 2));
+			// フィールドの名前と説明: コース番号を付けて読むファイルの頭
+			for (int i = 0; i < 2; i++) Prefix(select.transform.Find("FieldName" + i).GetComponent<AutoTextSetter>(), "common/course_name_");
+			Prefix(Child<AutoTextSetter>(select.GetComponent<StageSelectGUIManager>(), "m_FieldDescription"), "common/course_description_");
 			// コースの輪: 見本のボタン (コース用の MissionInfoSetting) をコースの数だけ複製して回す
 			int courseNum = (int)GameManager.CourseType.Num;
 			RotationGUI_Fly ring = select.GetComponent<RotationGUI_Fly>();
@@ -609,6 +612,7 @@ public static class SceneList
 		Link(equip, "m_BassLure", lure);
 		Link(equip, "mCommonGUI", common);
 		Hide(equip, "m_BuyEndWindow", "m_BuyActiveWindow", "m_BuyCoinshortWindow", "m_TouchCover");
+		Prefix(Child<AutoTextSetter>(equip.GetComponent<EquipWindow>(), "m_LureName"), "common/lure_name_");
 		// ルアーの並び: アイコン Icon_<番号> とその枠・鍵・レベル
 		int lures = (int)BassLure.LureType.Num;
 		GameObject lureEquip = Obj("LureEquip", equip);
@@ -639,6 +643,8 @@ public static class SceneList
 		Link(tackle, "mCommonGUI", common);
 		Link(tackle, "m_BoatGUI", array[0]);
 		Hide(tackle, "m_ParentObject", "m_BuyEndWindow", "m_BuyActiveWindow", "m_BuyCoinshortWindow", "m_TouchCover", "m_TouchBackButton");
+		Prefix(Child<AutoTextSetter>(tackle.GetComponent<TackleEquipWindow>(), "m_TackleName"), "common/tackle_name_");
+		Prefix(Child<AutoTextSetter>(tackle.GetComponent<TackleEquipWindow>(), "m_TackleDescription"), "common/tackle_description_");
 		GameObject rodParent = Get<Transform>(tackle, "m_ParentObject").gameObject;
 		GameObject rodEquip = Obj("TackleEquip", rodParent);
 		GameObject cursor = Obj("SelectCursor", rodParent);
@@ -718,7 +724,7 @@ public static class SceneList
 		foreach (AutoScalePosition panel in rankers)
 		{
 			GameObject canvas = Obj("Canvas", panel.gameObject);
-			Obj("missionRankerName", canvas, typeof(UnityEngine.UI.Text), typeof(AutoTextSetter));
+			Prefix(Obj("missionRankerName", canvas, typeof(UnityEngine.UI.Text), typeof(AutoTextSetter)).GetComponent<AutoTextSetter>(), "mission/npc_name_");
 			foreach (string[] group in new[] { new[] { "FishNum", "missionRankerFish", "missionRankerFishX", "missionRankerFishNum" },
 				new[] { "Weight", "missionRankerWeight", "missionRankerWeightUnit" }, new[] { "Length", "missionRankerLength", "missionRankerLengthUnit" } })
 			{
@@ -810,6 +816,7 @@ public static class SceneList
 		{
 			Link(levelUp, f, Obj(f, levelUp, typeof(UnityEngine.UI.Text), typeof(AutoTextSetter)));
 		}
+		Prefix(Get<AutoTextSetter>(levelUp, "m_RankUPText"), "common/rank_up_text_");
 		Link(gui, "mReelRotation", reel);
 		Set(gui.GetComponent<InGameGUIManager>(), "mReStartFightMaxNum", 3);
 	}
@@ -1177,6 +1184,13 @@ public static class SceneList
 		object value = Field(owner.GetType(), field).GetValue(owner);
 		if (value is GameObject) return ((GameObject)value).GetComponent<T>();
 		return value as T;
+	}
+
+	/// A text loader's file prefix (LoadText adds the number) as the inspector holds it, showing number 00 until the code picks one.
+	static void Prefix(AutoTextSetter text, string prefix)
+	{
+		Set(text, "m_TextFileName", prefix);
+		Set(text, "m_TextNum", 0);
 	}
 
 	/// Fills the table's array field with n rows; values(i) gives each row's fields as name, value pairs.
