@@ -320,6 +320,31 @@ public static class SceneList
 			Set(select.GetComponent<StageSelctGUI>() ?? select.AddComponent<StageSelctGUI>(), "m_LockGUI", locks);
 			Set(select.GetComponent<StageSelctGUI>(), "m_FishIcon", fish);
 		}
+		// ミッションの輪 (ミッションの画面と一緒に出る): 見本のボタンをコースのミッションの数だけ複製して回し、中央 (2 番)
+		// のミッションを選ぶ (はじめは最初のミッション。隣のボタンを押すかスワイプで回る)。回っている間は釣りへのボタンを押せない。
+		// ミッションのステージセレクトでコースを押すと、ミッションの画面とこの輪が開く
+		GameObject missionRing = Obj("MissionRotationGUI", mission, typeof(RotationGUI_Fly));
+		RotationGUI_Fly missionRotation = missionRing.GetComponent<RotationGUI_Fly>();
+		Rows(missionRotation, "m_RotationInfo", Bass3Define.MissionMaxNum, i => new object[] {
+			"CurrentIndex", (i + 2) % Bass3Define.MissionMaxNum, "DummyCurrentIndex", (i + 2) % Bass3Define.MissionMaxNum });
+		Set(missionRotation, "m_ScreenYMin", 0.3f);
+		Set(missionRotation, "m_ScreenYMax", 0.8f);
+		Link(missionRing, "m_MissionGUI", mission);
+		Link(missionRing, "m_MultiPlayGUI", vs);
+		Link(missionRing, "m_GoFishingButton", Button("MissionGoFishingButton", mission, mission, "OpenSettingGUI"));
+		GameObject missionButton = Off("MissionButton", missionRing, typeof(MissionInfoSetting), typeof(RotationPressIcon_Fly), typeof(BoxCollider), typeof(tk2dButton));
+		missionButton.GetComponent<tk2dButton>().targetObject = missionButton;
+		missionButton.GetComponent<tk2dButton>().messageName = "SliderIconPressed";
+		tk2dSprite[] themeIcons = Many<tk2dSprite>(missionButton, "ThemeIcon", 4);
+		Rows(missionButton.GetComponent<MissionInfoSetting>(), "m_MissionTheme", 9, i => new object[] { "m_ThemeIcon", themeIcons });
+		Rows(missionButton.GetComponent<MissionInfoSetting>(), "m_OtherMissionTheme", 3, i => new object[] { "m_ThemeIcon", themeIcons });
+		Set(missionButton.GetComponent<MissionInfoSetting>(), "m_StarIcon", Many<tk2dSprite>(missionButton, "StarIcon", 3));
+		Link(missionRing, "m_BassButton", missionButton);
+		Link(missionButton, "m_RotationGUI", missionRing);
+		Link(gui, "m3DRotationGUI", missionRing);
+		Link(mission, "m_3DRotationGUI", missionRing);
+		Link(missionSelect, "m_RotationMissionGUI", missionRing);
+		for (int i = 0; i < (int)GameManager.CourseType.Num; i++) Link(missionSelect.transform.Find("StageIcon" + i).gameObject, "m_RotationMissionGUI", missionRing);
 		GameObject upgrade = Obj("UpgradeGUI", null, typeof(UpgradeGUI));
 		Link(upgrade, "mUpgradeIcon", upgradeIcon);
 		Link(upgrade, "mFilter", Off("mFilter", upgrade, typeof(MeshRenderer)));
@@ -913,6 +938,44 @@ public static class SceneList
 			}
 			Link(clear, "mOkButton", Button("mOkButton", clear, clear, "TouchOkButton"));
 		}
+		// ミッション・VS の失敗: 「失敗」が落ちて (StartRotation)、回って (EndRotation)、少し待つと釣果の記録 (VS は結果の記録)
+		foreach (string f in new[] { "m_MissionFailedGUI", "m_VsFailedGUI" })
+		{
+			GameObject failed = Off(f, gui, typeof(MissionFailedGUIMove));
+			GameObject failedText = Obj("FailedText", failed, typeof(tk2dSprite), typeof(AutoScalePosition), typeof(FallBouncingAnimation), typeof(RotationBouncingAnimation));
+			FallBouncingAnimation fall = failedText.GetComponent<FallBouncingAnimation>();
+			Set(fall, "targetPositions", new[] { Vector2.zero });
+			Set(fall, "moveTimes", new[] { 0.3f });
+			OnEnd(fall, failed, "StartRotation");
+			RotationBouncingAnimation spin = failedText.GetComponent<RotationBouncingAnimation>();
+			Set(spin, "rotationVector", new Vector3(0f, 0f, 360f));
+			Set(spin, "rotationTime", 0.25f);
+			OnEnd(spin, failed, "EndRotation");
+			Link(failed, "mFallBouncingAnimeStart", fall);
+			Link(failed, "mAutoScalePosStart", failedText);
+			Link(failed, "mFallBouncingAnimeRotation", spin);
+			Link(failed, "filter", Obj("filter", failed, typeof(MeshRenderer)));
+			Set(failed.GetComponent<MissionFailedGUIMove>(), "mInScreenWaitTime", 1f);
+			Link(failed, "m_FishLogGUI", fishLog);
+			Link(failed, "m_BattleMissionLogGUI", battleLog);
+			Link(gui, f, failed);
+		}
+		// VS の結果の記録: 自分と相手の三行 (枠、名前、顔と服、条件ごとの数値と単位、自分の印)、OK でメニューへ
+		BattleMissionLogGUI battleRows = battleLog.GetComponent<BattleMissionLogGUI>();
+		GameObject[] rankRows = new GameObject[3];
+		for (int i = 0; i < rankRows.Length; i++) rankRows[i] = Obj("Rank" + i, battleLog, typeof(tk2dSprite));
+		Set(battleRows, "m_RankFrame", rankRows);
+		Set(battleRows, "m_RankingFrame", rankRows);
+		foreach (string f in new[] { "m_NameText", "m_Index0_TypeA", "m_Index0_TypeB", "m_Index0_TypeC", "m_UnitIndex0_TypeA",
+			"m_UnitIndex0_TypeB", "m_UnitIndex0_TypeC", "m_Index1", "m_UnitIndex1" })
+		{
+			Set(battleRows, f, Array.ConvertAll(rankRows, r => Obj(f.Substring(2), r, typeof(UnityEngine.UI.Text))));
+		}
+		Set(battleRows, "m_FaceTexture", Array.ConvertAll(rankRows, r => Obj("Face", r, typeof(tk2dSprite))));
+		Set(battleRows, "m_ClothesTexture", Array.ConvertAll(rankRows, r => Obj("Clothes", r, typeof(tk2dSprite))));
+		Set(battleRows, "m_Result", Array.ConvertAll(rankRows, r => Obj("Result", r)));
+		Set(battleRows, "mShareMissionClearStar", Many<tk2dSprite>(battleLog, "ShareStar", 3));
+		Link(battleLog, "m_OkButton", Button("BattleLogOkButton", battleLog, battleLog, "LoadMainMenu"));
 		// フリーフィッシングの時間切れ: 「釣り終了」が出て消えると (EndAnime 二度) 釣果の記録、その OK でメニューへ
 		GameObject fishingEnd = Off("mFishingEndGUI", gui, typeof(FishingEndGUI));
 		GameObject fishingEndText = Obj("FishingEndText", fishingEnd, typeof(tk2dSprite), typeof(SpriteAlphaBouncingAnimation));

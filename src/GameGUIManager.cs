@@ -559,6 +559,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
 			if( Singleton<GameManager>.Instance.PreviewIsSelectMode == PreviewMenuManager.SelectModePreview.Mission )
 			{
 				Singleton<GameManager>.Instance.GameStatus = GameManager.GameStatusNum.Mission;
+				Singleton<GameManager>.Instance.SetmissionInfo();
 				m_MissionStageSelectGUI.SetActive( true );
 			}
 			else if( Singleton<GameManager>.Instance.PreviewIsSelectMode == PreviewMenuManager.SelectModePreview.Freefishing )

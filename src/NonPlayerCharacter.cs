@@ -4,7 +4,8 @@ using UnityEngine;
 /// NPC の釣り人 (NPCManager が NPC/NPCBoat から作るボートに一人)。
 /// VS ミッションでは NPC データ (NPCManager.BaseNPCData の npcActorNum 行) の確率で、NPC 釣果時刻の候補
 /// (Bass3Define.NpcFishingTime) ごとに魚を釣る。大会では相手の釣果ログ (TournamentReplayDataNpc) の時刻どおりに釣る。
-/// 釣った魚は NPCManager.SetGetFish に渡し、順位を更新する。ゲーム内時間が止まっている間と NpcPauseFlag が
+/// ボートはミッションでは NPC の設定の位置と向きから、大会では NPC の移動先 (NPCMoveManager) から出て、釣るたびに次の
+/// 移動先へ移る。釣った魚は NPCManager.SetGetFish に渡し、順位を更新する。ゲーム内時間が止まっている間と NpcPauseFlag が
 /// 下りている間 (結果の画面) は釣らない。
 /// メニュー画面でボートが置き直される時は resetMenuInit で置いた時の姿勢と待機モーションに戻る。
 /// </summary>
@@ -47,6 +48,8 @@ public class NonPlayerCharacter : MonoBehaviour
 			}
 			mReplay = gm.TournamentReplayDataNpc[replayId];
 			mIsReplayed = new bool[mReplay.PlayDataTime.Length];
+			// 大会のボートは NPC の移動先 (プレイヤーから見えない所) から出る
+			MoveBoat(Singleton<NPCMoveManager>.Instance.GetMovePos(id), manager.getNpcObjectTop(id).transform);
 		}
 		else if (gm.GameStatus == GameManager.GameStatusNum.Mission || gm.GameStatus == GameManager.GameStatusNum.VS)
 		{
@@ -56,6 +59,10 @@ public class NonPlayerCharacter : MonoBehaviour
 				return;
 			}
 			mNpcInfo = manager.BaseNPCData.NpcInfoTable.getFishInfo(info.npcDataNum[id].npcActorNum);
+			// ミッションのボートは NPC の設定の位置と向きから出る
+			Transform boat = manager.getNpcObjectTop(id).transform;
+			boat.position = new Vector3(info.npcDataNum[id].postionNumX, boat.position.y, info.npcDataNum[id].postionNumZ);
+			boat.eulerAngles = new Vector3(0.0f, info.npcDataNum[id].rotationY, 0.0f);
 		}
 		else
 		{
@@ -187,6 +194,17 @@ public class NonPlayerCharacter : MonoBehaviour
 		{
 			Singleton<MissionMoveGUI>.Instance.UpdateFlag();
 		}
+		// 釣ったら次の釣り場 (プレイヤーから見えない所) へ移る
+		MoveBoat(Singleton<NPCMoveManager>.Instance.GetMovePos(mNpcId), Singleton<NPCManager>.Instance.getNpcObjectTop(mNpcId).transform);
+	}
+
+	/// <summary>
+	/// ボートを移動先の位置と向きへ置く
+	/// </summary>
+	private static void MoveBoat(Transform spot, Transform boat)
+	{
+		boat.position = new Vector3(spot.position.x, boat.position.y, spot.position.z);
+		boat.rotation = spot.rotation;
 	}
 
 	/// <summary>

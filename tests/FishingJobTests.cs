@@ -192,6 +192,10 @@ public class FishingJobTests : IDisposable
 		int rivals = gm.GetMissionInformation.npcDataNum.Length;
 		Assert.True(rivals > 0);
 		Assert.Equal(rivals.ToString(), Commands.Get("NPCManager", "mNpcPositionData.Count"));
+		// 相手のボートはミッションの NPC の位置から出る (自分のボートとは離れて)
+		Vector3 rival = Singleton<NPCManager>.Instance.getNpcObjectTop(0).transform.position;
+		Assert.Equal(gm.GetMissionInformation.npcDataNum[0].postionNumX, rival.x);
+		Assert.True(Vector3.Distance(rival, UnityEngine.Object.FindObjectOfType<Boat>().transform.position) > 10f);
 
 		// 釣らずに時間切れ: タイムアップの表示のあと、順位で負けの画面
 		float minutes = (gm.GetMissionInformation.endTimeHour - gm.GetMissionInformation.startTimeHour) * 60f;
@@ -200,12 +204,24 @@ public class FishingJobTests : IDisposable
 		Assert.True(Singleton<NPCManager>.Instance.getFishNum(0) > 0 && gm.getRanking(0) == 1 && !gm.IsTimeUpFlag);
 		host.Execute("wait 20");
 		Assert.True(gm.IsTimeUpFlag);
-		// 動画で延長するかを聞かれ、見ない
+		// 動画で延長するかを聞かれ、見ない: 失敗の画面 (落ちて回る) のあと、結果の記録に自分と相手の行
 		host.Execute("tap NotTimeUpLookButton");
-		host.Execute("wait 3");
+		host.Execute("wait 1");
 		Assert.True(Singleton<InGameGUIManager>.Instance.FailedGUI.activeSelf);
 		Assert.False(Singleton<InGameGUIManager>.Instance.ClearGUI.activeSelf);
 		Assert.Equal(0, gm.getVSStarNum(gm.getCourseType(), gm.MissionNum));
+		host.Execute("wait 3");
+		Assert.False(Singleton<InGameGUIManager>.Instance.FailedGUI.activeSelf);
+		for (int i = 0; i <= rivals; i++)
+		{
+			GameManager.VSMissionFishLogStatus row = gm.getFishLogStatus(i);
+			Assert.Equal(row.fishNum.ToString(), GameObject.Find("Rank" + i + "/Index0_TypeC").GetComponent<UnityEngine.UI.Text>().text);
+			Assert.Equal(row.playerFlag, GameObject.Find("Rank" + i + "/Result") != null);
+		}
+		Assert.Null(GameObject.Find("Rank" + (rivals + 1)));
+		host.Execute("tap BattleLogOkButton");
+		host.Execute("wait 3");
+		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 

@@ -79,6 +79,32 @@ public class MenuJobTests
 	}
 
 	[Fact]
+	public void MissionRingChoosesTheSecondMissionOnceTheFirstIsCleared()
+	{
+		// 最初のミッションを星二つでクリアしたプレイヤー (ミッションに入ると二つ目が開く)
+		Singleton<GameManager>.Instance.setStarNum(GameManager.CourseType.HR_00, 0, 2);
+		// ミッション → コースのプレビュー → 戻るとミッションのステージセレクト、コースを押すとミッションの画面と輪
+		Run("send GameGUIManager TouchMission", "wait 0.5", "send PreviewMenuManager Push_ThunderRake", "wait 2",
+			"send GameManager LoadNextScene MainMenu", "wait 2");
+		Assert.NotNull(GameObject.Find("MissionStageSelectGUI"));
+		Run("tap StageIcon0", "wait 0.5");
+		Assert.Equal("0", Commands.Get("GameManager", "MissionNum"));
+		// 左へスワイプすると一つ回って二つ目 (開いている)、もう一つで三つ目 (閉じている: 鍵が出る)、右へ戻して釣りへ
+		string[] left = { "touch 900 400", "touch 400 400", "wait 0.2", "release", "wait 0.5" };
+		Run(left);
+		Assert.Equal("1", Commands.Get("GameManager", "MissionNum"));
+		Assert.Null(GameObject.Find("LockGoFishingButton"));
+		Run(left);
+		Assert.Equal("2", Commands.Get("GameManager", "MissionNum"));
+		Assert.NotNull(GameObject.Find("LockGoFishingButton"));
+		Run("touch 400 400", "touch 900 400", "wait 0.2", "release", "wait 0.5", "tap MissionGoFishingButton", "wait 3");
+		Assert.Equal("Game", SceneManager.GetActiveScene().name);
+		Assert.Equal("1", Commands.Get("GameManager", "MissionNum"));
+		Assert.Equal("Mission", Commands.Get("GameManager", "GameStatus"));
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
 	public void ShopSellsABoatALureAndClothesForCoins()
 	{
 		Run("send MainMenuGUI moveShopScene", "wait 3");
