@@ -776,6 +776,18 @@ public static class SceneList
 		Link(fishLog, "m_OkButton", Button("m_OkButton", fishLog, fishLog, "LoadMainMenu"));
 		Link(fishLog, "m_QuitButton", Button("m_QuitButton", fishLog, fishLog, "LoadMainMenu"));
 		Link(fishLog, "m_BackButton", Button("m_BackButton", fishLog, fishLog, "CloseFishLog"));
+		// 釣果の記録からメニューへ戻る LogGUI (トーナメントは成績を送り、今の順位の窓を出して、その OK でメニューへ):
+		// 確かめの窓とその文、押せなくする戻るボタン (記録の OK と終了)
+		GameObject logGui = Obj("LogGUI", gui, typeof(LogGUI));
+		Link(gui, "m_LogGUI", logGui);
+		GameObject logDialog = Off("m_ConfirmationDialog", logGui);
+		Link(logGui, "m_ConfirmationDialog", logDialog);
+		Link(logGui, "m_ConfirmationDialogText", Obj("Text", logDialog, typeof(tk2dTextMesh), typeof(AutoTextSetter)));
+		Link(logGui, "m_QuitBoxCollider", new[] { Get<BoxCollider>(fishLog, "m_OkButton"), Get<BoxCollider>(fishLog, "m_QuitButton") });
+		GameObject nowRank = Obj("TournamentEndNowRankGUI", logGui, typeof(TournamentEndNowRankGUI));
+		Link(logGui, "m_TournamentEndNowRankGUI", nowRank);
+		Hide(nowRank, "mFilter", "mParent");
+		Link(nowRank, "m_OKButton", Button("m_OKButton", Get<Transform>(nowRank, "mParent").gameObject, nowRank, "ReturnMenu"));
 		// ミッションと VS の開始ポップアップ (同じ VSStartGUI、文言はモードで変わる): 出ると時計を止め、既定の状態の
 		// クリップのイベントで文字と飾りを出し、閉じて (開始のフィルターも) 時計を戻す
 		GameObject startFilter = Off("m_MissionStartFilter", gui);

@@ -426,6 +426,12 @@ public class FishLogGUI : MonoBehaviour
 	}
 	void LoadMainMenu()
 	{
+		// トーナメントは成績を送ってから戻る(LogGUI)
+		if(Singleton<GameManager>.Instance.GameStatus == GameManager.GameStatusNum.Tournament)
+		{
+			Singleton<InGameGUIManager>.Instance.LogGUI.GetComponent<LogGUI>().MainMenuReturn();
+			return;
+		}
 		Singleton<SoundManager>.Instance.PlaySE("seButton");
 		if(Singleton<GameManager>.Instance.GameStatus == GameManager.GameStatusNum.FreeFishing)
 		{

@@ -764,21 +764,27 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 
 	/// <summary>
 	/// トーナメント(index = EventCourseDay + TournamentIndex)での自分の順位(TournamentPlayerRank)。
-	/// 保存してある成績が同じ周回のものの時だけ、同じ周回で上の件数 + 1。無い・失敗は -1。
+	/// 自分が送った記録(保存してある ID の行)が同じ周回のものの時だけ、同じ周回でその成績より上の件数 + 1。無い・失敗は -1。
 	/// </summary>
 	public void GetTournamentOwnRank(int index){
 		if (IsOffline()) {
 			return;
 		}
 		long round = index / Bass3Define.TournamentNum;
-		long own = Singleton<GameManager>.Instance.getTournamentRankingScoreIndex(index % Bass3Define.TournamentNum);
-		if (own / Bass3Define.FishNumIndexSort != round) {
-			Singleton<GameManager>.Instance.TournamentPlayerRank = -1;
-			return;
-		}
-		NCMBQuery<NCMBObject> query = new NCMBQuery<NCMBObject>(TournamentClassName + (index % Bass3Define.TournamentNum));
-		query.WhereGreaterThan("sort", own);
-		query.WhereLessThan("sort", (round + 1) * Bass3Define.FishNumIndexSort);
-		CountRank(query, (int rank) => Singleton<GameManager>.Instance.TournamentPlayerRank = rank);
+		string className = TournamentClassName + (index % Bass3Define.TournamentNum);
+		Singleton<GameManager>.Instance.TournamentPlayerRank = -1;
+		NCMBQuery<NCMBObject> ownQuery = new NCMBQuery<NCMBObject>(className);
+		ownQuery.WhereEqualTo("objectId", Singleton<GameManager>.Instance.NiftyCloudData.TournamentDataId[index % Bass3Define.TournamentNum]);
+		AddSyncConnectingCount(1);
+		ownQuery.FindAsync((List<NCMBObject> objList, NCMBException e) => {
+			long own = (e == null && objList.Count > 0) ? GetLong(objList[0], "sort", -1) : -1;
+			if (own >= 0 && own / Bass3Define.FishNumIndexSort == round) {
+				NCMBQuery<NCMBObject> query = new NCMBQuery<NCMBObject>(className);
+				query.WhereGreaterThan("sort", own);
+				query.WhereLessThan("sort", (round + 1) * Bass3Define.FishNumIndexSort);
+				CountRank(query, (int rank) => Singleton<GameManager>.Instance.TournamentPlayerRank = rank);
+			}
+			AddSyncConnectingCount(-1);
+		});
 	}
 }

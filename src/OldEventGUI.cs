@@ -140,11 +140,6 @@ public class OldEventGUI : MonoBehaviour {
 	{
 	}
 
-	void OnEnable()
-	{
-		OnEnableGUI();
-	}
-
 	void OnDisable()
 	{
 		// Relies on OnEnableGUI having run first; before that the field is null.
@@ -531,6 +526,8 @@ public class OldEventGUI : MonoBehaviour {
 		{
 			mIsLoading = false;
 			m_OldGUI.SetActive( true );
+			// 報酬は問い合わせた順位が返ってから渡す
+			OnEnableGUI();
 
 			// ユーザーの現在のイベントのスコア
 			double EventIndex = GameManager.Instance.getEventIndexOldData( (int)GameManager.Instance.CurrentEventOld );

@@ -19,7 +19,7 @@ public class FishingJobTests : IDisposable
 		SceneList.Register();
 	}
 
-	/// The backend store written for the VS test goes with it (other tests start without a server).
+	/// The backend store the VS test wrote goes with it.
 	public void Dispose()
 	{
 		File.Delete(StorePath);
@@ -36,18 +36,6 @@ public class FishingJobTests : IDisposable
 		host.Execute("wait 1");
 		host.Execute("send GameManager LoadNextScene MainMenu");
 		host.Execute("wait 5");
-	}
-
-	/// The backend's server-time record (TimeManager), which the connection check before VS asks for.
-	static void ServerTime()
-	{
-		string t = "2026-01-01T00:00:00.000Z";
-		string store = "{\"TimeManager_Google\":[{\"objectId\":\"TimeManager00001\",\"createDate\":\"" + t + "\",\"updateDate\":\"" + t +
-			"\",\"version\":1,\"forcedVersion\":1,\"eventState\":1,\"startDate\":\"" + DateTime.Now.AddHours(9).AddDays(-4).ToString("yyyy-MM-dd HH:mm:00", System.Globalization.CultureInfo.InvariantCulture) +
-			"\",\"lastDate\":\"" + DateTime.Now.AddDays(30).ToString("yyyy-MM-dd 00:00:00", System.Globalization.CultureInfo.InvariantCulture) +
-			"\",\"releaseData\":\"2026-01-01 00:00:00\",\"purchaseEndFlag\":false,\"coinPresent\":0}]}";
-		Directory.CreateDirectory(Application.persistentDataPath);
-		File.WriteAllText(StorePath, store);
 	}
 
 	static bool Is(string type, string member, string value)
@@ -146,12 +134,9 @@ public class FishingJobTests : IDisposable
 	[Fact]
 	public void VSMissionAgainstAnNpcEndsAtTimeUpWithTheResult()
 	{
-		ServerTime();
 		ToMainMenu();
 		GameManager gm = Singleton<GameManager>.Instance;
-		// 接続の確かめにサーバー時間の ID が要る: イベントのボタンで取ってから VS へ
-		host.Execute("send MainMenuGUI openEventGUI");
-		host.Execute("wait 2");
+		// 接続の確かめはメニューが取ったサーバー時間で通る
 		host.Execute("send GameGUIManager TouchMatchPlay");
 		host.Execute("wait 3");
 		Assert.Equal("VS", Commands.Get("GameManager", "GameStatus"));

@@ -50,6 +50,14 @@ public class MenuScreenTests
 		return obj.ObjectId;
 	}
 
+	// The player's own tournament record as the game sends it: the row, its id and the score kept in the save.
+	static void SendOwn(int tournamentNum, long sort)
+	{
+		GameManager gm = Singleton<GameManager>.Instance;
+		gm.NiftyCloudData.TournamentDataId[tournamentNum] = Save("TournamentData" + tournamentNum, "PlayerName", "Me", "sort", sort);
+		gm.setTournamentRankingScoreIndex(tournamentNum, sort);
+	}
+
 	static void SetEventCourseDay(int day)
 	{
 		typeof(NCMBEventManager).GetField("eventCourseDay", BindingFlags.Instance | BindingFlags.NonPublic)
@@ -103,7 +111,7 @@ public class MenuScreenTests
 		Save("TournamentData1", "PlayerName", "A", "ProfileId", "a", "sort", round + 7L * Bass3Define.FishNum + 250);
 		Save("TournamentData1", "PlayerName", "B", "ProfileId", "b", "sort", round + 3L * Bass3Define.FishNum + 120);
 		Save("TournamentData1", "PlayerName", "C", "ProfileId", "c", "sort", round + 3L * Bass3Define.FishNum + 120);
-		Singleton<GameManager>.Instance.setTournamentRankingScoreIndex(1, round + 5L * Bass3Define.FishNum + 100);
+		SendOwn(1, round + 5L * Bass3Define.FishNum + 100);
 
 		TournamentRankingFishNumGUI ranking = MakeScreen<TournamentRankingFishNumGUI>();
 		GameObject back = new GameObject("TournamentGUI");
@@ -112,11 +120,11 @@ public class MenuScreenTests
 		EngineLoop.Step();
 
 		Transform content = ranking.transform.Find("m_ScrollViewContent");
-		Assert.Equal(3, content.childCount);
+		Assert.Equal(4, content.childCount);
 		Assert.Equal("A", Text(content, "TournamentRankingFishNumLog0/Name"));
 		Assert.Equal("7", Text(content, "TournamentRankingFishNumLog0/Value0"));
-		Assert.Equal("2", Text(content, "TournamentRankingFishNumLog1/Rank"));
-		Assert.Equal("2", Text(content, "TournamentRankingFishNumLog2/Rank"));
+		Assert.Equal("3", Text(content, "TournamentRankingFishNumLog2/Rank"));
+		Assert.Equal("3", Text(content, "TournamentRankingFishNumLog3/Rank"));
 		// The player's 5 fish come after A only.
 		Assert.Equal("2", Text(ranking, "m_PlayerRank"));
 		Assert.Equal("5", Text(ranking, "m_PlayerFishNum"));
@@ -132,7 +140,7 @@ public class MenuScreenTests
 		long round = Bass3Define.FishNumIndexSort;
 		Save("TournamentData0", "PlayerName", "Winner", "sort", round + 7L * Bass3Define.FishNum);
 		Save("TournamentData0", "PlayerName", "Third", "sort", round + 3L * Bass3Define.FishNum);
-		gm.setTournamentRankingScoreIndex(0, round + 5L * Bass3Define.FishNum);
+		SendOwn(0, round + 5L * Bass3Define.FishNum);
 		gm.PlayerData.setTournamentParticipationIndex(0, 1);
 		gm.PlayerData.Money = 1000;
 		int gold = Mathf.Max(0, gm.getGoldTrophyNum(0));

@@ -1,20 +1,27 @@
 using System;
+using System.Globalization;
 using System.IO;
+using NCMB;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
 // The online jobs, each from the start through the host's scene list and commands. The backend's
-// store starts with what the server holds (the time manager's event dates, rows of other players).
+// store starts with what the server ships (the time manager's dates); other players' records are
+// sent as their games send them, and time passes by moving the server's calendar by whole days.
 public class OnlineJobTests : IDisposable
 {
 	readonly Commands host = new Commands(TextWriter.Null);
 
+	/// A new player on a fresh store.
 	public OnlineJobTests()
 	{
 		EngineLoop.Reset();
 		SceneList.Register();
+		Directory.CreateDirectory(Application.persistentDataPath);
+		foreach (string f in Directory.GetFiles(Application.persistentDataPath)) File.Delete(f);
 	}
 
 	/// The save and the store this test made go with it.
@@ -24,52 +31,54 @@ public class OnlineJobTests : IDisposable
 		foreach (string f in Directory.GetFiles(Application.persistentDataPath)) File.Delete(f);
 	}
 
-	/// The server's records: the time manager (an event started days ago) and the given classes' rows.
-	static void Store(params object[] classAndRows)
+	static string StorePath
 	{
-		string t = "2026-01-01T00:00:00.000Z";
-		JObject tm = new JObject { ["objectId"] = "TimeManager00001", ["createDate"] = t, ["updateDate"] = t,
-			["version"] = 1, ["forcedVersion"] = 1, ["eventState"] = 1,
-			// 日の切り替えは日本時間 (+9 時間) で数える: 今日は 4 日目
-			["startDate"] = DateTime.Now.AddHours(9).AddDays(-4).AddMinutes(-30).ToString("yyyy-MM-dd HH:mm:00", System.Globalization.CultureInfo.InvariantCulture),
-			["lastDate"] = DateTime.Now.AddDays(30).ToString("yyyy-MM-dd 00:00:00", System.Globalization.CultureInfo.InvariantCulture),
-			["releaseData"] = "2026-01-01 00:00:00", ["purchaseEndFlag"] = false, ["coinPresent"] = 0 };
-		JObject root = new JObject { ["TimeManager_Google"] = new JArray(tm) };
-		for (int i = 0; i + 1 < classAndRows.Length; i += 2)
-		{
-			JArray rows = new JArray();
-			int n = 0;
-			foreach (JObject row in (JObject[])classAndRows[i + 1])
-			{
-				row["objectId"] = "Row" + (n++).ToString("D13");
-				row["createDate"] = t;
-				row["updateDate"] = t;
-				rows.Add(row);
-			}
-			root[(string)classAndRows[i]] = rows;
-		}
-		Directory.CreateDirectory(Application.persistentDataPath);
-		foreach (string f in Directory.GetFiles(Application.persistentDataPath)) File.Delete(f);
-		File.WriteAllText(Path.Combine(Application.persistentDataPath, "ncmb_local_store.json"), root.ToString());
+		get { return Path.Combine(Application.persistentDataPath, "ncmb_local_store.json"); }
 	}
 
-	void ToMainMenu()
+	/// Days pass (back when negative): the server's calendar, the time manager's start date, moves by whole days.
+	static void MoveDays(int days)
+	{
+		JObject store = JsonConvert.DeserializeObject<JObject>(File.ReadAllText(StorePath), new JsonSerializerSettings { DateParseHandling = DateParseHandling.None });
+		JToken row = store["TimeManager_Google"][0];
+		DateTime start = DateTime.ParseExact((string)row["startDate"], "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+		row["startDate"] = start.AddDays(-days).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+		File.WriteAllText(StorePath, store.ToString());
+	}
+
+	/// From the start (the game fetches the server time) to the main menu. With a day, the server's calendar
+	/// moves to that day of the schedule and the game starts again.
+	void ToMainMenu(int day = -1)
 	{
 		SceneManager.Load("Title");
 		host.Execute("wait 1");
+		if (day >= 0)
+		{
+			int today = Singleton<NCMBEventManager>.Instance.EventCourseDay;
+			EngineLoop.Reset();
+			MoveDays(day - today);
+			SceneManager.Load("Title");
+			host.Execute("wait 1");
+			Assert.Equal(day, Singleton<NCMBEventManager>.Instance.EventCourseDay);
+		}
 		host.Execute("send GameManager LoadNextScene MainMenu");
 		host.Execute("wait 5");
 		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
 	}
 
-	static JObject[] Players(string key, params long[] values)
+	/// Another player's record, sent as their game sends it (the store answers on the next frame).
+	static void Send(string className, params object[] fields)
 	{
-		JObject[] rows = new JObject[values.Length];
-		for (int i = 0; i < values.Length; i++)
-		{
-			rows[i] = new JObject { ["PlayerName"] = "Rival" + i, ["avatarFace"] = i, ["avatarBody"] = i, [key] = values[i] };
-		}
-		return rows;
+		NCMBObject obj = new NCMBObject(className);
+		for (int i = 0; i < fields.Length; i += 2) obj[(string)fields[i]] = fields[i + 1];
+		obj.SaveAsync();
+		EngineLoop.Step();
+	}
+
+	/// Rivals 0.. with these values of key.
+	static void Rivals(string className, string key, params long[] values)
+	{
+		for (int i = 0; i < values.Length; i++) Send(className, "PlayerName", "Rival" + i, "avatarFace", i, "avatarBody", i, key, values[i]);
 	}
 
 	static string Get(string type, string path)
@@ -77,16 +86,33 @@ public class OnlineJobTests : IDisposable
 		return Commands.Get(type, path);
 	}
 
-	[Fact]
-	public void EventOpensWithItsRankingRewardsAndBingo()
+	/// The tournament button: the server time, the NPCs' update, then the day's tournament.
+	void OpenTournament()
 	{
-		// 今のイベント (4 日目: MissionClearChallenge) に 3 人の成績 (下 12 桁の百万の位から上が数)
-		Store("EventRanking_MissionClearChallenge", Players("RankingData", 9000000, 7000000, 5000000));
-		ToMainMenu();
-		host.Execute("send MainMenuGUI openEventGUI");
-		host.Execute("wait 2");
-		// 日が変わった最初のタップは知らせだけ、次のタップで開く
-		Assert.Equal("1", Get("NetworkErrorDialog", "ErrorType"));
+		host.Execute("send MainMenuGUI openTournamentGUI");
+		host.Execute("wait 5");
+		Assert.Equal("True", Get("TournamentGUI", "gameObject.activeInHierarchy"));
+	}
+
+	/// The next day the game is started again: the title's once-a-day check, then the main menu.
+	void NextDayToMainMenu()
+	{
+		EngineLoop.Reset();
+		MoveDays(1);
+		SceneManager.Load("Title");
+		host.Execute("wait 1");
+		host.Execute("send NCMBEventManager GetNiftyBonusTime");
+		host.Execute("wait 1");
+		host.Execute("send GameManager LoadNextScene MainMenu");
+		host.Execute("wait 5");
+	}
+
+	[Fact]
+	public void EventOpensWithItsRankingAndTheOldEventPaysByTheRankThatCameBack()
+	{
+		// 4 日目のイベント (MissionClearChallenge) に 3 人の成績 (下 12 桁の百万の位から上が数)
+		ToMainMenu(4);
+		Rivals("EventRanking_MissionClearChallenge", "RankingData", 9000000, 7000000, 5000000);
 		host.Execute("send MainMenuGUI openEventGUI");
 		host.Execute("wait 2");
 		Assert.Equal("True", Get("EventGUI", "gameObject.activeInHierarchy"));
@@ -101,69 +127,61 @@ public class OnlineJobTests : IDisposable
 		host.Execute("send EventGUI OpenBingoGUI");
 		Assert.Equal("0", Get("EventBingoCardGUI", "m_BingoNumText.text"));
 
-		// ミッションを二つクリアしてメニューに戻った時と同じ (成績・更新の印・ミッションの状態): 成績を送る
+		// ミッションを十クリアしてメニューに戻った時と同じ (成績・更新の印・ミッションの状態): 成績を送る
 		GameManager gm = Singleton<GameManager>.Instance;
-		gm.setEventData00(2);
+		gm.setEventData00(10);
 		gm.IsEventDataUpdate = true;
 		gm.GameStatus = GameManager.GameStatusNum.Mission;
 		host.Execute("send GameGUIManager ReturnMainMenuSendEventData");
 		host.Execute("wait 1");
 		JArray rows = (JArray)StoreFile()["EventRanking_MissionClearChallenge"];
 		Assert.Equal(4, rows.Count);
-		Assert.Equal(2000000L, (long)rows[3]["RankingData"]);
-		// 3 日が過ぎてサーバーの暦が次の期間 (7 日目) に進むと、終わったイベントの報酬: 4 位 (2～5 位) と目標 1
-		JObject store = StoreFile();
-		store["TimeManager_Google"][0]["startDate"] = DateTime.Now.AddHours(9).AddDays(-7).AddMinutes(-30).ToString("yyyy-MM-dd HH:mm:00", System.Globalization.CultureInfo.InvariantCulture);
-		File.WriteAllText(Path.Combine(Application.persistentDataPath, "ncmb_local_store.json"), store.ToString());
+		Assert.Equal(10000000L, (long)rows[3]["RankingData"]);
+		// 3 日が過ぎてサーバーの暦が次の期間 (7 日目) に進む: 日が変わった最初のタップは知らせだけ
+		MoveDays(3);
 		host.Execute("send EventGUI closeEventGUI");
 		host.Execute("send MainMenuGUI openEventGUI");
 		host.Execute("wait 2");
-		int money = gm.PlayerMoney;
-		// 日に一度の知らせの印 (日の変わりの確かめが立てる) で、メニューが終わったイベントの知らせを開く
-		gm.OpenEventOneDayFlag = true;
-		host.Execute("wait 1");
-		Assert.Equal("True", Get("EventInformationGUI", "gameObject.activeInHierarchy"));
-		host.Execute("send EventInformationGUI OpenEventResult");
-		host.Execute("wait 1");
-		Assert.Equal(4, gm.EventMyOldRank);
-		Assert.Equal(money + 2000 + 100, gm.PlayerMoney);
-		// 一度きり: 戻ってもう一度開いても渡らない
-		host.Execute("send OldEventGUI returnMainMenu");
-		host.Execute("wait 1");
+		Assert.Equal("1", Get("NetworkErrorDialog", "ErrorType"));
+		host.Execute("send NetworkErrorDialog TouchOkButton");
 		host.Execute("send MainMenuGUI openEventGUI");
 		host.Execute("wait 2");
+		int money = gm.PlayerMoney;
+		// 一つ前のイベント: 問い合わせた順位 (1 位) が返ってから報酬 (1 位 3000 と目標 10 の 500)
 		host.Execute("send EventGUI OpenOldEvent");
 		host.Execute("wait 1");
-		Assert.Equal("True", Get("OldEventGUI", "gameObject.activeInHierarchy"));
-		Assert.Equal(money + 2100, gm.PlayerMoney);
+		Assert.Equal("True", Get("OldEventGUI", "m_OldGUI.activeSelf"));
+		Assert.Equal(1, gm.EventMyOldRank);
+		Assert.Equal(money + 3000 + 500, gm.PlayerMoney);
+		// 一度きり: 戻ってもう一度開いても渡らない
+		host.Execute("send OldEventGUI closeOldEventGUI");
+		host.Execute("send EventGUI OpenOldEvent");
+		host.Execute("wait 1");
+		Assert.Equal("True", Get("OldEventGUI", "m_OldGUI.activeSelf"));
+		Assert.Equal(money + 3500, gm.PlayerMoney);
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 
 	static JObject StoreFile()
 	{
-		return JObject.Parse(File.ReadAllText(Path.Combine(Application.persistentDataPath, "ncmb_local_store.json")));
+		return JObject.Parse(File.ReadAllText(StorePath));
 	}
 
 	[Fact]
 	public void TournamentOpensWithTheStoreRankingAndPicksRivalsToReplay()
 	{
-		// 4 日目の大会 (TournamentData4、周回 0): 登録済みの NPC の枠 (NPCNum) の 3 人の記録
-		JObject[] npc = Players("sort", 5000000200L, 4000000100L, 3000000050L);
-		for (int i = 0; i < npc.Length; i++) npc[i]["NPCNum"] = i + 1;
-		// 釣果ログ (UpdateNPCEventData が書いた形): 30 分に魚種 2、0.64kg・40.00cm の一匹
-		foreach (JObject row in npc)
+		// 4 日目の大会 (TournamentData4、周回 0): 登録済みの NPC の枠 (NPCNum) の 3 人の記録、
+		// 釣果ログ (UpdateNPCEventData が書いた形) は 30 分に魚種 2、0.64kg・40.00cm の一匹
+		ToMainMenu(4);
+		long[] sort = { 5000000200L, 4000000100L, 3000000050L };
+		for (int i = 0; i < sort.Length; i++)
 		{
-			row["playDataTime"] = new JArray(30, -1); row["playDataFishKind"] = new JArray(2, -1);
-			row["playDataWeight"] = new JArray(64, -1); row["playDataLength"] = new JArray(4000, -1);
+			Send("TournamentData4", "PlayerName", "Rival" + i, "avatarFace", i, "avatarBody", i, "sort", sort[i], "NPCNum", i + 1,
+				"playDataTime", new[] { 30, -1 }, "playDataFishKind", new[] { 2, -1 }, "playDataWeight", new[] { 64, -1 }, "playDataLength", new[] { 4000, -1 });
 		}
-		Store("TournamentData4", npc, "TournamentData3", Players("sort", 2000000100L), "ProfileData", Players("OnlineAchievement", 3000100, 1000000));
-		ToMainMenu();
-		// 日が変わった最初のタップは NPC の更新と知らせ、次のタップで開く
-		host.Execute("send MainMenuGUI openTournamentGUI");
-		host.Execute("wait 5");
-		host.Execute("send MainMenuGUI openTournamentGUI");
-		host.Execute("wait 5");
-		Assert.Equal("True", Get("TournamentGUI", "gameObject.activeInHierarchy"));
+		Rivals("TournamentData3", "sort", 2000000100L);
+		Rivals("ProfileData", "OnlineAchievement", 3000100, 1000000);
+		OpenTournament();
 		Assert.Equal("3", Get("GameManager", "TournamentRank"));
 		Assert.Equal("Rival0", GameObject.Find("TopRankerName0").GetComponent<tk2dTextMesh>().text);
 		// 起動時にリプレイの数をホール (0～17) ごとに数え終えている
@@ -203,8 +221,8 @@ public class OnlineJobTests : IDisposable
 	[Fact]
 	public void RankingsShowTheStoreRows()
 	{
-		Store("ProfileData", Players("FishDataLMB", 50L * 100000000L + 3000, 40L * 100000000L + 2000));
 		ToMainMenu();
+		Rivals("ProfileData", "FishDataLMB", 50L * 100000000L + 3000, 40L * 100000000L + 2000);
 		host.Execute("send GameGUIManager OpenLMBMonsterRanking");
 		host.Execute("wait 2");
 		Assert.Equal("True", Get("LMBMonsterRankingGUI", "gameObject.activeInHierarchy"));
@@ -217,32 +235,78 @@ public class OnlineJobTests : IDisposable
 	}
 
 	[Fact]
-	public void TournamentRewardIsTakenOnceAndAdRewardsTakeTheNoAdPath()
+	public void TournamentPlayedToTimeUpIsRankedAndRewardedTheNextDayOnceAndTheBackKeyWeighsIn()
 	{
-		Store();
-		SceneManager.Load("Title");
-		host.Execute("wait 1");
-		// 昨日 (3 日目) の大会に出たセーブ、日が変わって報酬の知らせを待つ印
+		ToMainMenu();
 		GameManager gm = Singleton<GameManager>.Instance;
-		gm.PlayerData.setTournamentParticipationIndex(3, 0);
-		gm.OpenTournamentOneDayFlag = true;
-		host.Execute("send GameManager LoadNextScene MainMenu");
+		int day = Singleton<NCMBEventManager>.Instance.EventCourseDay;
+		// 今日の大会に出て、何も釣らずに時間切れ: 釣果の記録の OK で成績を送り、今の順位の窓の OK でメニューへ
+		OpenTournament();
+		host.Execute("send TournamentGUI GoFishingPress");
+		host.Execute("wait 12");
+		Assert.Equal("Tournament", Get("GameManager", "GameStatus"));
+		for (int s = 0; s < 600 && !(gm.IsTimeUpFlag && Get("FishLogGUI", "gameObject.activeSelf") == "True"); s += 10) host.Execute("wait 10");
+		host.Execute("tap m_OkButton");
+		host.Execute("wait 2");
+		Assert.Equal("True", Get("TournamentEndNowRankGUI", "mParent.activeSelf"));
+		Assert.Equal("1位", Get("TournamentEndNowRankGUI", "m_RankText.text"));
+		JArray rows = (JArray)StoreFile()["TournamentData" + day % Bass3Define.TournamentNum];
+		Assert.Equal(gm.NiftyCloudData.ProfileId, (string)rows[0]["ProfileId"]);
+		Assert.Equal(day / Bass3Define.TournamentNum * Bass3Define.FishNumIndexSort, (long)rows[0]["sort"]);
+		host.Execute("tap m_OKButton");
 		host.Execute("wait 5");
+		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+
+		// 次の日: メニューが自分で大会の報酬の知らせを開き、送った記録の順位 (1 位) で一度だけ渡す
+		NextDayToMainMenu();
+		gm = Singleton<GameManager>.Instance;
+		Assert.Equal("True", Get("TournamentInformationWindowGUI", "mParent.activeSelf"));
+		Assert.Equal("1位", Get("TournamentInformationWindowGUI", "m_RankText.text"));
 		int money = gm.PlayerMoney;
 		int gold = gm.getSumGoldTrophy();
-		// サーバー時間を取ると (イベントのボタン) 日が分かり、報酬の知らせが開く
-		host.Execute("send MainMenuGUI openEventGUI");
-		host.Execute("wait 3");
-		Assert.Equal("True", Get("TournamentInformationWindowGUI", "gameObject.activeInHierarchy"));
 		host.Execute("send mTournamentInformationWindowGUI ReceiveReward");
-		// 自分より上の記録は無い: 1 位の金のトロフィーとコイン
+		host.Execute("send mTournamentInformationWindowGUI ReceiveReward");
 		Assert.Equal(money + Bass3Define.TournamentRewardCoin[0], gm.PlayerMoney);
 		Assert.Equal(gold + 1, gm.getSumGoldTrophy());
-		Assert.Equal(-1, gm.PlayerData.getTournamentParticipationIndex(3));
+
+		// その日の大会はバックキーの計量で終える: 成績を送り、今の順位の窓
+		host.Execute("send RewardWindowGUI closeRewardWindow");
+		OpenTournament();
+		host.Execute("send TournamentGUI GoFishingPress");
+		host.Execute("wait 12");
+		host.Execute("send BackKeyWindowGUI touchQuitButton");
+		host.Execute("send BackKeyWindowGUI touchYesButton");
+		host.Execute("wait 2");
+		Assert.Equal("True", Get("TournamentEndNowRankGUI", "mParent.activeSelf"));
+		Assert.Single((JArray)StoreFile()["TournamentData" + (day + 1) % Bass3Define.TournamentNum]);
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
+	public void TournamentEntryThatSentNothingGetsTheEntryRewardOnceAndAdRewardsTakeTheNoAdPath()
+	{
+		// 最初の週 (周回 0) の 1 日目の大会に出て、ゲームの途中でアプリを閉じる: 成績は送られていない
+		ToMainMenu(1);
+		OpenTournament();
+		host.Execute("send TournamentGUI GoFishingPress");
+		host.Execute("wait 12");
+		Assert.Equal("Game", SceneManager.GetActiveScene().name);
+		// 次の日: 報酬の知らせは開くが順位は無い (送った記録が無い)。参加賞 (銅のトロフィー) を一度だけ
+		NextDayToMainMenu();
+		GameManager gm = Singleton<GameManager>.Instance;
+		Assert.Equal("True", Get("TournamentInformationWindowGUI", "mParent.activeSelf"));
+		Assert.Equal("  -  ", Get("TournamentInformationWindowGUI", "m_RankText.text"));
+		int money = gm.PlayerMoney;
+		int gold = gm.getSumGoldTrophy();
+		int bronze = gm.getSumBronzeTrophy();
+		host.Execute("send mTournamentInformationWindowGUI ReceiveReward");
+		Assert.Equal(money + Bass3Define.TournamentRewardCoin[4], gm.PlayerMoney);
+		Assert.Equal(new[] { gold, bronze + 1 }, new[] { gm.getSumGoldTrophy(), gm.getSumBronzeTrophy() });
+		Assert.Equal(-1, gm.PlayerData.getTournamentParticipationIndex(1));
 		int after = gm.PlayerMoney;
 		host.Execute("send mTournamentInformationWindowGUI ReceiveReward");
 		Assert.Equal(after, gm.PlayerMoney);
-		Assert.Equal(gold + 1, gm.getSumGoldTrophy());
+		Assert.Equal(bronze + 1, gm.getSumBronzeTrophy());
 		// 動画広告は読めない: 見るボタンは出ず、押しても何も渡らない (コインのボーナスも回らない)
 		Assert.True(AdmobRewardManager.Instance.IsAdRequest);
 		Assert.False(AdmobRewardManager.Instance.IsLode);
@@ -256,14 +320,10 @@ public class OnlineJobTests : IDisposable
 	[Fact]
 	public void UpgradeAndRestoreStayUnpaidAndTheCloudCopyRestoresTheSave()
 	{
-		Store();
 		ToMainMenu();
 		GameManager gm = Singleton<GameManager>.Instance;
 		int money = gm.PlayerMoney;
-		// 課金の前の接続の確かめにはサーバー時間 (TimeManager) の ID が要る: イベントのボタンで取る
-		host.Execute("send MainMenuGUI openEventGUI");
-		host.Execute("wait 2");
-		// アップグレード: 課金は未払いと答える (何も渡らない)
+		// アップグレード (接続の確かめはメニューが取ったサーバー時間で通る): 課金は未払いと答える (何も渡らない)
 		host.Execute("send UpgradeGUI TouchUpgradeButton");
 		host.Execute("send UpgradeGUI TouchYesButton");
 		host.Execute("wait 1");
@@ -282,8 +342,7 @@ public class OnlineJobTests : IDisposable
 		// クラウドの写し (ショップで買った後と同じ呼び出し) をストアに送る
 		host.Execute("send GameManager SetCloudData_SaveConnect");
 		host.Execute("wait 1");
-		JObject store = JObject.Parse(File.ReadAllText(Path.Combine(Application.persistentDataPath, "ncmb_local_store.json")));
-		Assert.Single((JArray)store["CloudSaveData"]);
+		Assert.Single((JArray)StoreFile()["CloudSaveData"]);
 		// 手元でコインが増えた後、タイトルの復元で写しに戻る
 		gm.AddPlayerMoney(500);
 		gm.Save();
@@ -313,7 +372,6 @@ public class OnlineJobTests : IDisposable
 	[Fact]
 	public void DebugMenuButtonsChangeTheSaveAndRegisterTournamentNpcs()
 	{
-		Store();
 		ToMainMenu();
 		GameManager gm = Singleton<GameManager>.Instance;
 		int money = gm.PlayerMoney;
@@ -339,12 +397,10 @@ public class OnlineJobTests : IDisposable
 		Assert.Equal(money + 1000, gm.PlayerMoney);
 		host.Execute("click MonerDown");
 		Assert.Equal(money, gm.PlayerMoney);
-		// NPC の登録: 一回目は日付の取得、二回目に今日から 10 の大会へ NPC を登録する
-		host.Execute("click トーナメント用NPCデータ送信");
-		host.Execute("wait 1");
+		// NPC の登録 (日付はメニューが取ってある): 10 人を各大会の表へ登録する
 		host.Execute("click トーナメント用NPCデータ送信");
 		host.Execute("wait 2");
-		JObject store = JObject.Parse(File.ReadAllText(Path.Combine(Application.persistentDataPath, "ncmb_local_store.json")));
+		JObject store = StoreFile();
 		Assert.Equal(10, ((JArray)store["TournamentData4"]).Count);
 		Assert.Equal("NPC41", (string)store["TournamentData4"][0]["PlayerName"]);
 		Assert.Empty(EngineLoop.Exceptions);
@@ -353,13 +409,9 @@ public class OnlineJobTests : IDisposable
 	[Fact]
 	public void DemoLeadsTheTournamentIntoTheGameAndPreviewAndTutorialStartTheirGames()
 	{
-		JObject[] npc = Players("sort", 5000000200L, 4000000100L);
-		Store("TournamentData4", npc);
-		ToMainMenu();
-		host.Execute("send MainMenuGUI openTournamentGUI");
-		host.Execute("wait 5");
-		host.Execute("send MainMenuGUI openTournamentGUI");
-		host.Execute("wait 5");
+		ToMainMenu(4);
+		Rivals("TournamentData4", "sort", 5000000200L, 4000000100L);
+		OpenTournament();
 		// 大会に出る: デモで二人の相手の船団を見せ、演出の終わりでゲームへ
 		host.Execute("send TournamentGUI GoFishingPress");
 		host.Execute("wait 3");

@@ -7,6 +7,8 @@
 // multi-dimensional ones flattened), objects, and dates as { "__type": "Date", "iso": "..." }.
 // They come back as the SDK returns them: long, double, string, bool, ArrayList,
 // Dictionary<string, object>, DateTime. The file is read at each request and written at each save.
+// With no file yet, the store holds what the server holds before any player connects: the
+// operator's records in ServerRecords.json beside this file (built into the assembly), same format.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,6 +22,7 @@ namespace NCMB
 	internal static class NCMBLocalStore
 	{
 		public const string FileName = "ncmb_local_store.json";
+		private const string ServerRecordsName = "NCMB.ServerRecords.json";
 		private const string DateFormat = "yyyy-MM-dd'T'HH:mm:ss.fff'Z'";
 		private const string IdChars = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789";
 		private static readonly object s_lock = new object();
@@ -197,11 +200,12 @@ namespace NCMB
 			}
 		}
 
+		// ストアのファイル、まだ無ければサーバーが最初から持つ記録
 		private static JObject Load()
 		{
 			string path = FilePath;
-			if (!File.Exists(path)) return new JObject();
-			using (JsonTextReader reader = new JsonTextReader(new StreamReader(path))) {
+			Stream stream = File.Exists(path) ? File.OpenRead(path) : typeof(NCMBLocalStore).Assembly.GetManifestResourceStream(ServerRecordsName);
+			using (JsonTextReader reader = new JsonTextReader(new StreamReader(stream))) {
 				// 日付らしい文字列も文字列のまま
 				reader.DateParseHandling = DateParseHandling.None;
 				return JObject.Load(reader);

@@ -1,6 +1,7 @@
 // Part of the engine stand-in (UnityEngine): the player's frame loop. One Step is one frame of
-// 1/Application.targetFrameRate seconds: posted actions, Start, FixedUpdate, Update, Invoke, coroutines,
-// LateUpdate, OnGUI, end-of-frame coroutines, then the objects destroyed during the frame go.
+// 1/Application.targetFrameRate seconds: posted actions, OnApplicationPause(false) and Start, FixedUpdate,
+// Update, Invoke, coroutines, LateUpdate, OnGUI, end-of-frame coroutines, then the objects destroyed during
+// the frame go.
 using System;
 using System.Collections.Generic;
 
@@ -98,6 +99,8 @@ namespace UnityEngine
 		{
 			if (mb.m_Started || mb.m_Destroyed || !mb.m_Awoken || !mb.m_Enabled || !mb.gameObject.activeInHierarchy) return;
 			mb.m_Started = true;
+			// As the engine does, a script that starts is told the application runs: OnApplicationPause(false).
+			Messages.Invoke(mb, "OnApplicationPause", false, true);
 			LifeCycle.Call(mb, "Start");
 		}
 
