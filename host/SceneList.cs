@@ -656,6 +656,8 @@ public static class SceneList
 		// ルアーの動き (LureAction) は投げるルアー自身に付く (BassLure を同じ物から取る)
 		GameObject summary = lure;
 		lure.AddComponent<LureAction>();
+		// 着水したルアーは水深 (その下の地面まで) を測って潜る
+		Set(lure.GetComponent<LureAction>(), "mLayerMask", (LayerMask)LayerMask.GetMask("Ground", "AquaticGround"));
 		Link(GameObject.Find("PlayerManager"), "m_SummaryLure", summary);
 		// 竿と、投げて動かすルアー (Player.FishingRod の順)
 		Set(player.GetComponent<Player>(), "_FishingRod", new[] { Obj("Rod", player), summary });
@@ -692,6 +694,65 @@ public static class SceneList
 		Link(array[2].gameObject, "m_CastingGUI", array[1]);
 		Link(array[2].gameObject, "m_Lure", summary);
 		Link(array[2].gameObject, "m_CastPoint", GameObject.Find("CastPoint"));
+		// 投げるボタン (持っていないルアーでは押せない) と、リトリーブから投げ直しに戻るボタン
+		Link(array[1].gameObject, "m_CastingButton", Button("CastingButton", Get<Transform>(array[1].gameObject, "GUI").gameObject, array[1].gameObject, "startCasting"));
+		Link(array[2].gameObject, "mReturnCasting", Button("ReturnCastingButton", Get<Transform>(array[2].gameObject, "GUI").gameObject, array[2].gameObject, "TouchCastingCancel"));
+		// ルアーのアクションのボタン (リトリーブの GUI の中): N 番目を押すと、装備のルアーの表の N 番目のアクションをする
+		GameObject action = Obj("ActionButtonGUI", Get<Transform>(array[2].gameObject, "GUI").gameObject, typeof(ActionButtonGUI));
+		int actions = Enum.GetValues(typeof(ActionButtonGUI.LureButton)).Length;
+		GameObject[] actionButtons = new GameObject[actions];
+		for (int i = 0; i < actions; i++)
+		{
+			actionButtons[i] = Button("ActionButton" + (i + 1), action, action, "pressActionButton" + (i + 1));
+			actionButtons[i].transform.localPosition = new Vector3(-200f + 100f * i, -280f, 0f);
+		}
+		Set(action.GetComponent<ActionButtonGUI>(), "m_ActionButton", actionButtons);
+		Set(action.GetComponent<ActionButtonGUI>(), "m_ActionButtonLock", Many<tk2dSprite>(action, "ActionButtonLock", actions));
+		Set(action.GetComponent<ActionButtonGUI>(), "m_ActionLvText", Many<UnityEngine.UI.Text>(action, "ActionLvText", actions));
+		Set(action.GetComponent<ActionButtonGUI>(), "m_ActionLureLv", Many<tk2dSprite>(action, "ActionLureLv", actions));
+		Link(action, "m_LureAction", summary);
+		Link(gui, "mActionButton", action);
+		Link(GameObject.Find("PreviewGameManager"), "m_ActionButtonGUI", action);
+		// アイテムの窓: キャストの GUI のアイテムボタンで開き (ボタンは隠れる)、閉じるボタンで閉じる。行 Item00.. に所持数、
+		// 枠、効果中の時計と暗幕。行のボタン (効果中は隠れる) で持っているアイテムの使う窓を開き、使うと一つ減って効果が付く
+		GameObject itemButton = Button("ItemButton", Get<Transform>(array[1].gameObject, "GUI").gameObject, array[1].gameObject, "ItemWindowOpen");
+		Link(gui, "mCastingItemButton", itemButton);
+		GameObject itemWindow = Off("ItemWindowGUI", gui, typeof(ItemWindowGUI));
+		ItemWindowGUI items = itemWindow.GetComponent<ItemWindowGUI>();
+		Link(array[1].gameObject, "m_ItemWindow", itemWindow);
+		Set(array[1], "m_HideGUI", new[] { itemButton });
+		Set(items, "m_CloseShowIcon", new[] { itemButton });
+		Set(items, "m_HideButton", Many<Transform>(itemWindow, "HideButton", 2));
+		Button("ItemCloseButton", itemWindow, itemWindow, "CloseItemWindow");
+		GameObject use = Off("UseItemWindowGUI", itemWindow, typeof(UseItemWindowGUI));
+		Link(use, "m_UseButton", Button("m_UseButton", use, use, "PressUseItemButton"));
+		Button("CloseButton", use, use, "CloseItemUseWindow");
+		int kinds = Bass3Define.ItemKindMax;
+		UnityEngine.UI.Text[] possession = new UnityEngine.UI.Text[kinds];
+		GameObject[] frames = new GameObject[kinds], useButtons = new GameObject[kinds], backs = new GameObject[kinds], blacks = new GameObject[kinds];
+		ItemWindowGUI.TextTimer[] timers = new ItemWindowGUI.TextTimer[kinds];
+		for (int i = 0; i < kinds; i++)
+		{
+			GameObject row = Obj("Item" + i.ToString("D2"), itemWindow);
+			frames[i] = Obj("Frame", row, typeof(tk2dSprite), typeof(BoxCollider));
+			useButtons[i] = Button("UseButton", row, null, "PressedUseButton");
+			useButtons[i].GetComponent<tk2dButton>().targetObject = useButtons[i];
+			Set(useButtons[i].AddComponent<ItemUseButtonIndex>(), "m_ItemIndex", i);
+			Link(useButtons[i], "m_UseItemWindowGUI", use);
+			possession[i] = Obj("Num", useButtons[i], typeof(UnityEngine.UI.Text)).GetComponent<UnityEngine.UI.Text>();
+			backs[i] = Obj("Back", row);
+			blacks[i] = Obj("TimeBlack", row);
+			timers[i] = new ItemWindowGUI.TextTimer();
+			Set(timers[i], "Hours", Obj("Hours", row, typeof(UnityEngine.UI.Text)));
+			Set(timers[i], "Minutes", Obj("Minutes", row, typeof(UnityEngine.UI.Text)));
+			Set(timers[i], "Other", Obj("Other", row, typeof(UnityEngine.UI.Text)));
+		}
+		Set(items, "m_PossessionNumText", possession);
+		Set(items, "m_IconFrame", frames);
+		Set(items, "m_ItemNum", useButtons);
+		Set(items, "m_BackIcon", backs);
+		Set(items, "m_TimeBlackItem", blacks);
+		Set(items, "m_TextTimer", timers);
 		Link(player, "m_LandingGUI", array[4]);
 		Link(gui, "mBoat", boat);
 		GameObject common = Obj("CommonGUI", gui, typeof(CommonGUI));
@@ -711,6 +772,8 @@ public static class SceneList
 		Button("ResultFishingButton", result, player, "closeRectangle");
 		Button("ResultEndButton", result, array[5].gameObject, "NextScene");
 		Button("GameMenuEndButton", Get<Transform>(array[6].gameObject, "GUI").gameObject, gui, "ChangeResultGUI");
+		// ゲームメニューから釣りに戻る (ポーズのボタンはキャストの時だけ出る)
+		Button("GameMenuBackButton", Get<Transform>(array[6].gameObject, "GUI").gameObject, gui, "ChangeCastingGUI");
 		GameObject pause = Button("PauseButton", gui, gui, "ChangeGameMenuGUI");
 		Link(gui, "m_PauseButton", pause);
 		Link(gui, "mPauseButton", pause);
@@ -742,20 +805,29 @@ public static class SceneList
 		Link(equip, "m_LureAction", summary);
 		Link(equip, "m_BassLure", lure);
 		Link(equip, "mCommonGUI", common);
-		Hide(equip, "m_BuyEndWindow", "m_BuyActiveWindow", "m_BuyCoinshortWindow", "m_TouchCover");
-		// ルアーの並び: アイコン Icon_<番号> とその枠・鍵・レベル
+		Hide(equip, "m_ParentObject", "m_BuyEndWindow", "m_BuyActiveWindow", "m_BuyCoinshortWindow", "m_TouchCover");
+		// ルアーの並び (開くと本体 m_ParentObject に): アイコン Icon_<番号> とその枠・鍵・レベル。アイコンの枠 i が出すのは
+		// EquipWindow の並びの番号 (0,1 → 0,1、2,3 → 4,5、4.. → 8..) のルアーで、枠は番号がルアーの数に収まるだけ。押すと選ぶ
 		int lures = (int)BassLure.LureType.Num;
-		GameObject lureEquip = Obj("LureEquip", equip);
+		GameObject lureParent = Get<Transform>(equip, "m_ParentObject").gameObject;
+		GameObject lureEquip = Obj("LureEquip", lureParent);
 		Link(equip, "m_LureEquip", lureEquip);
-		LureIconSelect[] icons = new LureIconSelect[lures];
-		for (int i = 0; i < lures; i++)
+		GameObject lureCursor = Obj("SelectCursor", lureParent);
+		Link(equip, "m_SelectCursor", lureCursor);
+		Func<int, int> slotLure = i => i >= 4 ? i + 4 : i >= 2 ? i + 2 : i;
+		int slots = 0;
+		while (slotLure(slots) < lures) slots++;
+		LureIconSelect[] icons = new LureIconSelect[slots];
+		for (int i = 0; i < slots; i++)
 		{
-			GameObject icon = Obj("Icon_" + i, lureEquip, typeof(tk2dSprite), typeof(BoxCollider), typeof(LureIconSelect));
+			GameObject icon = Button("Icon_" + slotLure(i), lureEquip, null, "pushLureIcon");
+			icon.GetComponent<tk2dButton>().targetObject = icon;
 			icon.transform.localPosition = new Vector3(40f * i, 0f, 0f);
-			icons[i] = icon.GetComponent<LureIconSelect>();
-			Set(icons[i], "LureIndex", i);
+			icons[i] = icon.AddComponent<LureIconSelect>();
+			Set(icons[i], "LureIndex", slotLure(i));
 			Link(icon, "m_EquipWindow", equip);
 			Link(icon, "m_LureEquip", lureEquip);
+			Link(icon, "m_SelectCursor", lureCursor);
 		}
 		Link(equip, "m_LureIconSelect", icons);
 		Link(equip, "m_LureIcon", icons);
@@ -767,8 +839,18 @@ public static class SceneList
 		{
 			Link(equip, f, Many<Transform>(Obj(f, equip), f, 2));
 		}
+		// 魚を見つける範囲の箱 (キャストポイントのカメラが狙いの先に置く): 大きさはコースとルアーごとの表、辺は 12 本の線
+		GameObject castPointCamera = GameObject.Find("CastPointCamera");
+		GameObject rangeBox = Obj("FishRangeBox", castPointCamera, typeof(FishRangeBox));
+		Link(castPointCamera, "m_FishRangeBox", rangeBox);
+		Set(rangeBox.GetComponent<FishRangeBox>(), "mLinePoint", Many<LineRenderer>(rangeBox, "Line", 12));
+		LureInfoTbl.BoxScale[] boxScales = new LureInfoTbl.BoxScale[(int)GameManager.CourseType.Num];
+		for (int c = 0; c < boxScales.Length; c++) boxScales[c].boxSize = new[] { new Vector3(8f, 3f, 8f) };
+		Rows(Child<LureInfoTbl>(rangeBox.GetComponent<FishRangeBox>(), "m_LureInfoTbl"), "m_LureInfo", lures, i => new object[] { "BoxScaleSize", boxScales });
 		// ロッドの装備窓: 開くと本体 (m_ParentObject) にロッドのアイコン Icon_<番号> (押すと TackleIconSelect)
 		int rods = (int)TackleManager.TackleType.MaxID;
+		// 装備のタックルの性能とリールのゲージ
+		Obj("TackleManager", null, typeof(TackleManager));
 		GameObject tackle = Obj("TackleEquipWindow", gui, typeof(TackleEquipWindow));
 		WindowButtons(tackle, "Tackle");
 		Link(tackle, "mCommonGUI", common);
@@ -812,6 +894,8 @@ public static class SceneList
 		Link(rod, "m_SwipeDisplay", Many<FallAlphaBouncingAnimation>(rod, "SwipeDisplay", 2));
 		GameObject reel = Obj("ReelRotation", fight, typeof(tk2dSprite), typeof(tk2dButton), typeof(BoxCollider), typeof(ReelRotation));
 		Link(rod, "m_ReelRotation", reel);
+		// リールのゲージ (ファイト枠に魚がいる間たまる)
+		Obj("LockOnGauge", fight, typeof(LockOnGauge));
 		Link(rod, "m_HitBoxCollision", hitBox);
 		Link(reel, "m_HitBoxCollision", hitBox);
 		Link(reel, "m_UnderWaterFightCamera", GameObject.Find("UnderwaterFightCamera"));

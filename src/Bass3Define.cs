@@ -69,7 +69,7 @@ public static class Bass3Define
 	/// <summary>リトリーブでアニメーションが止まるルアー(巻き始めに速度を戻す)。</summary>
 	public static readonly bool[] AmountSpeedReeling = { false, false, false, false, false, false, false, false, true, true };
 	/// <summary>アクションで潜る最小の深さ(負の値)。</summary>
-	public static readonly float[] MinActionDivingDepth = { -0.1f, -0.1f, -0.1f, -1.0f, -0.8f, -1.0f, -1.2f, -1.5f, -1.0f, -1.0f };
+	public static readonly float[] MinActionDivingDepth = { -0.1f, -0.1f, -0.1f, -0.8f, -0.3f, -1.0f, -1.2f, -1.5f, -1.0f, -1.0f };
 	/// <summary>早巻き時に沈む深さ(水深に対する割合)。</summary>
 	public static readonly float[] FastReelingFallLureDepthRate = { 0.05f, 0.05f, 0.05f, 0.3f, 0.2f, 0.3f, 0.3f, 0.4f, 0.3f, 0.3f };
 	/// <summary>ゆっくり巻き時に沈む深さ(水深に対する割合)。</summary>

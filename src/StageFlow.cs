@@ -23,6 +23,8 @@ public class StageFlow : Singleton<StageFlow>
 
 	void Awake()
 	{
+		// このステージの魚の配置はまだ (前のシーンで作られた時間の流れが立てた印は残さない)
+		Singleton<GameManager>.Instance.LoadFishPlacementEnd = false;
 		SetTimeLimit();
 	}
 
