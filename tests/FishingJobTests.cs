@@ -6,7 +6,8 @@ using Xunit;
 
 // The fishing jobs from the title, through the host's scene list and commands as a player's taps:
 // free fishing (cast, bite, fight, landing: the catch in the save and experience), a solo mission
-// with its time-up retry by a watched ad, and a VS mission against NPCs.
+// with its time-up retry by a watched ad, a VS mission against NPCs, the rod and lure windows, the lure's
+// actions and the reel gauge, the item window and the game menu.
 public class FishingJobTests : IDisposable
 {
 	readonly Commands host = new Commands(TextWriter.Null);
@@ -237,5 +238,87 @@ public class FishingJobTests : IDisposable
 		saved.Load();
 		Assert.Equal(TackleManager.TackleType.Tackle01, saved.playerData.getEquipTackle());
 		Assert.Equal(errors, EngineLoop.Exceptions.Count);
+	}
+
+	void ToFreeFishing()
+	{
+		ToMainMenu();
+		host.Execute("send GameGUIManager TouchFreeFishing");
+		host.Execute("wait 0.5");
+		host.Execute("send GameGUIManager PressFishingGo");
+		host.Execute("wait 4");
+	}
+
+	[Fact]
+	public void LureChosenByItsIconIsCastMovedByItsActionsAndBitten()
+	{
+		ToFreeFishing();
+		// ルアーの窓で 4 番 (フローティング) のアイコンを押して閉じ、投げる
+		host.Execute("tap LureOpenButton");
+		host.Execute("wait 0.5");
+		host.Execute("tap Icon_4");
+		host.Execute("tap LureBackButton");
+		host.Execute("wait 0.5");
+		host.Execute("tap CastingButton");
+		host.Execute("wait 4");
+		Assert.Equal(BassLure.LureType.Floating, Singleton<PlayerManager>.Instance.Player.CurrentEquipBassLure);
+		Assert.Equal("gt3_lure04(Clone)", Singleton<PlayerManager>.Instance.CurrentEquipLure.name);
+		// 1 番目 (巻く・止める) で寄ってきて止まり、2 番目はルアーの表の 2 番目のアクション
+		Transform lure = Singleton<PlayerManager>.Instance.SummaryLure.transform;
+		float far = lure.position.z;
+		host.Execute("tap ActionButton1");
+		host.Execute("wait 2");
+		Assert.True(lure.position.z < far - 0.5f);
+		host.Execute("tap ActionButton1");
+		host.Execute("wait 1");
+		float stopped = lure.position.z;
+		host.Execute("tap ActionButton2");
+		Assert.Equal(BassLure.ActionType.Twitch, Singleton<PlayerManager>.Instance.getLureAction.getCurrentLureAction());
+		host.Execute("wait 1");
+		Assert.Equal(stopped, lure.position.z, 2);
+		// 魚が食い (食わなければ戻して投げ直す)、ファイトでリールのゲージがたまる
+		for (int cast = 0; cast < 8 && !Is("FishManager", "IsFighting", "True"); cast++)
+		{
+			if (cast > 0)
+			{
+				host.Execute("send RetrieveGUI TouchCastingCancel");
+				host.Execute("wait 1");
+				host.Execute("tap CastingButton");
+			}
+			for (int s = 0; s < 60 && !Is("FishManager", "IsFighting", "True"); s++) host.Execute("wait 1");
+		}
+		Assert.Equal("True", Commands.Get("FishManager", "IsFighting"));
+		UnityEngine.UI.Image gauge = UnityEngine.Object.FindObjectOfType<LockOnGauge>().GetComponentInChildren<UnityEngine.UI.Image>();
+		for (int i = 0; i < 30 * 60 && gauge.fillAmount >= 1f; i++) EngineLoop.Step();
+		Assert.True(gauge.fillAmount < 1f);
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
+	public void ItemInTheSaveIsUsedFromTheItemWindowAfterTheGameMenu()
+	{
+		SaveData save = new SaveData();
+		save.Load();
+		save.playerData.setItemPossessionNum(9, 3);
+		save.Save();
+		ToFreeFishing();
+		// ゲームメニューを開いて釣りに戻る
+		host.Execute("tap PauseButton");
+		Assert.Equal("True", Commands.Get("GameMenuGUI", "GUI.activeSelf"));
+		host.Execute("tap GameMenuBackButton");
+		Assert.Equal("True", Commands.Get("CastingGUI", "GUI.activeSelf"));
+		// 持っていないアイテムは使う窓が開かず、持っているアイテムは使うと一つ減って効果が付き、効果中はその行のボタンが隠れる
+		host.Execute("tap ItemButton");
+		host.Execute("tap Item02/UseButton");
+		Assert.Null(GameObject.Find("UseItemWindowGUI"));
+		host.Execute("tap Item09/UseButton");
+		host.Execute("tap m_UseButton");
+		Assert.Equal(2, Singleton<GameManager>.Instance.PlayerData.getItemPossessionNum(9));
+		Assert.True(Singleton<ItemManager>.Instance.FlagCheck(ItemManager.ItemFlag09));
+		Assert.Null(GameObject.Find("Item09/UseButton"));
+		host.Execute("tap ItemCloseButton");
+		Assert.Null(GameObject.Find("ItemWindowGUI"));
+		Assert.NotNull(GameObject.Find("ItemButton"));
+		Assert.Empty(EngineLoop.Exceptions);
 	}
 }
