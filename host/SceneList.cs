@@ -1330,6 +1330,7 @@ public static class SceneList
 		GameObject frame = Off("m_MyWaterTankGUI", tank, typeof(MyFishTankframeGUI));
 		Link(tank, "m_MyWaterTankGUI", frame);
 		Hide(frame, "m_AboutAquarium");
+		Prefix(Child<AutoTextSetter>(frame.GetComponent<MyFishTankframeGUI>(), "m_CourseText"), "common/course_name_");
 		Button("CloseButton", Get<Transform>(frame, "m_AboutAquarium").gameObject, frame, "CloseAbout");
 		Button("WaterTankButton", frame, tank, "PushChange");
 		Set(aquarium, "m_FishNum", kinds == 0 ? 0 : 4);
