@@ -254,17 +254,18 @@ public class FishingJobTests : IDisposable
 	public void LureChosenByItsIconIsCastMovedByItsActionsAndBitten()
 	{
 		ToFreeFishing();
-		// ルアーの窓で 4 番 (フローティング) のアイコンを押して閉じ、投げる
+		// ルアーの窓で 0 番 (ペンシル) のアイコンを押して閉じ、投げる
 		host.Execute("tap LureOpenButton");
 		host.Execute("wait 0.5");
-		host.Execute("tap Icon_4");
+		host.Execute("tap Icon_0");
 		host.Execute("tap LureBackButton");
 		host.Execute("wait 0.5");
 		host.Execute("tap CastingButton");
 		host.Execute("wait 4");
-		Assert.Equal(BassLure.LureType.Floating, Singleton<PlayerManager>.Instance.Player.CurrentEquipBassLure);
-		Assert.Equal("gt3_lure04(Clone)", Singleton<PlayerManager>.Instance.CurrentEquipLure.name);
-		// 1 番目 (巻く・止める) で寄ってきて止まり、2 番目はルアーの表の 2 番目のアクション
+		Assert.Equal(BassLure.LureType.Pencil, Singleton<PlayerManager>.Instance.Player.CurrentEquipBassLure);
+		Assert.Equal("gt3_lure00(Clone)", Singleton<PlayerManager>.Instance.CurrentEquipLure.name);
+		// 1 番目 (巻く・止める) で寄ってきて止まり、2 番目はルアーの表の 2 番目のアクション (ドッグウォーク) で、
+		// そのモーションの分だけ寄ってポーズに移る
 		Transform lure = Singleton<PlayerManager>.Instance.SummaryLure.transform;
 		float far = lure.position.z;
 		host.Execute("tap ActionButton1");
@@ -274,10 +275,11 @@ public class FishingJobTests : IDisposable
 		host.Execute("wait 1");
 		float stopped = lure.position.z;
 		host.Execute("tap ActionButton2");
-		Assert.Equal(BassLure.ActionType.Twitch, Singleton<PlayerManager>.Instance.getLureAction.getCurrentLureAction());
-		host.Execute("wait 1");
-		Assert.Equal(stopped, lure.position.z, 2);
-		// 魚が食い (食わなければ戻して投げ直す)、ファイトでリールのゲージがたまる
+		Assert.Equal(BassLure.ActionType.DogWalk, Singleton<PlayerManager>.Instance.getLureAction.getCurrentLureAction());
+		host.Execute("wait 2");
+		Assert.True(lure.position.z < stopped - 0.3f);
+		Assert.Equal("posing", Commands.Get("LureAnimController", "CurrnetMotionIndex"));
+		// ポーズのまま魚が食い (食わなければ戻して投げ直し、またアクションする)、ファイトでリールのゲージがたまる
 		for (int cast = 0; cast < 8 && !Is("FishManager", "IsFighting", "True"); cast++)
 		{
 			if (cast > 0)
@@ -285,6 +287,8 @@ public class FishingJobTests : IDisposable
 				host.Execute("send RetrieveGUI TouchCastingCancel");
 				host.Execute("wait 1");
 				host.Execute("tap CastingButton");
+				host.Execute("wait 4");
+				host.Execute("tap ActionButton2");
 			}
 			for (int s = 0; s < 60 && !Is("FishManager", "IsFighting", "True"); s++) host.Execute("wait 1");
 		}

@@ -2,7 +2,9 @@
 // plays through once per second of game time (its clip's length when the controller lists it) times speed.
 // Models and controllers are not shipped, so the state machine is the one the scripts' controllers follow:
 // a bool parameter switched on moves to the state of the same name. Parameters appear as they are set.
-// A clip's events call their methods on the object as the play reaches them. When the animator comes on
+// A clip's events call their methods on the object as the play reaches them (each time round, for a looping
+// clip), and its position curves move the children they name; a state whose clip does not move a child puts
+// it back where it was, as the engine writes the defaults. When the animator comes on
 // (enabled on an active object), it plays its controller's default state, as the engine does. Inverse
 // kinematics does nothing.
 using System;
@@ -23,6 +25,8 @@ namespace UnityEngine
 		[NonSerialized] bool m_WasOn;
 		// 再生中のクリップのイベント (時間順) のうち、呼んだ数
 		[NonSerialized] int m_EventsFired;
+		// 動かした子の元の位置
+		[NonSerialized] Dictionary<Transform, Vector3> m_Defaults = new Dictionary<Transform, Vector3>();
 		static readonly List<Animator> s_All = new List<Animator>();
 		static readonly List<Animator> s_Playing = new List<Animator>();
 
@@ -46,12 +50,16 @@ namespace UnityEngine
 			m_State = stateName;
 			m_StateStart = Time.time;
 			m_EventsFired = 0;
+			foreach (KeyValuePair<Transform, Vector3> d in m_Defaults)
+			{
+				if (d.Key != null) d.Key.localPosition = d.Value;
+			}
 			if (!s_Playing.Contains(this)) s_Playing.Add(this);
 		}
 
 		/// Stand-in only (the frame loop calls it after Update): an animator that has come on since the last
 		/// frame starts its default state; each playing clip's events whose time has come send their method to
-		/// the animated object, once per play.
+		/// the animated object, once per play (per time round when it loops), and its curves move the children.
 		internal static void FireEvents()
 		{
 			foreach (Animator a in s_All.ToArray())
@@ -69,18 +77,27 @@ namespace UnityEngine
 			foreach (Animator a in s_Playing.ToArray())
 			{
 				AnimationClip clip = a == null ? null : a.Clip();
-				if (clip == null || a.m_EventsFired >= clip.events.Length)
+				float played = a == null ? 0f : (Time.time - a.m_StateStart) * a.speed;
+				if (clip == null || (!clip.isLooping && a.m_EventsFired >= clip.events.Length && played > a.Length()))
 				{
 					s_Playing.Remove(a);
-					continue;
+					if (clip == null) continue;
 				}
 				if (!a.enabled || !a.gameObject.activeInHierarchy) continue;
-				float played = (Time.time - a.m_StateStart) * a.speed;
+				float time = clip.isLooping ? played % a.Length() : played;
+				foreach (AnimationPositionCurve curve in clip.positionCurves)
+				{
+					Transform child = a.transform.Find(curve.path);
+					if (child == null || curve.times.Length == 0) continue;
+					if (!a.m_Defaults.ContainsKey(child)) a.m_Defaults[child] = child.localPosition;
+					child.localPosition = curve.Evaluate(time);
+				}
 				AnimationEvent[] events = (AnimationEvent[])clip.events.Clone();
 				Array.Sort(events, (x, y) => x.time.CompareTo(y.time));
-				while (a.m_EventsFired < events.Length && events[a.m_EventsFired].time <= played)
+				while (events.Length > 0 && (clip.isLooping || a.m_EventsFired < events.Length)
+					&& a.m_EventsFired / events.Length * a.Length() + events[a.m_EventsFired % events.Length].time <= played)
 				{
-					AnimationEvent e = events[a.m_EventsFired++];
+					AnimationEvent e = events[a.m_EventsFired++ % events.Length];
 					if (e.stringParameter != null) a.gameObject.SendMessage(e.functionName, e.stringParameter);
 					else a.gameObject.SendMessage(e.functionName);
 				}

@@ -1,8 +1,10 @@
 // Part of the engine stand-in (UnityEngine): reads the JSON assets of Resources. A ScriptableObject gets its
 // serialized fields by name (public and [SerializeField] ones, nested [Serializable] classes, arrays,
-// lists, enums by name or number; a string in an engine-object field is a Resources path). A prefab
+// lists, enums by name or number; a string in an engine-object field is a Resources path); so does an
+// animator controller with its clips. A prefab
 // {"name":"X","components":["Type" or {"type":"Type","member":value,...}],"children":[...],"active":bool,
-// "layer":n or "Name"} becomes a GameObject template that stays out of the scene until instantiated.
+// "layer":n or "Name"} becomes a GameObject template that stays out of the scene until instantiated; the
+// serialized fields it leaves empty are filled as a loaded scene's are, but not those it names (null stays).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -32,8 +34,14 @@ namespace UnityEngine
 			bool prefab = json["components"] != null || json["children"] != null;
 			if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) || (type == typeof(Object) && prefab && json["$type"] == null))
 			{
-				GameObject go = BuildPrefab(json, null, name);
-				foreach (Component c in go.GetComponentsInChildren<Component>(true)) SceneLoader.FillSerializedFields(c);
+				Dictionary<Component, List<string>> given = new Dictionary<Component, List<string>>();
+				GameObject go = BuildPrefab(json, null, name, given);
+				foreach (Component c in go.GetComponentsInChildren<Component>(true))
+				{
+					List<string> named;
+					given.TryGetValue(c, out named);
+					SceneLoader.FillSerializedFields(c, named);
+				}
 				return type == typeof(GameObject) || type == typeof(Object) ? (Object)go : go.GetComponent(type);
 			}
 			Type soType = type;
@@ -43,21 +51,29 @@ namespace UnityEngine
 				Type named = FindType(typeName);
 				if (named != null && type.IsAssignableFrom(named)) soType = named;
 			}
-			if (!typeof(ScriptableObject).IsAssignableFrom(soType) || soType.IsAbstract) return null;
-			return ReadScriptableObject(json, soType, name);
+			if (!IsDataAsset(soType)) return null;
+			return ReadAsset(json, soType, name);
 		}
 
-		static ScriptableObject ReadScriptableObject(JObject json, Type type, string name)
+		// データ資産 (ScriptableObject) とアニメーターの資産は欄を名前で読む。
+		static bool IsDataAsset(Type type)
 		{
-			ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
-			using (JsonReader reader = json.CreateReader()) s_Serializer.Populate(reader, so);
+			return (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract) || type == typeof(RuntimeAnimatorController) || type == typeof(AnimationClip);
+		}
+
+		static Object ReadAsset(JObject json, Type type, string name)
+		{
+			Object asset = (Object)Activator.CreateInstance(type, true);
+			using (JsonReader reader = json.CreateReader()) s_Serializer.Populate(reader, asset);
+			asset.name = name;
+			ScriptableObject so = asset as ScriptableObject;
+			if (so == null) return asset;
 			SceneLoader.FillPlainFields(so, 0);
-			so.name = name;
 			ScriptableObject.Initialize(so);
 			return so;
 		}
 
-		static GameObject BuildPrefab(JObject node, Transform parent, string fallbackName)
+		static GameObject BuildPrefab(JObject node, Transform parent, string fallbackName, Dictionary<Component, List<string>> given)
 		{
 			GameObject go = new GameObject((string)node["name"] ?? fallbackName);
 			go.m_Template = true;
@@ -80,15 +96,16 @@ namespace UnityEngine
 				}
 				Component c = go.GetComponent(t);
 				if (c == null || !(c is Transform)) c = go.AddComponent(t);
-				if (props != null) SetMembers(c, props);
+				if (props != null) given[c] = SetMembers(c, props);
 			}
-			foreach (JToken child in (JArray)node["children"] ?? new JArray()) BuildPrefab((JObject)child, go.transform, "GameObject");
+			foreach (JToken child in (JArray)node["children"] ?? new JArray()) BuildPrefab((JObject)child, go.transform, "GameObject", given);
 			return go;
 		}
 
-		// 部品の値はフィールド (非公開も) か、書き込めるプロパティに名前で入れる。
-		static void SetMembers(Component c, JObject props)
+		// 部品の値はフィールド (非公開も) か、書き込めるプロパティに名前で入れる。入れたフィールドの名前を返す。
+		static List<string> SetMembers(Component c, JObject props)
 		{
+			List<string> names = new List<string>();
 			foreach (JProperty p in props.Properties())
 			{
 				if (p.Name == "type") continue;
@@ -97,12 +114,14 @@ namespace UnityEngine
 				if (f != null)
 				{
 					f.SetValue(c, p.Value.ToObject(f.FieldType, s_Serializer));
+					names.Add(f.Name);
 					continue;
 				}
 				PropertyInfo pi = c.GetType().GetProperty(p.Name, BindingFlags.Instance | BindingFlags.Public);
 				if (pi != null && pi.CanWrite) pi.SetValue(c, p.Value.ToObject(pi.PropertyType, s_Serializer));
 				else Debug.LogError("Prefab " + c.name + ": " + c.GetType().Name + " has no member " + p.Name);
 			}
+			return names;
 		}
 
 		/// A type by name across the loaded assemblies: the global namespace first, then the engine's.
@@ -172,7 +191,7 @@ namespace UnityEngine
 		}
 
 		/// An engine object in a data field: a string is its Resources path, an object an embedded
-		/// ScriptableObject.
+		/// ScriptableObject or animation clip.
 		class AssetReferenceConverter : JsonConverter
 		{
 			public override bool CanWrite
@@ -198,9 +217,9 @@ namespace UnityEngine
 					}
 					return Resources.Load(path, objectType);
 				}
-				if (token.Type == JTokenType.Object && typeof(ScriptableObject).IsAssignableFrom(objectType) && !objectType.IsAbstract)
+				if (token.Type == JTokenType.Object && IsDataAsset(objectType))
 				{
-					return ReadScriptableObject((JObject)token, objectType, "");
+					return ReadAsset((JObject)token, objectType, (string)token["name"] ?? "");
 				}
 				return null;
 			}

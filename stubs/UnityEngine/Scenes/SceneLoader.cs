@@ -61,19 +61,20 @@ namespace UnityEngine
 
 		/// Fills each null serialized field of c: a Component field with a new child object of that type
 		/// named after the field, a GameObject field with a new child object, a ScriptableObject field with
-		/// Resources "Settings/<Type>" (else a new instance); other fields as FillPlainFields does.
-		public static void FillSerializedFields(Component c)
+		/// Resources "Settings/<Type>" (else a new instance); other fields as FillPlainFields does. The fields
+		/// named in kept (those a prefab sets) stay as they are.
+		public static void FillSerializedFields(Component c, ICollection<string> kept = null)
 		{
-			Fill(c, 0);
+			Fill(c, 0, kept);
 		}
 
-		static void Fill(Component c, int depth)
+		static void Fill(Component c, int depth, ICollection<string> kept = null)
 		{
 			if (c == null || c is Transform || c.gameObject == null) return;
 			FillPlainFields(c, 0);
 			foreach (FieldInfo f in SerializedFields(c.GetType()))
 			{
-				if (f.GetValue(c) != null) continue;
+				if (f.GetValue(c) != null || (kept != null && kept.Contains(f.Name))) continue;
 				Type t = f.FieldType;
 				if (t.IsAbstract || !typeof(Object).IsAssignableFrom(t)) continue;
 				if (typeof(ScriptableObject).IsAssignableFrom(t))
