@@ -946,6 +946,8 @@ public static class SceneList
 			Link(icon, "m_EquipWindow", equip);
 			Link(icon, "m_LureEquip", lureEquip);
 			Link(icon, "m_SelectCursor", lureCursor);
+			// 当たりは切っておく: 窓がルアーを持っているアイコンだけ入れる (持っていないものは入れたまま = 押せない)
+			icon.GetComponent<BoxCollider>().enabled = false;
 		}
 		Link(equip, "m_LureIconSelect", icons);
 		Link(equip, "m_LureIcon", icons);
