@@ -107,9 +107,9 @@ public static class SceneList
 			"personalReward", new[] { 100, 300, 500 }, "goalMessageType", 0 });
 		// チュートリアル: 岸近くから三つの点をたどってボートを進め、魚は三つの深さに置く
 		TutorialInitTbl.TutorialInit tutorial = new TutorialInitTbl.TutorialInit {
-			InitPlayerPosX = 0f, InitPlayerPosZ = -5f, NextStateLength = 3f, angle = 30f, MoveTime = 1f, LureIconMoveTime = 1f,
+			InitPlayerPosX = 0f, InitPlayerPosZ = -5f, InitPlayerAnzleY = 180f, NextStateLength = 3f, angle = 30f, MoveTime = 1f, LureIconMoveTime = 1f,
 			AutoMoveCastPointTime = 2f, AutoMoveCastPointSpeed = 1f, AnalogKeyMoveSave = 50f, HandleRestriction = 5f,
-			RoutePoint = new[] { new Vector3(0f, 0f, 5f), new Vector3(5f, 0f, 12f), new Vector3(0f, 0f, 20f) },
+			RoutePoint = new[] { new Vector3(0f, 0f, 5f), new Vector3(3f, 0f, 20f), new Vector3(3f, 0f, 35f) },
 			FishPointY = new[] { -2f, -3f, -4f } };
 		Set(Child<TutorialInitTbl>(gm, "mTutorialInitTbl"), "m_TutorialInit", tutorial);
 		Set(gm, "biteDownWaitMax", 2f);
@@ -1046,6 +1046,29 @@ public static class SceneList
 			"mAutoMoveTestCube", "mHookOffReward", "mCoinRewardConfirmationGUI", "mExtendTimeConfirmationGUI", "filter", "mTimeUpAlphaAnime",
 			"mFishingEndGUI", "m_LogGUI", "mComboUI", "mBackRectangle", "m_RewardCoinWindow", "m_OverSizedLineBreakGUI", "m_VsClearGUI",
 			"m_MissionClearGUI", "m_VsFailedGUI", "m_MissionFailedGUI");
+		// チュートリアル: タップで説明を進める幕、スキップのボタンと確かめの窓 (はい・いいえ)、船が止まると出るフィッシングボタン
+		// (キャスティングの画面へ)、投げる画面の投げるボタン、ファイトのリール (リールボタン)、釣り上げの「次へ」 (説明の間は隠す)
+		tk2dButton touchFilter = Get<Transform>(gui, "mTouchFilter").gameObject.AddComponent<tk2dButton>();
+		touchFilter.gameObject.AddComponent<BoxCollider>();
+		touchFilter.targetObject = gui;
+		touchFilter.messageName = "TouchFilter";
+		GameObject skip = Button("SkipButton", gui, gui, "SkipTutorial");
+		skip.SetActive(false);
+		Link(gui, "mSkipButton", skip);
+		GameObject skipConfirmation = Get<Transform>(gui, "mSkipConfirmationGUI").gameObject;
+		Button("SkipYesButton", skipConfirmation, gui, "TouchYesButton");
+		Button("SkipNoButton", skipConfirmation, gui, "TouchNoButton");
+		GameObject fishingButton = Button("FishingButton", gui, gui, "castingCoroutine");
+		fishingButton.AddComponent<AutoScaleSpriteXY>();
+		fishingButton.SetActive(false);
+		Link(gui, "mFishingButton", fishingButton);
+		GameObject castingButton = Button("CastingButton", Get<Transform>(array[1].gameObject, "GUI").gameObject, array[1].gameObject, "startCasting");
+		Link(gui, "mCastingButton", castingButton);
+		Link(array[1].gameObject, "m_CastingButton", castingButton);
+		Link(array[1].gameObject, "m_TutorialGUI", Get<Transform>(gui, "m_TutorialGUI").gameObject);
+		Link(gui, "mReelButton", reel);
+		reel.AddComponent<AutoScaleSpriteXY>();
+		Link(gui, "mNextButton", Get<Transform>(array[4].gameObject, "GUI").Find("LandingNextButton").gameObject);
 		// タイムアップの延長 (動画の報酬): 見る・見ないのボタン (閉じておく)、確かめる窓のはい・いいえ、暗くする幕。
 		// 見終わると「再出発」の文字がはねて (ReStartScaleBouncingStart)、薄れて消えると (ReStartAlphaBouncingEnd) 時計が戻る
 		Set(gui.GetComponent<InGameGUIManager>(), "mRewardIsReadyFlag", true);
@@ -1261,6 +1284,14 @@ public static class SceneList
 			gp.mSpotNonTargetProbability = new[] { 50, 50 };
 			gp.mArea = 6f;
 			gp.mSpotFishSizeProbability = new[] { 5f, 15f, 40f, 40f };
+			// チュートリアルでは必ず釣れる魚 (GiantTrevally、投げた先に寄せる) の釣り場
+			gp.mTutorialForcedFish = Singleton<GameManager>.Instance.GameStatus == GameManager.GameStatusNum.Tutorial;
+			if (gp.mTutorialForcedFish && spot.transform.Find(Bass3Define.InitPosChildName + FishManager.FishType.GiantTrevally) == null)
+			{
+				SchoolController school = Obj(Bass3Define.InitPosChildName + FishManager.FishType.GiantTrevally, spot, typeof(SchoolController)).GetComponent<SchoolController>();
+				Set(school, "m_FishPrefab", FishTable());
+				school.m_AddFishType = new[] { FishManager.FishType.GiantTrevally };
+			}
 		}
 	}
 

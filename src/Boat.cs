@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// プレイヤーのボート。ボート移動中は仮想パッドの縦で進み（前後）、横で向きを変える。
-/// ボートの前はモデルの後ろ向き（-forward）。キャスティング中は止まる。
+/// ボートの前はモデルの後ろ向き（-forward）。ルアーを投げている間は止まる。
 /// </summary>
 public class Boat : MonoBehaviour
 {
@@ -62,10 +62,9 @@ public class Boat : MonoBehaviour
 		float axisX = 0.0f;
 		float axisY = 0.0f;
 
-		// ボート移動中（キャスティング中でないか、ボートカメラに戻った時）だけパッドで動かす
+		// キャスティング画面（ルアーを投げる前）でパッドが出ている間だけパッドで動かす
 		bool canMove = Singleton<VirtualPad>.IsAlive && Singleton<VirtualPad>.Instance.gameObject.activeInHierarchy &&
-			(!Singleton<BoatManager>.Instance.IsCasting ||
-			 Singleton<StageCameraManager>.Instance.IsCameraActive(StageCameraManager.CameraType.BoatCamera));
+			Singleton<BoatManager>.Instance.IsCasting && !Singleton<PlayerManager>.Instance.IsRetrieve;
 		if (canMove)
 		{
 			axisX = Singleton<VirtualPad>.Instance.getAxisX();

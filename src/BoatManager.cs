@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// プレイヤーのボートの管理。ボートの取得、キャスティング中の停止、ボートの見た目（テクスチャ）の切り替え。
+/// プレイヤーのボートの管理。ボートの取得、キャスティング画面の設定、ボートの見た目（テクスチャ）の切り替え。
 /// </summary>
 public class BoatManager : Singleton<BoatManager>
 {
@@ -48,7 +48,7 @@ public class BoatManager : Singleton<BoatManager>
 	}
 
 	/// <summary>
-	/// キャスティング中か（キャスティング中はボートを動かさない）
+	/// キャスティング画面か（この画面でパッドがボートを動かす）
 	/// </summary>
 	public void setCasting(bool isCasting)
 	{

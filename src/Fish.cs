@@ -394,7 +394,8 @@ public class Fish : MonoBehaviour
 	{
 		float lifeRate = mMaxLife > 0.0f ? mLife / mMaxLife : 0.0f;
 		int rand = Random.Range(0, 100);
-		if (rand < 10 && lifeRate < 0.8f && lifeRate > 0.0f)
+		// チュートリアルでロッドで誘った後（TutorialJump）は必ず跳ねる
+		if ((rand < 10 && lifeRate < 0.8f && lifeRate > 0.0f) || IsTutorialJump)
 		{
 			StartJump();
 		}
@@ -546,8 +547,16 @@ public class Fish : MonoBehaviour
 
 	#region ジャンプ
 
+	/// <summary>チュートリアルがジャンプを待っているか</summary>
+	private bool IsTutorialJump
+	{
+		get { return Singleton<GameManager>.Instance.GameStatus == GameManager.GameStatusNum.Tutorial && Singleton<InGameGUIManager>.Instance.TutorialJump; }
+	}
+
 	private void StartJump()
 	{
+		// チュートリアルはジャンプの説明で止める
+		if (IsTutorialJump) Singleton<InGameGUIManager>.Instance.TutorialJumpPause = true;
 		ChangeSubPhase(MoveSelectSubPhase.Jump);
 		mJumpStart = transform.position;
 		mJumpMask = true;
@@ -571,6 +580,11 @@ public class Fish : MonoBehaviour
 		transform.position = pos;
 		if (t >= 1.0f)
 		{
+			// チュートリアルの説明したジャンプの終わり
+			if (Singleton<GameManager>.Instance.GameStatus == GameManager.GameStatusNum.Tutorial && Singleton<InGameGUIManager>.Instance.TutorialJumpPause)
+			{
+				Singleton<InGameGUIManager>.Instance.TutorialJumpEnd = true;
+			}
 			FinishJump();
 			SelectNextMove();
 		}

@@ -12,6 +12,17 @@ public class LandingGUI : GUIBase {
 	[SerializeField] private Text m_LengthUnit;
 
 	/// <summary>
+	/// 開いた時：チュートリアルはランディングの説明へ進む
+	/// </summary>
+	public override void OpenStart()
+	{
+		if (Singleton<GameManager>.Instance.GameStatus == GameManager.GameStatusNum.Tutorial)
+		{
+			Singleton<InGameGUIManager>.Instance.TutorialLanding = true;
+		}
+	}
+
+	/// <summary>
 	/// 釣れた魚の表示に切り替える
 	/// </summary>
 	public void SettingText(Fish fish)

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// シーン内に一つだけ置くコンポーネントの基底。
-/// Instance はシーン内の生きているものを探し、無ければ新しいオブジェクトに付けて作る。
+/// Instance はシーン内の生きているものを（非アクティブのものも）探し、無ければ新しいオブジェクトに付けて作る。
 /// </summary>
 public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
 {
@@ -18,7 +18,7 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
 		{
 			if (mInstance == null)
 			{
-				mInstance = UnityEngine.Object.FindObjectOfType<T>();
+				mInstance = UnityEngine.Object.FindObjectOfType<T>(true);
 				if (mInstance == null)
 				{
 					mInstance = new GameObject(typeof(T).Name).AddComponent<T>();
@@ -45,7 +45,7 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
 		{
 			if (mInstance == null)
 			{
-				mInstance = UnityEngine.Object.FindObjectOfType<T>();
+				mInstance = UnityEngine.Object.FindObjectOfType<T>(true);
 			}
 			return mInstance != null;
 		}

@@ -96,6 +96,13 @@ namespace UnityEngine
 			return (T)FindObjectOfType(typeof(T));
 		}
 
+		/// <summary>includeInactive: objects switched off count too.</summary>
+		public static T FindObjectOfType<T>(bool includeInactive) where T : Object
+		{
+			foreach (Object o in AllOfType(typeof(T), includeInactive)) return (T)o;
+			return null;
+		}
+
 		public static Object FindObjectOfType(Type type)
 		{
 			foreach (Object o in AllOfType(type, false)) return o;
