@@ -19,7 +19,7 @@ public class FishingJobTests : IDisposable
 		SceneList.Register();
 	}
 
-	/// The backend store written for the VS test goes with it (other tests start without a server).
+	/// The backend store the VS test wrote goes with it.
 	public void Dispose()
 	{
 		File.Delete(StorePath);
@@ -36,18 +36,6 @@ public class FishingJobTests : IDisposable
 		host.Execute("wait 1");
 		host.Execute("send GameManager LoadNextScene MainMenu");
 		host.Execute("wait 5");
-	}
-
-	/// The backend's server-time record (TimeManager), which the connection check before VS asks for.
-	static void ServerTime()
-	{
-		string t = "2026-01-01T00:00:00.000Z";
-		string store = "{\"TimeManager_Google\":[{\"objectId\":\"TimeManager00001\",\"createDate\":\"" + t + "\",\"updateDate\":\"" + t +
-			"\",\"version\":1,\"forcedVersion\":1,\"eventState\":1,\"startDate\":\"" + DateTime.Now.AddHours(9).AddDays(-4).ToString("yyyy-MM-dd HH:mm:00", System.Globalization.CultureInfo.InvariantCulture) +
-			"\",\"lastDate\":\"" + DateTime.Now.AddDays(30).ToString("yyyy-MM-dd 00:00:00", System.Globalization.CultureInfo.InvariantCulture) +
-			"\",\"releaseData\":\"2026-01-01 00:00:00\",\"purchaseEndFlag\":false,\"coinPresent\":0}]}";
-		Directory.CreateDirectory(Application.persistentDataPath);
-		File.WriteAllText(StorePath, store);
 	}
 
 	static bool Is(string type, string member, string value)
@@ -176,12 +164,9 @@ public class FishingJobTests : IDisposable
 	[Fact]
 	public void VSMissionAgainstAnNpcEndsAtTimeUpWithTheResult()
 	{
-		ServerTime();
 		ToMainMenu();
 		GameManager gm = Singleton<GameManager>.Instance;
-		// 接続の確かめにサーバー時間の ID が要る: イベントのボタンで取ってから VS へ
-		host.Execute("send MainMenuGUI openEventGUI");
-		host.Execute("wait 2");
+		// 接続の確かめはメニューが取ったサーバー時間で通る
 		host.Execute("send GameGUIManager TouchMatchPlay");
 		host.Execute("wait 3");
 		Assert.Equal("VS", Commands.Get("GameManager", "GameStatus"));
@@ -192,6 +177,10 @@ public class FishingJobTests : IDisposable
 		int rivals = gm.GetMissionInformation.npcDataNum.Length;
 		Assert.True(rivals > 0);
 		Assert.Equal(rivals.ToString(), Commands.Get("NPCManager", "mNpcPositionData.Count"));
+		// 相手のボートはミッションの NPC の位置から出る (自分のボートとは離れて)
+		Vector3 rival = Singleton<NPCManager>.Instance.getNpcObjectTop(0).transform.position;
+		Assert.Equal(gm.GetMissionInformation.npcDataNum[0].postionNumX, rival.x);
+		Assert.True(Vector3.Distance(rival, UnityEngine.Object.FindObjectOfType<Boat>().transform.position) > 10f);
 
 		// 釣らずに時間切れ: タイムアップの表示のあと、順位で負けの画面
 		float minutes = (gm.GetMissionInformation.endTimeHour - gm.GetMissionInformation.startTimeHour) * 60f;
@@ -200,12 +189,24 @@ public class FishingJobTests : IDisposable
 		Assert.True(Singleton<NPCManager>.Instance.getFishNum(0) > 0 && gm.getRanking(0) == 1 && !gm.IsTimeUpFlag);
 		host.Execute("wait 20");
 		Assert.True(gm.IsTimeUpFlag);
-		// 動画で延長するかを聞かれ、見ない
+		// 動画で延長するかを聞かれ、見ない: 失敗の画面 (落ちて回る) のあと、結果の記録に自分と相手の行
 		host.Execute("tap NotTimeUpLookButton");
-		host.Execute("wait 3");
+		host.Execute("wait 1");
 		Assert.True(Singleton<InGameGUIManager>.Instance.FailedGUI.activeSelf);
 		Assert.False(Singleton<InGameGUIManager>.Instance.ClearGUI.activeSelf);
 		Assert.Equal(0, gm.getVSStarNum(gm.getCourseType(), gm.MissionNum));
+		host.Execute("wait 3");
+		Assert.False(Singleton<InGameGUIManager>.Instance.FailedGUI.activeSelf);
+		for (int i = 0; i <= rivals; i++)
+		{
+			GameManager.VSMissionFishLogStatus row = gm.getFishLogStatus(i);
+			Assert.Equal(row.fishNum.ToString(), GameObject.Find("Rank" + i + "/Index0_TypeC").GetComponent<UnityEngine.UI.Text>().text);
+			Assert.Equal(row.playerFlag, GameObject.Find("Rank" + i + "/Result") != null);
+		}
+		Assert.Null(GameObject.Find("Rank" + (rivals + 1)));
+		host.Execute("tap BattleLogOkButton");
+		host.Execute("wait 3");
+		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 
