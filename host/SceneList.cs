@@ -1206,7 +1206,7 @@ public static class SceneList
 			"mFishingEndGUI", "m_LogGUI", "mComboUI", "mBackRectangle", "m_RewardCoinWindow", "m_OverSizedLineBreakGUI", "m_VsClearGUI",
 			"m_MissionClearGUI", "m_VsFailedGUI", "m_MissionFailedGUI");
 		// チュートリアル: タップで説明を進める幕、スキップのボタンと確かめの窓 (はい・いいえ)、船が止まると出るフィッシングボタン
-		// (キャスティングの画面へ)、投げる画面の投げるボタン、ファイトのリール (リールボタン)、釣り上げの「次へ」 (説明の間は隠す)
+		// (キャスティングの画面へ)、投げるボタン、アクションの一つ目 (巻く)、ファイトのリール (リールボタン)、釣り上げの「次へ」 (説明の間は隠す)
 		tk2dButton touchFilter = Get<Transform>(gui, "mTouchFilter").gameObject.AddComponent<tk2dButton>();
 		touchFilter.gameObject.AddComponent<BoxCollider>();
 		touchFilter.targetObject = gui;
@@ -1221,9 +1221,9 @@ public static class SceneList
 		fishingButton.AddComponent<AutoScaleSpriteXY>();
 		fishingButton.SetActive(false);
 		Link(gui, "mFishingButton", fishingButton);
-		GameObject castingButton = Button("CastingButton", Get<Transform>(array[1].gameObject, "GUI").gameObject, array[1].gameObject, "startCasting");
-		Link(gui, "mCastingButton", castingButton);
-		Link(array[1].gameObject, "m_CastingButton", castingButton);
+		Link(gui, "mCastingButton", Get<Transform>(array[1].gameObject, "m_CastingButton"));
+		Link(gui, "mTwitchButton", actionButtons[0]);
+		actionButtons[0].AddComponent<AutoScaleSpriteXY>();
 		Link(array[1].gameObject, "m_TutorialGUI", Get<Transform>(gui, "m_TutorialGUI").gameObject);
 		Link(gui, "mReelButton", reel);
 		reel.AddComponent<AutoScaleSpriteXY>();

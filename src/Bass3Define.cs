@@ -90,14 +90,14 @@ public static class Bass3Define
 	public const int LureLvMax = 10;
 	/// <summary>初期ルアーを選ぶ乱数の上限(この値は含まない)。</summary>
 	public const int LureFastSelectRandomNum = 3;
-	/// <summary>チュートリアルで順に切り替えるルアー(0〜4)。1 はクランク役のフローティング。</summary>
+	/// <summary>チュートリアルで順に切り替えるルアー(0〜4、装備窓のアイコンに並ぶもの)。1 はクランク役のフローティング。</summary>
 	public static readonly int[] TutorialLureChangeNum =
 	{
-		(int)BassLure.LureType.Popper,
+		(int)BassLure.LureType.Pencil,
 		(int)BassLure.LureType.Floating,
 		(int)BassLure.LureType.Suspend,
-		(int)BassLure.LureType.Thinking,
 		(int)BassLure.LureType.Spoon,
+		(int)BassLure.LureType.MetalBug,
 	};
 	#endregion
 

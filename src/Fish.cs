@@ -491,8 +491,8 @@ public class Fish : MonoBehaviour
 			AddTension(-Positive(param.SubTension, 100.0f) * param.ChangeTensionSpeed(mTension) * dt);
 		}
 
-		// デバッグで外れないようにしている時は外さない
-		if (Singleton<DebugManager>.Instance.DebugParams.IsDebugMode && Singleton<DebugManager>.Instance.DebugParams.IsNotHookOff) return;
+		// デバッグで外れないようにしている時と、チュートリアルで必ず釣れる魚は外さない
+		if ((Singleton<DebugManager>.Instance.DebugParams.IsDebugMode && Singleton<DebugManager>.Instance.DebugParams.IsNotHookOff) || TutorialForcedFishFlag) return;
 
 		mMaxTensionTimer = mTension >= TensionMax ? mMaxTensionTimer + dt : 0.0f;
 		mZeroTensionTimer = mTension <= 0.0f ? mZeroTensionTimer + dt : 0.0f;
