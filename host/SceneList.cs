@@ -156,34 +156,14 @@ public static class SceneList
 		// 売り場 (TitleShopNum 順): 顔、服 (ショップと同じ窓と行、試着はショップと同じく ShopGUIManager が持つ)
 		Obj("ShopGUIManager", shop, typeof(ShopGUIManager));
 		GameObject face = Off("FaceShopGUI", shop, typeof(ClothesPurchaseGUI));
-		Set(face.GetComponent<ClothesPurchaseGUI>(), "m_IsFace", true);
 		GameObject clothes = Off("ClothesPurchaseGUI", shop, typeof(ClothesPurchaseGUI));
 		Set(manager, "m_ShopCategory", new[] { face, clothes });
 		ShopInfoTbl info = Obj("ShopInfoTbl", shop, typeof(ShopInfoTbl)).GetComponent<ShopInfoTbl>();
 		ShopPrices(info);
-		foreach (GameObject counter in new[] { face, clothes })
-		{
-			string kind = counter == face ? "Face" : "Clothes";
-			Link(counter, "m_ShopInfoTbl", info);
-			GameObject content = Obj("Content", counter);
-			Link(counter, "m_Content", content);
-			Hide(counter, "m_PurchaseDialog", "m_PurchaseEndDialog", "m_CoinShortageGUI");
-			Button("BuyButton", Get<Transform>(counter, "m_PurchaseDialog").gameObject, counter, "PressPurchaseButton");
-			Button("CloseButton", Get<Transform>(counter, "m_PurchaseEndDialog").gameObject, counter, "ClosePurchaseEndDialog");
-			for (int i = 0; i < (counter == face ? Bass3Define.FaceTypeNum : Bass3Define.ClothesTypeNum); i++)
-			{
-				GameObject row = Obj(kind + i.ToString("D2"), content);
-				Obj("Price", row, typeof(tk2dTextMesh));
-				Obj("Equip", row);
-				foreach (string b in new[] { "TryonButton", "PurchaseButton", "UseButton" })
-				{
-					GameObject button = Button(b, row, null, "Pressed" + b);
-					button.GetComponent<tk2dButton>().targetObject = button;
-					Set(button.AddComponent(counter == face ? typeof(FacePurchaseButtonIndex) : typeof(ClothesPurchaseButtonIndex)), "m_" + kind + "Index", i);
-					Link(button, "m_" + kind + "PurchaseGUI", counter);
-				}
-			}
-		}
+		DressCounter(face, true, info);
+		DressCounter(clothes, false, info);
+		Hide(face, "m_CoinShortageGUI");
+		Hide(clothes, "m_CoinShortageGUI");
 		// 売り場のボタンと OK (名前の入力へ)
 		GameObject menu = Off("FirstStartShopMenuGUI", shop, typeof(FirstStartShopMenuGUI));
 		Link(shop, "mShopMenuGUI", menu);
@@ -573,7 +553,6 @@ public static class SceneList
 		{
 			go.AddComponent<BoxCollider>();
 			tk2dButton button = go.AddComponent<tk2dButton>();
-			go.AddComponent<BoxCollider>();
 			button.targetObject = target;
 			button.messageName = message;
 		}
@@ -604,52 +583,11 @@ public static class SceneList
 			Link(row, "m_StrengtheDialogGUI", lureDialog);
 			Button(Obj("StrengthButton", row), row, "OpenStrengtheningDialog");
 		}
-		// 服の行: Clothes00.. に値段・装備中の印と、試着・購入・使うのボタン
-		GameObject content = Obj("Content", clothes);
-		Link(clothes, "m_Content", content);
-		Link(clothes, "m_ShopInfoTbl", info);
+		// 服と顔の売り場 (同じ窓、顔は m_IsFace): 行と確認の窓、コイン不足はショップのもの
+		DressCounter(clothes, false, info);
+		DressCounter(face, true, info);
 		Link(clothes, "m_CoinShortageGUI", shortage);
-		Hide(clothes, "m_PurchaseDialog", "m_PurchaseEndDialog");
-		for (int i = 0; i < Bass3Define.ClothesTypeNum; i++)
-		{
-			GameObject row = Obj("Clothes" + i.ToString("D2"), content);
-			Obj("Price", row, typeof(tk2dTextMesh));
-			Obj("Equip", row);
-			foreach (string b in new[] { "TryonButton", "PurchaseButton", "UseButton" })
-			{
-				GameObject button = Obj(b, row, typeof(ClothesPurchaseButtonIndex));
-				Set(button.GetComponent<ClothesPurchaseButtonIndex>(), "m_ClothesIndex", i);
-				Link(button, "m_ClothesPurchaseGUI", clothes);
-				Button(button, button, "Pressed" + b);
-			}
-		}
-		// 顔の売り場は服と同じ窓 (m_IsFace): Face00.. の行のボタンは顔の番号を持つ
-		Set(face.GetComponent<ClothesPurchaseGUI>(), "m_IsFace", true);
-		GameObject faceContent = Obj("Content", face);
-		Link(face, "m_Content", faceContent);
-		Link(face, "m_ShopInfoTbl", info);
 		Link(face, "m_CoinShortageGUI", shortage);
-		Hide(face, "m_PurchaseDialog", "m_PurchaseEndDialog");
-		for (int i = 0; i < Bass3Define.FaceTypeNum; i++)
-		{
-			GameObject row = Obj("Face" + i.ToString("D2"), faceContent);
-			Obj("Price", row, typeof(tk2dTextMesh));
-			Obj("Equip", row);
-			foreach (string b in new[] { "TryonButton", "PurchaseButton", "UseButton" })
-			{
-				GameObject button = SceneList.Button(b, row, null, "Pressed" + b);
-				button.GetComponent<tk2dButton>().targetObject = button;
-				Set(button.AddComponent<FacePurchaseButtonIndex>(), "m_FaceIndex", i);
-				Link(button, "m_FacePurchaseGUI", face);
-			}
-		}
-		// 顔と服の確認の窓 (買う・やめる) と、買った後の窓 (閉じる)
-		foreach (GameObject counter in new[] { clothes, face })
-		{
-			SceneList.Button("BuyButton", Get<Transform>(counter, "m_PurchaseDialog").gameObject, counter, "PressPurchaseButton");
-			SceneList.Button("CancelButton", Get<Transform>(counter, "m_PurchaseDialog").gameObject, counter, "ClosePurchaseDialog");
-			SceneList.Button("CloseButton", Get<Transform>(counter, "m_PurchaseEndDialog").gameObject, counter, "ClosePurchaseEndDialog");
-		}
 		Link(boat, "m_ShopInfoTbl", info);
 		Link(boat, "m_PurchaseDialogGUI", boatDialog);
 		Link(boatDialog, "m_ShopInfoTbl", info);
@@ -1529,6 +1467,36 @@ public static class SceneList
 		shop.facePrice = Series(Bass3Define.FaceTypeNum, 0, 500);
 		shop.clothesPrice = Series(Bass3Define.ClothesTypeNum, 0, 500);
 		Set(table, "m_ShopInfo", shop);
+	}
+
+	/// A face or clothes counter (ClothesPurchaseGUI, faces with m_IsFace): rows Face00../Clothes00.. with the
+	/// price, the worn mark and the try-on, buy and use buttons (each holds its row's index), and the buy
+	/// dialog's buy and cancel buttons and the bought window's close.
+	static void DressCounter(GameObject counter, bool isFace, ShopInfoTbl info)
+	{
+		string kind = isFace ? "Face" : "Clothes";
+		Set(counter.GetComponent<ClothesPurchaseGUI>(), "m_IsFace", isFace);
+		GameObject content = Obj("Content", counter);
+		Link(counter, "m_Content", content);
+		Link(counter, "m_ShopInfoTbl", info);
+		Hide(counter, "m_PurchaseDialog", "m_PurchaseEndDialog");
+		for (int i = 0; i < (isFace ? Bass3Define.FaceTypeNum : Bass3Define.ClothesTypeNum); i++)
+		{
+			GameObject row = Obj(kind + i.ToString("D2"), content);
+			Obj("Price", row, typeof(tk2dTextMesh));
+			Obj("Equip", row);
+			foreach (string b in new[] { "TryonButton", "PurchaseButton", "UseButton" })
+			{
+				GameObject button = Button(b, row, null, "Pressed" + b);
+				button.GetComponent<tk2dButton>().targetObject = button;
+				Set(button.AddComponent(isFace ? typeof(FacePurchaseButtonIndex) : typeof(ClothesPurchaseButtonIndex)), "m_" + kind + "Index", i);
+				Link(button, "m_" + kind + "PurchaseGUI", counter);
+			}
+		}
+		GameObject dialog = Get<Transform>(counter, "m_PurchaseDialog").gameObject;
+		Button("BuyButton", dialog, counter, "PressPurchaseButton");
+		Button("CancelButton", dialog, counter, "ClosePurchaseDialog");
+		Button("CloseButton", Get<Transform>(counter, "m_PurchaseEndDialog").gameObject, counter, "ClosePurchaseEndDialog");
 	}
 
 	/// One tournament NPC's catches: a fish every few minutes, growing a little each time.

@@ -14,6 +14,7 @@ public class TutorialTests
 		EngineLoop.Reset();
 		UnityEngine.Random.InitState(1);
 		File.Delete(SaveData.FilePath);
+		File.Delete(Path.Combine(Application.persistentDataPath, "ncmb_local_store.json"));
 		SceneList.Register();
 	}
 
@@ -35,14 +36,22 @@ public class TutorialTests
 		Assert.Equal("Tutorial", Commands.Get("GameManager", "GameStatus"));
 	}
 
-	/// A tap, then the frames the tutorial takes to show its next step.
+	/// A tap once the button shows (a player taps what is on the screen), then the frames the tutorial
+	/// takes to show its next step.
 	void Tap(string button, int times = 1)
 	{
 		for (int i = 0; i < times; i++)
 		{
+			for (int f = 0; f < 90 && !Shown(button); f++) EngineLoop.Step();
 			host.Execute("tap " + button);
 			host.Execute("wait 0.5");
 		}
+	}
+
+	static bool Shown(string button)
+	{
+		GameObject go = GameObject.Find(button);
+		return go != null && go.GetComponent<tk2dButton>() != null && go.GetComponent<tk2dButton>().Touchable;
 	}
 
 	/// Frames until the tutorial comes to the step (a minute at most).
