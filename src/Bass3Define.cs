@@ -219,8 +219,8 @@ public static class Bass3Define
 	public static readonly string[] NiftyEventClassName = MakeEventClassNames();
 	public const int BingoMax = 9;
 	public const int Weekly = 7;
-	/// <summary>週間経験値 = 週番号 × offsetWeeklyExp + 経験値。</summary>
-	public const long offsetWeeklyExp = 100000000L;
+	/// <summary>週間経験値 = 週番号 × offsetWeeklyExp + 経験値。ランキングは int で読むので、週番号 2147 (約 41 年) まで、一週の経験値 999999 まで収まる。</summary>
+	public const long offsetWeeklyExp = 1000000L;
 	#endregion
 
 	#region トーナメント

@@ -3213,6 +3213,7 @@ public class GameManager : Singleton<GameManager> {
 		isStageRelease = false;
 		
 		_SaveData.playerData.EXP += exp;
+		_SaveData.playerData.addWeeklyExp(Singleton<NCMBEventManager>.Instance.EventCourseDay, exp);
 
 		if (_SaveData.playerData.EXP > Bass3Define.ExpMax) {
 			_SaveData.playerData.EXP = Bass3Define.ExpMax;

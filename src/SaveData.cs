@@ -512,6 +512,16 @@ public class SaveData {
 
 		public void setWeeklyExpIndex(int day, long value) { mWeeklyExp[day] = value; }
 
+		// 今週 (週番号 = courseDay / 7) の経験値に exp を足し、今日の曜日に 週番号 × offsetWeeklyExp + 今週の経験値 で残す
+		public void addWeeklyExp(int courseDay, int exp) {
+			long week = courseDay / Bass3Define.Weekly;
+			long sum = 0;
+			foreach (long value in mWeeklyExp) {
+				if (value / Bass3Define.offsetWeeklyExp == week) sum = Math.Max(sum, value % Bass3Define.offsetWeeklyExp);
+			}
+			mWeeklyExp[courseDay % Bass3Define.Weekly] = week * Bass3Define.offsetWeeklyExp + Math.Min(sum + exp, Bass3Define.offsetWeeklyExp - 1);
+		}
+
 		// トーナメント参加記録
 		public int getTournamentParticipationIndex(int tournamentNo) { return mTournamentParticipationIndex[tournamentNo]; }
 

@@ -304,6 +304,7 @@ public class FishingJobTests : IDisposable
 	{
 		SaveData save = new SaveData();
 		save.Load();
+		save.playerData.setItemPossessionNum(6, 1);
 		save.playerData.setItemPossessionNum(9, 3);
 		save.Save();
 		ToFreeFishing();
@@ -316,14 +317,27 @@ public class FishingJobTests : IDisposable
 		host.Execute("tap ItemButton");
 		host.Execute("tap Item02/UseButton");
 		Assert.Null(GameObject.Find("UseItemWindowGUI"));
-		host.Execute("tap Item09/UseButton");
+		host.Execute("tap Item06/UseButton");
 		host.Execute("tap m_UseButton");
-		Assert.Equal(2, Singleton<GameManager>.Instance.PlayerData.getItemPossessionNum(9));
-		Assert.True(Singleton<ItemManager>.Instance.FlagCheck(ItemManager.ItemFlag09));
-		Assert.Null(GameObject.Find("Item09/UseButton"));
+		Assert.Equal(0, Singleton<GameManager>.Instance.PlayerData.getItemPossessionNum(6));
+		Assert.True(Singleton<ItemManager>.Instance.FlagCheck(ItemManager.ItemFlag06));
+		Assert.Null(GameObject.Find("Item06/UseButton"));
 		host.Execute("tap ItemCloseButton");
 		Assert.Null(GameObject.Find("ItemWindowGUI"));
 		Assert.NotNull(GameObject.Find("ItemButton"));
+		// スタミナ満タン (表の時間が負の、すぐ終わる効果): 投げて減ったスタミナが使うと満ちる
+		host.Execute("send CastingGUI startCasting");
+		host.Execute("wait 4");
+		host.Execute("send RetrieveGUI TouchCastingCancel");
+		host.Execute("wait 1");
+		Player player = UnityEngine.Object.FindObjectOfType<Player>();
+		Assert.True(player.NowStamina < player.MaxStamina - 0.1f);
+		host.Execute("tap ItemButton");
+		host.Execute("tap Item09/UseButton");
+		host.Execute("tap m_UseButton");
+		Assert.Equal(2, Singleton<GameManager>.Instance.PlayerData.getItemPossessionNum(9));
+		Assert.Equal(player.MaxStamina, player.NowStamina);
+		Assert.False(Singleton<ItemManager>.Instance.FlagCheck(ItemManager.ItemFlag09));
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 }

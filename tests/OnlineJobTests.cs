@@ -233,6 +233,38 @@ public class OnlineJobTests : IDisposable
 	}
 
 	[Fact]
+	public void ExpRankingsOnAWeekPastTwentyOneShowTheWeeksExperienceAndTheBigFishRankingOpensAfter()
+	{
+		// 30 週目の 2 日目: 週間の値は 週番号 × offsetWeeklyExp + 今週の経験値
+		ToMainMenu(30 * Bass3Define.Weekly + 2);
+		long week = 30 * Bass3Define.offsetWeeklyExp;
+		Send("ProfileData", "PlayerName", "Rival0", "Exp", 900, "WeeklySort02", week + 900);
+		Send("ProfileData", "PlayerName", "Rival1", "Exp", 300, "WeeklySort02", week + 300);
+		// 自分は釣れた時の経験値 (今週の分にも入る) を、釣りから戻った時と同じくプロフィールで送る
+		GameManager gm = Singleton<GameManager>.Instance;
+		bool tackle, stage;
+		gm.AddPlayerExp(500, out tackle, out stage);
+		Singleton<NCMBEventManager>.Instance.SetProfileData(false);
+		host.Execute("wait 1");
+		host.Execute("send GameGUIManager OpenExpRanking");
+		host.Execute("wait 2");
+		Assert.Equal("True", Get("ExpRankingGUI", "mParent.activeSelf"));
+		Assert.Equal(3, gm.WeeklyRankingCount);
+		Assert.Equal(week + 500, gm.SelectProfileWeekly[1].mWeeklyExp);
+		Assert.Equal(2, gm.WeeklyPlayerRank);
+		Assert.Equal("3", Get("WeeklyExpRankingGUI", "m_ScrollViewContent.transform.childCount"));
+		Assert.Equal("500", Get("WeeklyExpRankingGUI", "m_PlayerExp.text"));
+		Assert.Equal(3, gm.RankingCount);
+		host.Execute("send ExpRankingGUI CloseExpRanking");
+		host.Execute("wait 1");
+		host.Execute("send GameGUIManager OpenSelectFishKindGUI");
+		host.Execute("send SelectFishKindGUI OpenBigFishRanking 0");
+		host.Execute("wait 2");
+		Assert.Equal("True", Get("BigFishRankingGUI", "gameObject.activeInHierarchy"));
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
 	public void TournamentPlayedToTimeUpIsRankedAndRewardedTheNextDayOnceAndTheBackKeyWeighsIn()
 	{
 		ToMainMenu();
