@@ -357,14 +357,14 @@ public static class SceneList
 			// フィールドの名前と説明: コース番号を付けて読むファイルの頭
 			for (int i = 0; i < 2; i++) Prefix(select.transform.Find("FieldName" + i).GetComponent<AutoTextSetter>(), "common/course_name_");
 			Prefix(Child<AutoTextSetter>(select.GetComponent<StageSelectGUIManager>(), "m_FieldDescription"), "common/course_description_");
-			// コースの輪: 見本のボタン (コース用の MissionInfoSetting) をコースの数だけ複製して回す
+			// コースの輪: 見本のボタン (コース用の MissionInfoSetting) をコースの数だけ複製して回し、釣りへのボタンで中央のコースに入る
 			int courseNum = (int)GameManager.CourseType.Num;
 			RotationGUI_Fly ring = select.GetComponent<RotationGUI_Fly>();
 			Set(ring, "isCourseSelect", true);
 			Rows(ring, "m_RotationInfo", courseNum, i => new object[] { "CurrentIndex", i, "DummyCurrentIndex", i });
 			Set(ring, "m_ScreenYMin", 0.3f);
 			Set(ring, "m_ScreenYMax", 0.8f);
-			Link(select, "m_GoFishingButton", Obj("GoFishingButton", select, typeof(BoxCollider), typeof(tk2dButton)));
+			Link(select, "m_GoFishingButton", Button("GoFishingButton", select, select, "PressedStageSelectIcon"));
 			GameObject bass = Off("CourseButton", select, typeof(MissionInfoSetting), typeof(RotationPressIcon_Fly), typeof(tk2dButton));
 			bass.GetComponent<tk2dButton>().targetObject = bass;
 			bass.GetComponent<tk2dButton>().messageName = "SliderIconPressed";

@@ -1091,6 +1091,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
 		mMainMenuGUI.SetActive( false );
 		Singleton<GameGUIManager>.Instance.startDirection( DirectionGUI.DirectionType.FreeFish );
 		Singleton<GameManager>.Instance.GameStatus = GameManager.GameStatusNum.FreeFishing;
+		mStageSelectGUI.SetActive( true );
 	}
 	
 	void TouchFreeFishingReturn()
@@ -1168,6 +1169,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
 
 		Singleton<GameGUIManager>.Instance.startDirection( DirectionGUI.DirectionType.Mission );
 		Singleton<GameManager>.Instance.GameStatus = GameManager.GameStatusNum.Mission;
+		m_MissionStageSelectGUI.SetActive( true );
 	}
 	
 	void TouchMissionReturn()
@@ -1263,6 +1265,7 @@ public class GameGUIManager : Singleton<GameGUIManager>
 		
 		Singleton<GameGUIManager>.Instance.startDirection( DirectionGUI.DirectionType.MuchPlay );
 		Singleton<GameManager>.Instance.GameStatus = GameManager.GameStatusNum.VS;
+		m_MissionStageSelectGUI.SetActive( true );
 	}
 	
 	public void OpenMissionRanking()

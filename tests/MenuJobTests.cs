@@ -57,6 +57,22 @@ public class MenuJobTests
 	}
 
 	[Fact]
+	public void FreeFishingFromTheMenuPlaysTheCourseChosenInTheStageSelect()
+	{
+		// 釣りへ → ステージセレクト (初めての案内が出ていても押せる) → メニューのコース (1) でなくコース 0 → 条件選択 → 釣りへ
+		Assert.Equal("HR_01", Commands.Get("GameManager", "mCourseType"));
+		Run("send GameGUIManager TouchFreeFishing", "wait 0.5");
+		Assert.NotNull(GameObject.Find("StageSelectGUI"));
+		Assert.True(Singleton<GameGUIManager>.Instance.GetDirectionActive());
+		Run("tap StageIcon0", "wait 0.2");
+		Assert.NotNull(GameObject.Find("ConditionSelectGUI"));
+		Run("send GameGUIManager PressFishingGo", "wait 3");
+		Assert.Equal("Game", SceneManager.GetActiveScene().name);
+		Assert.Equal("0", Commands.Get("StageParent", "mCurrentIndex"));
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
 	public void StageSelectReleasesALockedCourseForCoinsAndOpensIt()
 	{
 		// 釣りへ → コースのプレビュー → 戻るとステージセレクトが開く (GameGUIManager.Start)
