@@ -660,7 +660,7 @@ public static class SceneList
 		NpcTables(Obj("NPCInfoTblManager", null, typeof(NPCInfoTblManager)).GetComponent<NPCInfoTblManager>());
 		// プレビューの時だけ残る (ボートと魚の置き場所を名前で探す)
 		Obj("PreviewGameManager", null, typeof(PreviewGameManager));
-		Obj("BoatPosition", null);
+		Obj("BoatPosition", null).transform.eulerAngles = new Vector3(0f, 180f, 0f);
 		Obj("FishPosition", null).transform.position = new Vector3(0f, -3f, 20f);
 		// カメラ: 種類ごとに自分を StageCameraManager に登録する
 		GameObject cams = Obj("StageCameraManager", null, typeof(StageCameraManager));
@@ -724,7 +724,33 @@ public static class SceneList
 		Link(fish, "m_LureAction", summary);
 		Link(fish, "m_CastPoint", GameObject.Find("CastPoint"));
 		InGameGUI(gui, player, lure, lureModel, summary, boat);
+		PreviewParts(boat);
 		BackKeyWindow();
+	}
+
+	/// The preview's parts: the boat it places, the fish point it shows (five schools, off until the preview
+	/// starts, with their places around FishPosition), the controls it hides first and at the retrieve (it
+	/// casts and presses the actions itself), and the common GUI it shows at the retrieve.
+	static void PreviewParts(GameObject boat)
+	{
+		GameObject preview = GameObject.Find("PreviewGameManager");
+		Link(preview, "m_Boat", boat);
+		GameObject fishPoint = Off("FishPoint", preview);
+		Link(preview, "m_FishPoint", fishPoint);
+		SchoolController[] schools = Many<SchoolController>(fishPoint, "FishSchool", 5);
+		Vector3[] places = new Vector3[schools.Length];
+		for (int i = 0; i < schools.Length; i++)
+		{
+			Set(schools[i], "m_FishPrefab", FishTable());
+			places[i] = new Vector3(-4f + 2f * i, -3f, 18f + i % 2 * 4f);
+		}
+		Link(preview, "m_FishSchool", schools);
+		Link(preview, "m_FishPos", places);
+		GameObject gui = GameObject.Find("InGameGUIManager");
+		Link(preview, "m_HideObject_First", new[] { Get<Transform>(GameObject.Find("CastingGUI"), "GUI").gameObject, Get<Component>(gui, "m_PauseButton").gameObject,
+			Get<Component>(gui, "mVirtualPad").gameObject, Get<Component>(gui, "m_CommonGUI").gameObject });
+		Link(preview, "m_HideObject_Reading", Array.ConvertAll(Get<ActionButtonGUI>(preview, "m_ActionButtonGUI").GetComponentsInChildren<tk2dButton>(true), b => b.gameObject));
+		Link(preview, "m_CommonGUI", Get<Component>(gui, "m_CommonGUI").gameObject);
 	}
 
 	/// The fishing screen: the panels InGameGUIManager switches (guiArray[0] opens first), each with its

@@ -494,6 +494,7 @@ public class InGameGUIManager : Singleton<InGameGUIManager>{
 					
 				}else if(Singleton<GameManager>.Instance.GameStatus == GameManager.GameStatusNum.Preview){
 					m_MissionStartFilter.SetActive( false );
+					Singleton<PreviewGameManager>.Instance.PreviewStart();
 					
 				}
 			else{

@@ -93,6 +93,7 @@ public class PreviewGameManager : Singleton<PreviewGameManager>
 		}
 
 		m_FishPoint.SetActive( true );
+		Singleton<PlayerManager>.Instance.Player.setActiveFishingRod( true );
 
 		Singleton<InGameGUIManager>.Instance.castingCoroutine();
 

@@ -105,6 +105,23 @@ public class MenuJobTests
 	}
 
 	[Fact]
+	public void PreviewCastsAndRetrievesByItselfAndReturnsToTheMissionStageSelectWithTheUpgradeOffer()
+	{
+		// ミッションのステージセレクトからコースのプレビュー: ひとりでに投げて巻く
+		Run("send GameGUIManager TouchMission", "wait 0.5", "send PreviewMenuManager Push_CircleRake", "wait 6");
+		Assert.Equal("Game", SceneManager.GetActiveScene().name);
+		Assert.Equal("WaitRitriave", Commands.Get("Player", "CurrentPhase"));
+		Assert.True(Object.FindObjectOfType<BassLure>().transform.position.z > 10f);
+		// 糸が巻き終わると自分で終わり、ミッションのステージセレクトへ戻って、買っていないプレイヤーにアップグレードを出す
+		Run("wait 40");
+		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+		Assert.Equal("Mission", Commands.Get("GameManager", "GameStatus"));
+		Assert.NotNull(GameObject.Find("MissionStageSelectGUI"));
+		Assert.NotNull(GameObject.Find("mUpgrade"));
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
 	public void ShopSellsABoatALureAndClothesForCoins()
 	{
 		Run("send MainMenuGUI moveShopScene", "wait 3");
