@@ -1187,7 +1187,7 @@ public static class SceneList
 		fishingButton.AddComponent<AutoScaleSpriteXY>();
 		fishingButton.SetActive(false);
 		Link(gui, "mFishingButton", fishingButton);
-		Link(gui, "mCastingButton", Get<Transform>(array[1].gameObject, "m_CastingButton"));
+		Link(gui, "mCastingButton", Get<BoxCollider>(array[1].gameObject, "m_CastingButton"));
 		Link(gui, "mTwitchButton", actionButtons[0]);
 		actionButtons[0].AddComponent<AutoScaleSpriteXY>();
 		Link(array[1].gameObject, "m_TutorialGUI", Get<Transform>(gui, "m_TutorialGUI").gameObject);
