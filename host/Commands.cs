@@ -1,6 +1,7 @@
 // The host's typed commands: wait SECONDS, tap OBJECT, send OBJECT METHOD [ARG], touch X Y, release,
 // click LABEL, get TYPE MEMBER.PATH, quit. A tap is a touch at the button's place on the screen for a frame,
-// then released; an inactive button, or one without an enabled collider, takes none.
+// then released; it presses the button in front there (the nearest enabled collider); an inactive button, or
+// one without an enabled collider, takes none.
 using System;
 using System.IO;
 using System.Linq;
@@ -94,10 +95,12 @@ public class Commands
 			Fail("button takes no tap (disabled, or no enabled collider): " + name);
 			return;
 		}
-		// The finger goes down at the button's place for a frame, the button is pressed, the finger lifts.
+		// The finger goes down at the button's place for a frame, the button in front there is pressed, the finger lifts.
 		Input.SetTouch(button.ScreenPosition);
 		EngineLoop.Step();
-		button.Tap();
+		tk2dButton front = button.FrontButton();
+		if (front != button) m_Out.WriteLine("tap " + name + ": the touch falls on " + (front == null ? "no button" : front.name));
+		if (front != null) front.Tap();
 		Input.Release();
 		EngineLoop.Step();
 	}

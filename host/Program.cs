@@ -1,5 +1,6 @@
 // The start: the stand-in for the engine's player. Loads the first scene (Title, or the one named on the
-// command line), runs frames and reads one command a line from standard input until quit or its end.
+// command line), runs frames and reads one command a line from standard input until quit or its end, then
+// closes the application (EngineLoop.Quit: OnApplicationPause(true) and OnApplicationQuit to the running scripts).
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -24,6 +25,7 @@ public static class Program
 				Console.Out.WriteLine(e.Message);
 			}
 		}
+		EngineLoop.Quit();
 		return 0;
 	}
 }

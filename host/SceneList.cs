@@ -31,6 +31,8 @@ public static class SceneList
 		Obj("DebugManager", null, typeof(DebugManager));
 		Obj("DefineTable", null, typeof(DefineTable));
 		GameObject cam = Obj("GUICamera", null, typeof(Camera), typeof(tk2dCamera));
+		// カメラは 2D の GUI (z = 0) の手前: タッチの光線は手前の当たり判定に当たる (カメラの子の GUI はカメラと同じ面)
+		cam.transform.position = new Vector3(0f, 0f, -10f);
 		Set(cam.GetComponent<tk2dCamera>(), "nativeResolutionWidth", (int)Bass3Define.OriginalWidth);
 		Set(cam.GetComponent<tk2dCamera>(), "nativeResolutionHeight", (int)Bass3Define.OriginalHeight);
 		if (UnityEngine.Object.FindObjectOfType<GameManager>() == null) Managers();
@@ -162,8 +164,11 @@ public static class SceneList
 		ShopPrices(info);
 		DressCounter(face, true, info);
 		DressCounter(clothes, false, info);
-		Hide(face, "m_CoinShortageGUI");
-		Hide(clothes, "m_CoinShortageGUI");
+		// コイン不足の窓は売り場の管理のもの (閉じるボタンで閉じる)
+		GameObject shortage = Get<Transform>(shop, "m_CoinShortageGUI").gameObject;
+		Button("CloseButton", shortage, shop, "CloseCoinShortageGUI");
+		Link(face, "m_CoinShortageGUI", shortage);
+		Link(clothes, "m_CoinShortageGUI", shortage);
 		// 売り場のボタンと OK (名前の入力へ)
 		GameObject menu = Off("FirstStartShopMenuGUI", shop, typeof(FirstStartShopMenuGUI));
 		Link(shop, "mShopMenuGUI", menu);
@@ -404,6 +409,9 @@ public static class SceneList
 		Link(missionRing, "m_MissionGUI", mission);
 		Link(missionRing, "m_MultiPlayGUI", vs);
 		Link(missionRing, "m_GoFishingButton", Button("MissionGoFishingButton", mission, mission, "OpenSettingGUI"));
+		// 釣りへのボタンと、それを覆う鍵 (MissionGUI): 二つだけの場所に置き、鍵が手前 (タッチは手前の当たり判定へ)
+		Get<BoxCollider>(missionRing, "m_GoFishingButton").transform.localPosition = new Vector3(3f, -2f, 0f);
+		Get<Transform>(mission, "m_LockGoFishingGUI").localPosition = new Vector3(3f, -2f, -1f);
 		GameObject missionButton = Off("MissionButton", missionRing, typeof(MissionInfoSetting), typeof(RotationPressIcon_Fly), typeof(BoxCollider), typeof(tk2dButton));
 		missionButton.GetComponent<tk2dButton>().targetObject = missionButton;
 		missionButton.GetComponent<tk2dButton>().messageName = "SliderIconPressed";
@@ -779,6 +787,8 @@ public static class SceneList
 		Set(items, "m_CloseShowIcon", new[] { itemButton });
 		Set(items, "m_HideButton", Many<Transform>(itemWindow, "HideButton", 2));
 		Button("ItemCloseButton", itemWindow, itemWindow, "CloseItemWindow");
+		// 動画でコインをもらうボタン: 確かめの窓を開く (InGameGUIManager.ShowCoinGetReward)
+		Button("CoinRewardButton", itemWindow, gui, "ShowCoinGetReward");
 		GameObject use = Off("UseItemWindowGUI", itemWindow, typeof(UseItemWindowGUI));
 		Link(use, "m_UseButton", Button("m_UseButton", use, use, "PressUseItemButton"));
 		Button("CloseButton", use, use, "CloseItemUseWindow");

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -30,6 +31,20 @@ public class BootTests
 		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
 		Assert.Equal("MainMenu", Commands.Get("GameManager", "GameStatus"));
 		Assert.Equal(Commands.Get("GameManager", "PlayerData.Name"), Commands.Get("MainMenuGUI", "mPlayerName.text"));
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
+	public void ItemBoughtInTheShopIsInTheSaveAfterTheEndOfInput()
+	{
+		// 起動から、ショップでアイテム 5 を買ったところで入力が尽きる: 終わりに保存される (OnApplicationPause(true))
+		Console.SetIn(new StringReader("wait 1\nsend GameManager LoadNextScene MainMenu\nwait 3\nsend MainMenuGUI moveShopScene\nwait 3\n"
+			+ "tap Item05/PurchaseButton\ntap m_PurchaseButton\n"));
+		Program.Main(new string[0]);
+		SaveData saved = new SaveData();
+		saved.Load();
+		Assert.Equal(1, saved.playerData.getItemPossessionNum(5));
+		Assert.Equal(2500, saved.playerData.Money);
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 }

@@ -214,6 +214,24 @@ public class MenuJobTests
 	}
 
 	[Fact]
+	public void LockedMissionRefusesTheGoButtonsTapAndTheLocksAdOpensIt()
+	{
+		// 最初のミッションをクリアしていないプレイヤー: 輪を一つ回すと二つ目 (閉じている: 鍵が釣りへのボタンを覆う)
+		Run("send GameGUIManager TouchMission", "wait 0.5", "send PreviewMenuManager Push_ThunderRake", "wait 2",
+			"send GameManager LoadNextScene MainMenu", "wait 2", "tap StageIcon0", "wait 0.5",
+			"touch 900 400", "touch 400 400", "wait 0.2", "release", "wait 0.5");
+		GameManager gm = Singleton<GameManager>.Instance;
+		Assert.Equal(1, gm.MissionNum);
+		Assert.False(gm.isCourseRelease(gm.getCourseType(), 1));
+		// 釣りへのタップは手前の鍵が受け、始まらない。鍵の動画を見終わるとミッションが開く
+		Run("tap MissionGoFishingButton", "wait 1");
+		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+		Assert.True(gm.isCourseRelease(gm.getCourseType(), 1));
+		Assert.Null(GameObject.Find("LockGoFishingButton"));
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
 	public void CoinPresentIsPaidOnceAndClosesItsWindow()
 	{
 		// サーバーの一括配布が前の値と違う時に NCMBEventManager がすること: メニューが窓を開く

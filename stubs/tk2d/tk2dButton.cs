@@ -1,8 +1,8 @@
 // Stand-in for the 2D Toolkit's tk2dButton: a button that raises its down, pressed and up events and
 // sends its message to its target object. tk2d finds the button a touch falls on by its collider; here
 // the host taps it: it puts a touch down at the button's place on the screen (ScreenPosition), raises the
-// events with Tap() and lifts the touch. A button that is inactive, disabled or without an enabled
-// collider takes no touch (Touchable).
+// events with Tap() of the button in front there (FrontButton) and lifts the touch. A button that is
+// inactive, disabled or without an enabled collider takes no touch (Touchable).
 using UnityEngine;
 
 public class tk2dButton : MonoBehaviour
@@ -53,16 +53,7 @@ public class tk2dButton : MonoBehaviour
 	{
 		get
 		{
-			Camera cam = viewCamera;
-			tk2dCamera gui = cam == null ? FindObjectOfType<tk2dCamera>() : null;
-			if (gui != null)
-			{
-				cam = gui.GetComponent<Camera>();
-			}
-			if (cam == null)
-			{
-				cam = Camera.main;
-			}
+			Camera cam = ViewCamera;
 			if (cam == null)
 			{
 				return new Vector2(Screen.width * 0.5f, Screen.height * 0.5f);
@@ -71,6 +62,56 @@ public class tk2dButton : MonoBehaviour
 			Rect p = cam.pixelRect;
 			return new Vector2(p.x + v.x * p.width, p.y + v.y * p.height);
 		}
+	}
+
+	Camera ViewCamera
+	{
+		get
+		{
+			Camera cam = viewCamera;
+			tk2dCamera gui = cam == null ? FindObjectOfType<tk2dCamera>() : null;
+			if (gui != null)
+			{
+				cam = gui.GetComponent<Camera>();
+			}
+			return cam != null ? cam : Camera.main;
+		}
+	}
+
+	/// <summary>
+	/// Stand-in only: the button a touch at this button's place falls on. As the engine's touch, the camera's
+	/// ray through the place meets the nearest enabled collider of an active object: one in front of this
+	/// button's takes the touch (null when it holds no button); at an equal distance this one does. A button
+	/// that the ray does not meet (no camera, or laid in the camera's own plane) takes it itself.
+	/// </summary>
+	public tk2dButton FrontButton()
+	{
+		Camera cam = ViewCamera;
+		if (cam == null)
+		{
+			return this;
+		}
+		Ray ray = cam.ScreenPointToRay(ScreenPosition);
+		float own = float.PositiveInfinity, nearest = float.PositiveInfinity;
+		Collider front = null;
+		foreach (Collider c in FindObjectsOfType<Collider>())
+		{
+			RaycastHit hit;
+			if (!c.enabled || !c.Raycast(ray, out hit, float.PositiveInfinity))
+			{
+				continue;
+			}
+			if (c.gameObject == gameObject)
+			{
+				own = Mathf.Min(own, hit.distance);
+			}
+			else if (hit.distance < nearest)
+			{
+				front = c;
+				nearest = hit.distance;
+			}
+		}
+		return front == null || float.IsInfinity(own) || nearest > own - 1e-4f ? this : front.GetComponent<tk2dButton>();
 	}
 
 	/// <summary>

@@ -1,7 +1,7 @@
 // Part of the engine stand-in (UnityEngine): the player's frame loop. One Step is one frame of
 // 1/Application.targetFrameRate seconds: posted actions, OnApplicationPause(false) and Start, FixedUpdate,
 // Update, Invoke, coroutines, LateUpdate, OnGUI, end-of-frame coroutines, then the objects destroyed during
-// the frame go.
+// the frame go. Quit: what the application's close sends.
 using System;
 using System.Collections.Generic;
 
@@ -102,6 +102,21 @@ namespace UnityEngine
 			// As the engine does, a script that starts is told the application runs: OnApplicationPause(false).
 			Messages.Invoke(mb, "OnApplicationPause", false, true);
 			LifeCycle.Call(mb, "Start");
+		}
+
+		/// The application closes (the player's end): as the engine does, each running script is told it pauses,
+		/// OnApplicationPause(true), then OnApplicationQuit where it has one.
+		public static void Quit()
+		{
+			MonoBehaviour[] all = LifeCycle.s_Behaviours.ToArray();
+			foreach (MonoBehaviour mb in all)
+			{
+				if (Runs(mb)) Messages.Invoke(mb, "OnApplicationPause", true, false);
+			}
+			foreach (MonoBehaviour mb in all)
+			{
+				if (Runs(mb)) LifeCycle.Call(mb, "OnApplicationQuit");
+			}
 		}
 
 		static void ResumeCoroutines(bool endOfFrame)
