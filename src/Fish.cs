@@ -786,6 +786,7 @@ public class Fish : MonoBehaviour
 		Singleton<GameManager>.Instance.FightFishWeight = Weight;
 		Singleton<GameManager>.Instance.FightFishLength = Length;
 		Singleton<GameManager>.Instance.setHoleBingo(this);
+		AddEventScore();
 		RecordCatch();
 
 		// ソロミッション：条件の表示を更新し、満たしたらクリア
@@ -807,6 +808,36 @@ public class Fish : MonoBehaviour
 		else if (gm.GameStatus == GameManager.GameStatusNum.Tournament) target = gm.GetTournamentData.target;
 		if (target == null || target.Length == 0) return true;
 		return System.Array.IndexOf(target, FishManager.FishType.Any) >= 0 || System.Array.IndexOf(target, m_FishType) >= 0;
+	}
+
+	/// <summary>
+	/// 開催中のイベントの成績（EventData00）に釣果を足す（チュートリアルの釣果は GameManager が数えない）。
+	/// 累計は匹数、パーティーはモンスター・ビッグの匹数、コンテストは一番長い・重い魚（cm・kg の 100 倍、
+	/// ランキングの長さ・重さと同じ）。ハンターの狙う魚（バスなど）はこのゲームにいないので 0 のまま
+	/// </summary>
+	private void AddEventScore()
+	{
+		GameManager gm = Singleton<GameManager>.Instance;
+		int best = 0;
+		switch (gm.CurrentEvent)
+		{
+			case GameManager.EventType.CumulativeNumAnimals:
+				gm.AddEventData00(1);
+				break;
+			case GameManager.EventType.MonsterFishParty:
+				if (SizeType == SchoolChild.SizeType.Monster) gm.AddEventData00(1);
+				break;
+			case GameManager.EventType.BigFishParty:
+				if (SizeType == SchoolChild.SizeType.Big) gm.AddEventData00(1);
+				break;
+			case GameManager.EventType.BigFishContest:
+				best = (int)(Length * 100.0f);
+				break;
+			case GameManager.EventType.HeavyFishContest:
+				best = (int)(Weight * 100.0f);
+				break;
+		}
+		if (best > gm.getEventData00()) gm.AddEventData00(best - gm.getEventData00());
 	}
 
 	/// <summary>

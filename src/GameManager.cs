@@ -3781,6 +3781,7 @@ public class GameManager : Singleton<GameManager> {
         // Catches made during the tutorial never count toward event data.
         if (Singleton<GameManager>.Instance.GameStatus != GameStatusNum.Tutorial) {
             _SaveData.eventData.AddEventData00(add);
+            IsEventDataUpdate = true;
         }
 	}
 
