@@ -46,7 +46,7 @@ public class FishingJobTests : IDisposable
 
 	/// Casts and waits for a bite; with none after a while, reels back (the retrieve's return
 	/// button; the rectangle ad closes by itself) and casts again.
-	void CastUntilBite()
+	internal static void CastUntilBite(Commands host)
 	{
 		for (int cast = 0; cast < 8 && !Is("FishManager", "IsFighting", "True"); cast++)
 		{
@@ -62,7 +62,7 @@ public class FishingJobTests : IDisposable
 	}
 
 	/// Reels while the fish is in the fight frame and the reel gauge has charge, until it is landed.
-	void FightToLanding()
+	internal static void FightToLanding(Commands host)
 	{
 		for (int i = 0; i < 30 * 240 && Is("FishManager", "IsFighting", "True"); i++)
 		{
@@ -86,9 +86,9 @@ public class FishingJobTests : IDisposable
 		host.Execute("wait 5");
 		Assert.Equal("Game", SceneManager.GetActiveScene().name);
 
-		CastUntilBite();
+		CastUntilBite(host);
 		Assert.Equal("True", Commands.Get("FightGUI", "GUI.activeSelf"));
-		FightToLanding();
+		FightToLanding(host);
 		Assert.Equal("True", Commands.Get("LandingGUI", "GUI.activeSelf"));
 
 		PlayerManager.PlayerGetFishList fish = Singleton<PlayerManager>.Instance.getFishList()[0];
@@ -122,8 +122,8 @@ public class FishingJobTests : IDisposable
 		int clears = gm.GetMissionTotalClear();
 
 		// 一匹釣ればクリアのミッション: 釣り上げで条件を満たし、残り時間で星が決まって残る
-		CastUntilBite();
-		FightToLanding();
+		CastUntilBite(host);
+		FightToLanding(host);
 		Assert.True(Singleton<MissionManager>.Instance.IsSoloMissionClear());
 		Assert.True(Singleton<InGameGUIManager>.Instance.ClearGUI.activeSelf);
 		Assert.InRange(gm.getStarNum(gm.getCourseType(), gm.MissionNum), 1, 3);

@@ -165,6 +165,39 @@ public class OnlineJobTests : IDisposable
 		return JObject.Parse(File.ReadAllText(StorePath));
 	}
 
+	[Theory]
+	[InlineData(364, GameManager.EventType.CumulativeNumAnimals)]
+	[InlineData(347, GameManager.EventType.HeavyFishContest)]
+	public void CatchRaisesTheEventScoreThatIsSentOnTheReturnToTheMenu(int day, GameManager.EventType ev)
+	{
+		// その日のイベント中の自由釣りで一匹: 匹数を数えるイベントは 1、重量のコンテストはその重さ (kg の 100 倍)
+		ToMainMenu(day);
+		GameManager gm = Singleton<GameManager>.Instance;
+		Assert.Equal(ev, gm.CurrentEvent);
+		UnityEngine.Random.InitState(1);
+		host.Execute("send GameGUIManager TouchFreeFishing");
+		host.Execute("wait 0.5");
+		host.Execute("send GameGUIManager PressFishingGo");
+		host.Execute("wait 4");
+		FishingJobTests.CastUntilBite(host);
+		FishingJobTests.FightToLanding(host);
+		float weight = Singleton<PlayerManager>.Instance.getFishList()[0].weight;
+		int score = ev == GameManager.EventType.HeavyFishContest ? (int)(weight * 100.0f) : 1;
+		Assert.Equal(score, gm.getEventData00());
+
+		// 釣り上げの「次へ」、リザルトの終わりでメニューに戻ると送る (周回 × 10^12 + 成績 × 10^6)
+		host.Execute("tap LandingNextButton");
+		host.Execute("wait 1");
+		host.Execute("tap ResultEndButton");
+		host.Execute("wait 6");
+		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+		JArray rows = (JArray)StoreFile()["EventRanking_" + ev];
+		Assert.Single(rows);
+		Assert.Equal(day / Bass3Define.EventsMaxNumDays * 1000000000000L + score * 1000000L, (long)rows[0]["RankingData"]);
+		Assert.False(gm.IsEventDataUpdate);
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
 	[Fact]
 	public void TournamentOpensWithTheStoreRankingAndPicksRivalsToReplay()
 	{
