@@ -1184,6 +1184,31 @@ public static class SceneList
 		GameObject coinReward = Get<Transform>(gui, "mCoinRewardConfirmationGUI").gameObject;
 		Button("CoinRewardYesButton", coinReward, gui, "DecideShowCoinReward");
 		Button("CoinRewardNoButton", coinReward, gui, "NotDecideShowCoinReward");
+		// バレ・ラインブレイクのやり直し (動画の報酬) の窓: 魚の名前・大きさ・大きさの絵、リワードかラインブレイクの文と飾り、
+		// 見る (動画を見てファイトをやり直す)・見ない (逃がして投げ直しへ) のボタン
+		GameObject hookOff = Get<Transform>(gui, "mHookOffReward").gameObject;
+		HookOffRewardGUI offer = hookOff.AddComponent<HookOffRewardGUI>();
+		Set(offer, "m_RewardText", Obj("RewardText", hookOff, typeof(UnityEngine.UI.Text), typeof(AutoTextSetter)));
+		Set(offer, "m_RewardText_Directory", "common/hook_off_reward");
+		Set(offer, "m_LineBreakText_Directory", "common/line_break_impossible");
+		Set(offer, "m_RewardObject", new[] { Obj("RewardIcon", hookOff, typeof(tk2dSprite)) });
+		Set(offer, "m_LineBreakObject", new[] { Obj("LineBreakIcon", hookOff, typeof(tk2dSprite)) });
+		Link(gui, "mHookOffFishName", Obj("FishName", hookOff, typeof(UnityEngine.UI.Text), typeof(AutoTextSetter)));
+		Link(gui, "mHookOffFishSize", Obj("FishSize", hookOff, typeof(UnityEngine.UI.Text)));
+		Link(gui, "mHookOffFishSizeImage", Obj("FishSizeImage", hookOff, typeof(tk2dSprite)));
+		Button("HookOffLookButton", hookOff, gui, "LookMovieReward");
+		Button("NotHookOffLookButton", hookOff, gui, "NotLookMovieReward");
+		// 逃げた魚を水中カメラが追う時間 (1 秒に 30): 半分で窓が出て、終わると止まる
+		Set(GameObject.Find("UnderwaterFightCamera").GetComponent<UnderwaterFightCamera>(), "mMaxMoveTime", 60f);
+		// 大きすぎてラインが切れた時の窓: 魚 (名前・大きさ・大きさの絵) と耐えられるタックル (階級・アイコン・名前)、閉じるボタン (投げ直しへ)
+		GameObject overSized = Get<Transform>(gui, "m_OverSizedLineBreakGUI").gameObject;
+		overSized.AddComponent<OverSizedLineBreakGUI>();
+		foreach (string f in new[] { "m_TackleCategory", "m_TackleIcon", "m_FishSizeCategory" }) Link(overSized, f, Obj(f, overSized, typeof(tk2dSprite)));
+		foreach (string f in new[] { "m_TackleText", "m_FishNameText" }) Link(overSized, f, Obj(f, overSized, typeof(UnityEngine.UI.Text), typeof(AutoTextSetter)));
+		Link(overSized, "m_FishSizeText", Obj("m_FishSizeText", overSized, typeof(UnityEngine.UI.Text)));
+		// タックルの名前は耐えられるタックルの一つ前の番号で読む (00 がアマチュア)
+		Prefix(Get<AutoTextSetter>(overSized, "m_TackleText"), "common/oversize_tackle_");
+		Button("OverSizedCloseButton", overSized, gui, "NotLookMovieReward");
 		Get<Transform>(gui, "filter").gameObject.AddComponent<MeshRenderer>();
 		GameObject restart = Off("ReStartText", gui, typeof(tk2dSprite), typeof(ScaleBouncingAnimation), typeof(SpriteAlphaBouncingAnimation), typeof(Animator));
 		Rows(restart.GetComponent<ScaleBouncingAnimation>(), "targetStatus", 1, i => new object[] { "targetScale", Vector3.one, "moveTime", 0.3f });

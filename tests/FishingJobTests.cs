@@ -61,13 +61,20 @@ public class FishingJobTests : IDisposable
 		Assert.Equal("True", Commands.Get("FishManager", "IsFighting"));
 	}
 
-	/// Reels while the fish is in the fight frame and the reel gauge has charge, until it is landed.
+	/// Reels while the fish is in the fight frame, the reel gauge has charge and the tension is under 700 of 1000
+	/// (pauses above it), until it is landed; a fish that gets away is fought again by the offer's Yes.
 	void FightToLanding()
 	{
 		for (int i = 0; i < 30 * 240 && Is("FishManager", "IsFighting", "True"); i++)
 		{
+			Fish fish = Singleton<FishManager>.Instance.FightFishGameObject;
 			HitBoxCollision frame = UnityEngine.Object.FindObjectOfType<HitBoxCollision>();
-			if (frame && frame.isHitBox() && Singleton<TackleManager>.Instance.ElektelVolumeRate > 0.3f) host.Execute("tap ReelRotation");
+			if (fish.HookOffFlag)
+			{
+				host.Execute("wait 3");
+				host.Execute("tap HookOffLookButton");
+			}
+			else if (frame && frame.isHitBox() && Singleton<TackleManager>.Instance.ElektelVolumeRate > 0.3f && fish.TensionGaugeValue < 700f) host.Execute("tap ReelRotation");
 			else EngineLoop.Step();
 		}
 		host.Execute("wait 3");
@@ -104,6 +111,29 @@ public class FishingJobTests : IDisposable
 		host.Execute("tap ResultFishingButton");
 		host.Execute("wait 1");
 		Assert.Equal("True", Commands.Get("CastingGUI", "GUI.activeSelf"));
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
+	public void FishLostBySlackIsFoughtAgainByTheOffersYesAndLanded()
+	{
+		ToFreeFishing();
+		CastUntilBite();
+		Fish fish = Singleton<FishManager>.Instance.FightFishGameObject;
+		// 巻かずにいるとテンションが下がりきって数秒で針が外れ、やり直し (動画の報酬) の窓が出てプレイが止まる
+		for (int i = 0; i < 30 * 30 && Singleton<FishManager>.Instance.HookOffStatus == FishManager.HookOffState.None; i++) EngineLoop.Step();
+		Assert.Equal(FishManager.HookOffState.HookOff, Singleton<FishManager>.Instance.HookOffStatus);
+		host.Execute("wait 3");
+		Assert.Equal("True", Commands.Get("InGameGUIManager", "mHookOffReward.activeSelf"));
+		Assert.True(Singleton<pssystem.PauseManager>.Instance.IsPause);
+		// はいで動画を見ると同じ魚とのファイトがやり直しになり、釣り上げられる
+		host.Execute("tap HookOffLookButton");
+		Assert.Equal(FishManager.HookOffState.None, Singleton<FishManager>.Instance.HookOffStatus);
+		Assert.Same(fish, Singleton<FishManager>.Instance.FightFishGameObject);
+		Assert.False(Singleton<pssystem.PauseManager>.Instance.IsPause);
+		FightToLanding();
+		Assert.Equal("True", Commands.Get("LandingGUI", "GUI.activeSelf"));
+		Assert.Equal(fish.Weight, Singleton<PlayerManager>.Instance.getFishList()[0].weight);
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 

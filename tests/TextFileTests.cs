@@ -56,6 +56,8 @@ public class TextFileTests
 		{
 			names.Add("common/tackle_name_" + i.ToString("D2"));
 			names.Add("common/tackle_description_" + i.ToString("D2"));
+			// 大きすぎてラインが切れた時は、耐えられるタックルの一つ前の番号 (00 が二本目)
+			if (i > 0) names.Add("common/oversize_tackle_" + (i - 1).ToString("D2"));
 		}
 		for (int i = 0; i < player.PlayerRank.Length; i++)
 		{
