@@ -1,8 +1,10 @@
-// The host's typed commands: wait SECONDS, tap OBJECT, send OBJECT METHOD [ARG], touch X Y, release,
-// click LABEL, get TYPE MEMBER.PATH, quit. A tap is a touch at the button's place on the screen for a frame,
-// then released; it presses the button in front there (the nearest enabled collider); an inactive button, or
-// one without an enabled collider, takes none.
+// The host's typed commands: wait SECONDS, tap OBJECT, send OBJECT METHOD [ARG], touch X Y [FINGER],
+// release [FINGER], click LABEL, get TYPE MEMBER.PATH, quit. A tap is a touch at the button's place on the screen
+// for a frame, then released; it presses the button in front there (the nearest enabled collider); an inactive
+// button, or one without an enabled collider, takes none. A finger put down by touch presses the button at its
+// place and holds it until its release.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -11,6 +13,8 @@ using UnityEngine;
 public class Commands
 {
 	readonly TextWriter m_Out;
+	// The fingers put down by touch, with the button each holds (null: none)
+	readonly Dictionary<int, tk2dButton> m_Held = new Dictionary<int, tk2dButton>();
 
 	public Commands(TextWriter output)
 	{
@@ -39,14 +43,17 @@ public class Commands
 				break;
 			case "touch":
 				float x, y;
-				if (words.Length < 3 || !float.TryParse(words[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out x)
-					|| !float.TryParse(words[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out y)) return Fail("touch X Y");
-				Input.SetTouch(new Vector2(x, y));
-				EngineLoop.Step();
+				int finger = 0;
+				string[] touch = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				if (touch.Length < 3 || !float.TryParse(touch[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out x)
+					|| !float.TryParse(touch[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out y)
+					|| (touch.Length > 3 && !int.TryParse(touch[3], out finger))) return Fail("touch X Y [FINGER]");
+				Touch(new Vector2(x, y), finger);
 				break;
 			case "release":
-				Input.Release();
-				EngineLoop.Step();
+				int lifted = 0;
+				if (words.Length > 1 && !int.TryParse(words[1], out lifted)) return Fail("release [FINGER]");
+				Release(lifted);
 				break;
 			case "click":
 				GUI.Click(Rest(line, 1));
@@ -103,6 +110,28 @@ public class Commands
 		if (front != null) front.Tap();
 		Input.Release();
 		EngineLoop.Step();
+	}
+
+	/// The finger goes down at the place (or moves there); put down, it presses the button there and holds it.
+	void Touch(Vector2 position, int finger)
+	{
+		bool down = !m_Held.ContainsKey(finger);
+		Input.SetTouch(position, finger);
+		EngineLoop.Step();
+		if (!down) return;
+		tk2dButton button = tk2dButton.At(position);
+		m_Held[finger] = button;
+		if (button != null) button.Press();
+	}
+
+	/// The finger lifts; the button it held is let go.
+	void Release(int finger)
+	{
+		Input.Release(finger);
+		EngineLoop.Step();
+		tk2dButton button;
+		if (m_Held.TryGetValue(finger, out button) && button != null) button.Lift();
+		m_Held.Remove(finger);
 	}
 
 	void Send(string[] words)

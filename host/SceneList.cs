@@ -716,6 +716,7 @@ public static class SceneList
 		Link(player, "_LureModel", lureModel);
 		Link(player, "m_Lure", lure);
 		Link(cams.transform.Find("AnotherWindowCamera").gameObject, "m_Target", lure);
+		Link(cams.transform.Find("UnderwaterFightCamera").gameObject, "m_Lure", lure);
 		// ルアーの動き (LureAction) は投げるルアー自身に付く (BassLure を同じ物から取る)
 		GameObject summary = lure;
 		lure.AddComponent<LureAction>();
@@ -989,7 +990,21 @@ public static class SceneList
 		Link(rod, "m_ReelButton", Many<Transform>(rod, "ReelButton", 2));
 		Link(rod, "m_SwipeDisplay", Many<FallAlphaBouncingAnimation>(rod, "SwipeDisplay", 2));
 		GameObject reel = Obj("ReelRotation", fight, typeof(tk2dSprite), typeof(tk2dButton), typeof(BoxCollider), typeof(ReelRotation));
+		// リールは右下 (押している間巻く)
+		reel.transform.localPosition = new Vector3(330f, -200f, 0f);
+		reel.GetComponent<BoxCollider>().size = new Vector3(160f, 160f, 1f);
+		// 押し続けると 0.5 秒ごとに巻く
+		Set(reel.GetComponent<ReelRotation>(), "mIsTouchFlagTimeMax", 15f);
 		Link(rod, "m_ReelRotation", reel);
+		// ファイト枠: 四隅と、枠を指で動かすタッチフィルター (画面全体、ボタンの奥)
+		GameObject fightFrame = Obj("HitBoxFrameGUI", fight, typeof(HitBoxFrameGUI));
+		Set(fightFrame.GetComponent<HitBoxFrameGUI>(), "mFightFrame", Many<tk2dSprite>(fightFrame, "FightFrame", 4));
+		GameObject filter = Button("FightTouchFilter", fight, fightFrame, "PushtTouchFilter");
+		filter.transform.localPosition = new Vector3(0f, 0f, 5f);
+		filter.GetComponent<BoxCollider>().size = new Vector3(Bass3Define.OriginalWidth * 2f, Bass3Define.OriginalHeight, 1f);
+		Link(fightFrame, "m_TouchFilter", filter);
+		Link(hitBox, "m_Frame", fightFrame);
+		Link(reel, "m_HitFrame", fightFrame);
 		// リールのゲージ (ファイト枠に魚がいる間たまる)
 		Obj("LockOnGauge", fight, typeof(LockOnGauge));
 		Link(rod, "m_HitBoxCollision", hitBox);

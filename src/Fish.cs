@@ -291,6 +291,11 @@ public class Fish : MonoBehaviour
 	{
 		FishManager fishManager = Singleton<FishManager>.Instance;
 		fishManager.FightFish = gameObject;
+		// 水中カメラはファイトの前に切り替える (ファイト前なら最初の動きから始まる)
+		if (!Singleton<StageCameraManager>.Instance.IsCameraActive(StageCameraManager.CameraType.UnderwaterFightCamera))
+		{
+			Singleton<StageCameraManager>.Instance.ChangeCamera(StageCameraManager.CameraType.UnderwaterFightCamera);
+		}
 		fishManager.IsFighting = true;
 		fishManager.BiteDownWaitFlag = false;
 		fishManager.IsJump = false;
@@ -314,10 +319,6 @@ public class Fish : MonoBehaviour
 
 		LureAction lureAction = Singleton<PlayerManager>.Instance.getLureAction;
 		if (lureAction) lureAction.fishingLureAction();
-		if (!Singleton<StageCameraManager>.Instance.IsCameraActive(StageCameraManager.CameraType.UnderwaterFightCamera))
-		{
-			Singleton<StageCameraManager>.Instance.ChangeCamera(StageCameraManager.CameraType.UnderwaterFightCamera);
-		}
 		Singleton<InGameGUIManager>.Instance.startFishOnMessage();
 		Singleton<InGameGUIManager>.Instance.ChangeFightGUI();
 		Singleton<InGameGUIManager>.Instance.setVisibleTensionGauge(true);
@@ -424,6 +425,12 @@ public class Fish : MonoBehaviour
 	{
 		mFightTimer += dt;
 		if (mHookOff || IsFished) return;
+		// 目的のブロックは水中カメラと一緒に動く
+		if (mTargetBlock)
+		{
+			mTargetPos = mTargetBlock.transform.position;
+			mTargetPos.y = Mathf.Min(mTargetPos.y, -0.1f);
+		}
 
 		switch (mSubPhase)
 		{
@@ -480,7 +487,9 @@ public class Fish : MonoBehaviour
 		Player player = Singleton<PlayerManager>.Instance.Player;
 		if (mSubPhase == MoveSelectSubPhase.MoveEscapeDeepTargetMove)
 		{
-			AddTension(Positive(param.AddTension_DepthsRun, 150.0f) * dt);
+			// 逃げた時の上がりは限界まで
+			float limit = Positive(param.TensionDepthsRunMAX, TensionMax);
+			if (mTension < limit) AddTension(Mathf.Min(Positive(param.AddTension_DepthsRun, 150.0f) * dt, limit - mTension));
 		}
 		else if (player && player.ReelIn && mSubPhase != MoveSelectSubPhase.Rampage)
 		{

@@ -22,12 +22,12 @@ public class HitBoxCollision : MonoBehaviour
 	}
 
 	/// <summary>
-	/// 枠の中心（ビューポート）。枠の位置は画面中央を原点としたピクセル
+	/// 枠の中心（GUI カメラのビューポート）
 	/// </summary>
 	private Vector2 FrameCenter()
 	{
 		Transform frame = m_Frame ? m_Frame : transform;
-		return new Vector2(0.5f + frame.position.x / Screen.width, 0.5f + frame.position.y / Screen.height);
+		return Singleton<GameManager>.Instance.GUICamera.WorldToViewportPoint(frame.position);
 	}
 
 	/// <summary>

@@ -61,22 +61,20 @@ public class FishingJobTests : IDisposable
 		Assert.Equal("True", Commands.Get("FishManager", "IsFighting"));
 	}
 
-	/// Reels while the fish is in the fight frame, the reel gauge has charge and the tension is under 700 of 1000
-	/// (pauses above it), until it is landed; a fish that gets away is fought again by the offer's Yes.
+	/// Fights as the README says: holds the reel with a second finger while the reel gauge has charge and lets go
+	/// when the tension passes 600 (or the press did not take), holds again under 400, until it is landed.
 	internal static void FightToLanding(Commands host)
 	{
+		bool held = false;
 		for (int i = 0; i < 30 * 240 && Is("FishManager", "IsFighting", "True"); i++)
 		{
 			Fish fish = Singleton<FishManager>.Instance.FightFishGameObject;
-			HitBoxCollision frame = UnityEngine.Object.FindObjectOfType<HitBoxCollision>();
-			if (fish.HookOffFlag)
-			{
-				host.Execute("wait 3");
-				host.Execute("tap HookOffLookButton");
-			}
-			else if (frame && frame.isHitBox() && Singleton<TackleManager>.Instance.ElektelVolumeRate > 0.3f && fish.TensionGaugeValue < 700f) host.Execute("tap ReelRotation");
+			Assert.False(fish.HookOffFlag);
+			if (!held && Singleton<TackleManager>.Instance.ElektelVolumeRate > 0.2f && fish.TensionGaugeValue < 400f) held = host.Execute("touch 1135 107 1");
+			else if (held && (fish.TensionGaugeValue > 600f || !Singleton<PlayerManager>.Instance.Player.ReelIn)) held = !host.Execute("release 1");
 			else EngineLoop.Step();
 		}
+		if (held) host.Execute("release 1");
 		host.Execute("wait 3");
 	}
 
@@ -84,6 +82,8 @@ public class FishingJobTests : IDisposable
 	public void FreeFishingCatchesAFishIntoTheSaveWithExperience()
 	{
 		ToMainMenu();
+		// 並の大きさの魚がかかる乱数 (1 ではデフォルトのタックルでは切れる大物)
+		UnityEngine.Random.InitState(2);
 		GameManager gm = Singleton<GameManager>.Instance;
 		int exp = gm.PlayerEXP;
 		host.Execute("send GameGUIManager TouchFreeFishing");
@@ -134,6 +134,22 @@ public class FishingJobTests : IDisposable
 		FightToLanding(host);
 		Assert.Equal("True", Commands.Get("LandingGUI", "GUI.activeSelf"));
 		Assert.Equal(fish.Weight, Singleton<PlayerManager>.Instance.getFishList()[0].weight);
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
+	public void ReelHeldWithoutAPauseBreaksTheLine()
+	{
+		ToFreeFishing();
+		CastUntilBite(host);
+		for (int i = 0; i < 30 * 10 && Singleton<TackleManager>.Instance.ElektelVolumeRate <= 0.2f; i++) EngineLoop.Step();
+		// リールを押したまま放さないとテンションが上がりきり、15 秒ほどでラインが切れてやり直しの窓が出る
+		host.Execute("touch 1135 107 1");
+		for (int i = 0; i < 30 * 15 && Singleton<FishManager>.Instance.HookOffStatus == FishManager.HookOffState.None; i++) EngineLoop.Step();
+		Assert.Equal(FishManager.HookOffState.LineBreak, Singleton<FishManager>.Instance.HookOffStatus);
+		host.Execute("release 1");
+		host.Execute("wait 3");
+		Assert.Equal("True", Commands.Get("InGameGUIManager", "mHookOffReward.activeSelf"));
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 

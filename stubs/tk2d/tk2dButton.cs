@@ -1,8 +1,9 @@
 // Stand-in for the 2D Toolkit's tk2dButton: a button that raises its down, pressed and up events and
 // sends its message to its target object. tk2d finds the button a touch falls on by its collider; here
 // the host taps it: it puts a touch down at the button's place on the screen (ScreenPosition), raises the
-// events with Tap() of the button in front there (FrontButton) and lifts the touch. A button that is
-// inactive, disabled or without an enabled collider takes no touch (Touchable).
+// events with Tap() of the button in front there (FrontButton) and lifts the touch. A touch held at a
+// button's place (At) raises its down event and message (Press) and, lifted, its up event (Lift). A button
+// that is inactive, disabled or without an enabled collider takes no touch (Touchable).
 using UnityEngine;
 
 public class tk2dButton : MonoBehaviour
@@ -115,10 +116,75 @@ public class tk2dButton : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Stand-in only: the button that a touch put down at this screen place (pixels) falls on: of the buttons
+	/// that take a touch and whose collider covers the place, the nearest to its camera; null when none does.
+	/// </summary>
+	public static tk2dButton At(Vector2 position)
+	{
+		tk2dButton front = null;
+		float nearest = float.PositiveInfinity;
+		foreach (tk2dButton button in FindObjectsOfType<tk2dButton>())
+		{
+			Camera cam = button.ViewCamera;
+			if (cam == null || !button.Touchable)
+			{
+				continue;
+			}
+			float depth = cam.WorldToViewportPoint(button.transform.position).z;
+			if (depth < nearest && button.Covers(cam, position))
+			{
+				front = button;
+				nearest = depth;
+			}
+		}
+		return front;
+	}
+
+	// Whether an enabled collider of this button, seen by the camera, covers the screen place.
+	bool Covers(Camera cam, Vector2 position)
+	{
+		Rect p = cam.pixelRect;
+		foreach (Collider c in gameObject.GetComponents<Collider>())
+		{
+			Vector3 center, extents;
+			c.LocalBox(0f, out center, out extents);
+			float xMin = float.PositiveInfinity, xMax = float.NegativeInfinity, yMin = float.PositiveInfinity, yMax = float.NegativeInfinity;
+			for (int i = 0; i < 8; i++)
+			{
+				Vector3 corner = center + new Vector3((i & 1) == 0 ? -extents.x : extents.x, (i & 2) == 0 ? -extents.y : extents.y, (i & 4) == 0 ? -extents.z : extents.z);
+				Vector3 v = cam.WorldToViewportPoint(c.transform.TransformPoint(corner));
+				xMin = Mathf.Min(xMin, p.x + v.x * p.width);
+				xMax = Mathf.Max(xMax, p.x + v.x * p.width);
+				yMin = Mathf.Min(yMin, p.y + v.y * p.height);
+				yMax = Mathf.Max(yMax, p.y + v.y * p.height);
+			}
+			if (c.enabled && position.x >= xMin && position.x <= xMax && position.y >= yMin && position.y <= yMax)
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	/// <summary>
 	/// Stand-in only: one tap (down, then pressed with the message to the target, then up).
 	/// Returns false and does nothing when no touch can fall on it (Touchable).
 	/// </summary>
 	public bool Tap()
+	{
+		if (!Press())
+		{
+			return false;
+		}
+		Lift();
+		return true;
+	}
+
+	/// <summary>
+	/// Stand-in only: a touch comes down on it (down, then pressed with the message to the target).
+	/// Returns false and does nothing when no touch can fall on it (Touchable).
+	/// </summary>
+	public bool Press()
 	{
 		if (!Touchable)
 		{
@@ -136,10 +202,17 @@ public class tk2dButton : MonoBehaviour
 		{
 			targetObject.SendMessage(messageName);
 		}
+		return true;
+	}
+
+	/// <summary>
+	/// Stand-in only: the touch on it lifts (up).
+	/// </summary>
+	public void Lift()
+	{
 		if (ButtonUpEvent != null)
 		{
 			ButtonUpEvent(this);
 		}
-		return true;
 	}
 }
