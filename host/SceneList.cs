@@ -33,6 +33,9 @@ public static class SceneList
 		GameObject cam = Obj("GUICamera", null, typeof(Camera), typeof(tk2dCamera));
 		// カメラは 2D の GUI (z = 0) の手前: タッチの光線は手前の当たり判定に当たる (カメラの子の GUI はカメラと同じ面)
 		cam.transform.position = new Vector3(0f, 0f, -10f);
+		// 2D の GUI は正射影 (画面中央が原点、基準解像度のピクセル)
+		cam.GetComponent<Camera>().orthographic = true;
+		cam.GetComponent<Camera>().orthographicSize = Bass3Define.OriginalHeight / 2f;
 		Set(cam.GetComponent<tk2dCamera>(), "nativeResolutionWidth", (int)Bass3Define.OriginalWidth);
 		Set(cam.GetComponent<tk2dCamera>(), "nativeResolutionHeight", (int)Bass3Define.OriginalHeight);
 		if (UnityEngine.Object.FindObjectOfType<GameManager>() == null) Managers();
@@ -222,6 +225,9 @@ public static class SceneList
 		// コース解放の窓: 本体 (mParent) と、買った後・コイン不足の窓
 		GameObject courseRelease = Off("CourseReleaseGUI", gui, typeof(CourseReleaseGUI));
 		Hide(courseRelease, "mParent", "m_ReleaseEndGUI");
+		// 本体の解放するボタンと閉じるボタン
+		Button("CourseReleaseButton", Get<Transform>(courseRelease, "mParent").gameObject, courseRelease, "PressReleaseButton");
+		Button("CourseReleaseCloseButton", Get<Transform>(courseRelease, "mParent").gameObject, courseRelease, "CloseCourseRelease");
 		Button("CloseButton", Get<Transform>(courseRelease, "m_ReleaseEndGUI").gameObject, courseRelease, "CloseReleaseEndGUI");
 		// コイン不足の窓はメニューのもの: 閉じると解放の窓に戻る (ステージ解放の GUI は解放の窓の本体)
 		Link(gui, "m_Freefishing_PointReleaseGUI", Get<Transform>(courseRelease, "mParent").gameObject);
@@ -290,6 +296,8 @@ public static class SceneList
 			"mDirectionGUI", "m3DRotationGUI", "mReleaseMemorialGUI", "m_SettingGUI", "m_CoinBonusGUI",
 			"m_Mission_PointReleaseGUI", "m_Freefishing_PointReleaseGUI", "m_StageRotationGUI");
 		Set(Get<CoinBonusGUI>(gui, "m_CoinBonusGUI"), "m_CoinTable", new[] { 100, 200, 300, 500, 1000 });
+		// 初めての案内は自分のボタンで閉じる
+		Button("DirectionCloseButton", Get<DirectionGUI>(gui, "mDirectionGUI").gameObject, gui, "endDirection");
 		GameObject menuShortage = Get<Transform>(gui, "m_CoinShortageGUI").gameObject;
 		Link(courseRelease, "m_CoinShortageGUI", menuShortage);
 		Button("CloseButton", menuShortage, gui, "CloseCoinShortageGUI");
@@ -429,6 +437,9 @@ public static class SceneList
 		Link(upgrade, "mUpgradeIcon", upgradeIcon);
 		Link(upgrade, "mFilter", Off("mFilter", upgrade, typeof(MeshRenderer)));
 		Hide(upgrade, "mFilter", "mUpgrade", "mDoneWindow");
+		// アップグレードの窓: はい (課金)・いいえ
+		Button("UpgradeYesButton", Get<Transform>(upgrade, "mUpgrade").gameObject, upgrade, "TouchYesButton");
+		Button("UpgradeNoButton", Get<Transform>(upgrade, "mUpgrade").gameObject, upgrade, "TouchNoButton");
 		Obj("StageParent", null, typeof(StageParent));
 		// プレビュー: コースごとに九つの開始位置 (ボートは水面、岸から沖を向く)
 		GameObject preview = Obj("PreviewMenuManager", gui, typeof(PreviewMenuManager), typeof(FreeFishingInitTransTbl));
@@ -492,7 +503,11 @@ public static class SceneList
 		Link(old, "m_EventInfoTable", table);
 		Link(old, "m_NowEventGUI", ev);
 		Link(old, "mEventRankingGUI", ranking);
-		Hide(old, "mEventRewardWindowGUI");
+		// 報酬の窓: 報酬を渡す時に幕と中身 (順位・成績・コイン) を出し、閉じるボタンで閉じる
+		GameObject rewardWindow = Obj("mEventRewardWindowGUI", old, typeof(EventRewardWindowGUI));
+		Link(old, "mEventRewardWindowGUI", rewardWindow);
+		Hide(rewardWindow, "mFilter", "mParent");
+		Button("EventRewardCloseButton", Get<Transform>(rewardWindow, "mParent").gameObject, rewardWindow, "closeRewardWindow");
 		// 目標のメッセージ: MessageType<種類>_JP / _EN、それぞれ数字の Num
 		GameObject messages = Obj("MessageType", old);
 		foreach (string lang in new[] { "_JP", "_EN" })
@@ -642,9 +657,6 @@ public static class SceneList
 	{
 		Common();
 		GameObject gui = GameObject.Find("GUICamera");
-		// 2D の GUI は正射影 (画面中央が原点、基準解像度のピクセル)
-		gui.GetComponent<Camera>().orthographic = true;
-		gui.GetComponent<Camera>().orthographicSize = Bass3Define.OriginalHeight / 2f;
 		Obj("StageFlow", null, typeof(StageFlow));
 		Obj("StageParent", null, typeof(StageParent));
 		Obj("MissionManager", null, typeof(MissionManager));
@@ -1220,6 +1232,10 @@ public static class SceneList
 		GameObject coinReward = Get<Transform>(gui, "mCoinRewardConfirmationGUI").gameObject;
 		Button("CoinRewardYesButton", coinReward, gui, "DecideShowCoinReward");
 		Button("CoinRewardNoButton", coinReward, gui, "NotDecideShowCoinReward");
+		// コインをもらった窓は自分の閉じるボタンで閉じる (CloseWindow)
+		GameObject rewardCoin = Get<Transform>(gui, "m_RewardCoinWindow").gameObject;
+		rewardCoin.AddComponent<CloseWindow>();
+		Button("RewardCoinCloseButton", rewardCoin, rewardCoin, "PushClose");
 		// バレ・ラインブレイクのやり直し (動画の報酬) の窓: 魚の名前・大きさ・大きさの絵、リワードかラインブレイクの文と飾り、
 		// 見る (動画を見てファイトをやり直す)・見ない (逃がして投げ直しへ) のボタン
 		GameObject hookOff = Get<Transform>(gui, "mHookOffReward").gameObject;
@@ -1351,7 +1367,9 @@ public static class SceneList
 		Link(tank, "m_FishCreatePosManager", points);
 		Set(aquarium, "m_FishSummary", Obj("FishSummary", tank));
 		// 自分の水槽の枠: 魚の数とコースの名前、初めての時の説明 (閉じるボタン)、ふつうの水槽に戻すボタン
-		GameObject frame = Off("m_MyWaterTankGUI", tank, typeof(MyFishTankframeGUI));
+		// 枠は 2D の GUI の手前 (メニューのボタンより先にタッチを受ける)
+		GameObject frame = Off("m_MyWaterTankGUI", null, typeof(MyFishTankframeGUI));
+		frame.transform.position = new Vector3(0f, 0f, -1f);
 		Link(tank, "m_MyWaterTankGUI", frame);
 		Hide(frame, "m_AboutAquarium");
 		Prefix(Child<AutoTextSetter>(frame.GetComponent<MyFishTankframeGUI>(), "m_CourseText"), "common/course_name_");

@@ -325,4 +325,21 @@ public class MenuJobTests
 		Assert.Equal("3", Text("BigFishAllRankingLog2/Rank"));
 		Assert.Empty(EngineLoop.Exceptions);
 	}
+
+	[Fact]
+	public void TapOnAnExpRankingRowPastTheFirstOpensThatRivalsProfile()
+	{
+		// 五人の記録: 全期間の経験値と、今日の曜日の週の値 (週番号 × offsetWeeklyExp + 今週の経験値)
+		int day = Singleton<NCMBEventManager>.Instance.EventCourseDay;
+		for (int i = 0; i < 5; i++)
+		{
+			Save("ProfileData", "PlayerName", "Rival" + i, "Exp", 5000 - 1000 * i,
+				"WeeklySort" + (day % Bass3Define.Weekly).ToString("D2"), day / Bass3Define.Weekly * Bass3Define.offsetWeeklyExp + 500 - 100 * i);
+		}
+		Run("send GameGUIManager OpenExpRanking", "wait 1", "tap WeeklyExpRankingLog3/Frame");
+		Assert.Equal("Rival3", Commands.Get("ProfileGUI", "m_RankingName"));
+		Run("send ProfileGUI closeProfileGUI", "send ExpRankingGUI OpenAllRanking", "tap AllExpRankingLog4/Frame");
+		Assert.Equal("Rival4", Commands.Get("ProfileGUI", "m_RankingName"));
+		Assert.Empty(EngineLoop.Exceptions);
+	}
 }
