@@ -812,8 +812,8 @@ public class Fish : MonoBehaviour
 
 	/// <summary>
 	/// 開催中のイベントの成績（EventData00）に釣果を足す（チュートリアルの釣果は GameManager が数えない）。
-	/// 累計は匹数、パーティーはモンスター・ビッグの匹数、コンテストは一番長い・重い魚（cm・kg の 100 倍、
-	/// ランキングの長さ・重さと同じ）。ハンターの狙う魚（バスなど）はこのゲームにいないので 0 のまま
+	/// 累計は匹数、パーティーはモンスター・ビッグの匹数、コンテストは一番長い・重い魚（cm・kg の整数部、
+	/// 送る時の 10^6 倍が下 12 桁に収まり int で読める）。ハンターの狙う魚（バスなど）はこのゲームにいないので 0 のまま
 	/// </summary>
 	private void AddEventScore()
 	{
@@ -831,10 +831,10 @@ public class Fish : MonoBehaviour
 				if (SizeType == SchoolChild.SizeType.Big) gm.AddEventData00(1);
 				break;
 			case GameManager.EventType.BigFishContest:
-				best = (int)(Length * 100.0f);
+				best = (int)Length;
 				break;
 			case GameManager.EventType.HeavyFishContest:
-				best = (int)(Weight * 100.0f);
+				best = (int)Weight;
 				break;
 		}
 		if (best > gm.getEventData00()) gm.AddEventData00(best - gm.getEventData00());
@@ -842,11 +842,12 @@ public class Fish : MonoBehaviour
 
 	/// <summary>
 	/// 釣果をセーブに残し（コースの図鑑のフラグ、最大の重さ・長さ、週間記録、モンスターの数）、経験値（長さ cm 分）を足す。
-	/// レベルが上がったらレベルアップの表示を出す
+	/// レベルが上がったらレベルアップの表示を出す。プロフィール（経験値・記録）はメニューに戻る時に送る
 	/// </summary>
 	private void RecordCatch()
 	{
 		GameManager gm = Singleton<GameManager>.Instance;
+		gm.IsFishingSendProfileData = true;
 		int kind = (int)m_FishType;
 		GameManager.CourseType course = gm.getCourseType();
 		int index = System.Array.IndexOf(gm.GetFreeMapInfoPoint().FishType, m_FishType);

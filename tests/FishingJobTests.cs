@@ -169,6 +169,31 @@ public class FishingJobTests : IDisposable
 	}
 
 	[Fact]
+	public void SoloMissionCatchThatDoesNotClearSendsTheWeeksExperienceOnTheReturn()
+	{
+		// 最初のミッションをクリア済み: 輪を回して二つ目 (BluefinTrevally を一匹) へ。釣れるのは別の魚で、クリアにならない
+		ToMainMenu();
+		GameManager gm = Singleton<GameManager>.Instance;
+		gm.setStarNum(GameManager.CourseType.HR_00, 0, 2);
+		foreach (string line in new[] { "send GameGUIManager TouchMission", "wait 0.5", "tap StageIcon0", "wait 0.5",
+			"touch 900 400", "touch 400 400", "wait 0.2", "release", "wait 0.5", "tap MissionGoFishingButton", "wait 5" }) host.Execute(line);
+		Assert.Equal("1", Commands.Get("GameManager", "MissionNum"));
+		CastUntilBite(host);
+		FightToLanding(host);
+		Assert.False(Singleton<MissionManager>.Instance.IsSoloMissionClear());
+		// バックキーの終わるでメニューへ: プロフィールの行に今日の枠の週間経験値 (週番号 × offsetWeeklyExp + 今週の分) を送る
+		host.Execute("send BackKeyWindowGUI touchQuitButton");
+		host.Execute("send BackKeyWindowGUI touchYesButton");
+		host.Execute("wait 5");
+		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+		int day = Singleton<NCMBEventManager>.Instance.EventCourseDay;
+		long weekly = gm.PlayerData.getWeeklyExp(day % 7);
+		Assert.True(weekly > day / 7 * Bass3Define.offsetWeeklyExp);
+		Assert.Equal(weekly, (long)Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(StorePath))["ProfileData"][0]["WeeklySort" + (day % 7).ToString("D2")]);
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
 	public void SoloMissionTimeUpRetryByAWatchedAdContinuesThePlay()
 	{
 		ToMainMenu();

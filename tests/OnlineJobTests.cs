@@ -166,15 +166,16 @@ public class OnlineJobTests : IDisposable
 	}
 
 	[Theory]
-	[InlineData(364, GameManager.EventType.CumulativeNumAnimals)]
-	[InlineData(347, GameManager.EventType.HeavyFishContest)]
-	public void CatchRaisesTheEventScoreThatIsSentOnTheReturnToTheMenu(int day, GameManager.EventType ev)
+	[InlineData(364, GameManager.EventType.CumulativeNumAnimals, 1)]
+	[InlineData(347, GameManager.EventType.HeavyFishContest, 25)]
+	public void CatchRaisesTheEventScoreSentOnTheReturnAndReadBackWholeByTheOldEventsReward(int day, GameManager.EventType ev, int seed)
 	{
-		// その日のイベント中の自由釣りで一匹: 匹数を数えるイベントは 1、重量のコンテストはその重さ (kg の 100 倍)
+		// その日のイベント中の自由釣りで一匹: 匹数を数えるイベントは 1、重量のコンテストはその重さ (kg の整数部、
+		// この種では 29kg のターポン: 100 倍なら int で読めない)
 		ToMainMenu(day);
 		GameManager gm = Singleton<GameManager>.Instance;
 		Assert.Equal(ev, gm.CurrentEvent);
-		UnityEngine.Random.InitState(1);
+		UnityEngine.Random.InitState(seed);
 		host.Execute("send GameGUIManager TouchFreeFishing");
 		host.Execute("wait 0.5");
 		host.Execute("send GameGUIManager PressFishingGo");
@@ -182,7 +183,7 @@ public class OnlineJobTests : IDisposable
 		FishingJobTests.CastUntilBite(host);
 		FishingJobTests.FightToLanding(host);
 		float weight = Singleton<PlayerManager>.Instance.getFishList()[0].weight;
-		int score = ev == GameManager.EventType.HeavyFishContest ? (int)(weight * 100.0f) : 1;
+		int score = ev == GameManager.EventType.HeavyFishContest ? (int)weight : 1;
 		Assert.Equal(score, gm.getEventData00());
 
 		// 釣り上げの「次へ」、リザルトの終わりでメニューに戻ると送る (周回 × 10^12 + 成績 × 10^6)
@@ -193,8 +194,29 @@ public class OnlineJobTests : IDisposable
 		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
 		JArray rows = (JArray)StoreFile()["EventRanking_" + ev];
 		Assert.Single(rows);
-		Assert.Equal(day / Bass3Define.EventsMaxNumDays * 1000000000000L + score * 1000000L, (long)rows[0]["RankingData"]);
+		long cycle = day / Bass3Define.EventsMaxNumDays * 1000000000000L;
+		Assert.Equal(cycle + score * 1000000L, (long)rows[0]["RankingData"]);
 		Assert.False(gm.IsEventDataUpdate);
+
+		// 期間が終わってから始め、一つ前のイベントを開く: 一つ上の人がいて 2 位、報酬の窓は成績をそのまま読み、
+		// 2 位の 2000 と届いた個人目標 (1・5・10 匹 / kg) の報酬を渡す
+		Rivals("EventRanking_" + ev, "RankingData", cycle + (score + 1) * 1000000L);
+		EngineLoop.Reset();
+		MoveDays(Bass3Define.EventHoldingPeriod - day % Bass3Define.EventHoldingPeriod);
+		SceneManager.Load("Title");
+		host.Execute("wait 1");
+		host.Execute("send GameManager LoadNextScene MainMenu");
+		host.Execute("wait 5");
+		gm = Singleton<GameManager>.Instance;
+		Assert.Equal(ev, gm.CurrentEventOld);
+		int money = gm.PlayerMoney;
+		host.Execute("send MainMenuGUI openEventGUI");
+		host.Execute("wait 2");
+		host.Execute("send EventGUI OpenOldEvent");
+		host.Execute("wait 1");
+		Assert.Equal(2, gm.EventMyOldRank);
+		Assert.Equal(score.ToString(), Get("OldEventGUI", "mEventRewardWindowGUI.mScore.text"));
+		Assert.Equal(money + 2000 + (score >= 10 ? 500 : score >= 5 ? 300 : 100), gm.PlayerMoney);
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 
