@@ -167,11 +167,11 @@ public class OnlineJobTests : IDisposable
 
 	[Theory]
 	[InlineData(364, GameManager.EventType.CumulativeNumAnimals, 1)]
-	[InlineData(347, GameManager.EventType.HeavyFishContest, 25)]
+	[InlineData(347, GameManager.EventType.HeavyFishContest, 27)]
 	public void CatchRaisesTheEventScoreSentOnTheReturnAndReadBackWholeByTheOldEventsReward(int day, GameManager.EventType ev, int seed)
 	{
 		// その日のイベント中の自由釣りで一匹: 匹数を数えるイベントは 1、重量のコンテストはその重さ (kg の整数部、
-		// この種では 29kg のターポン: 100 倍なら int で読めない)
+		// この種では 21.7kg の魚: 100 倍なら int で読めない)
 		ToMainMenu(day);
 		GameManager gm = Singleton<GameManager>.Instance;
 		Assert.Equal(ev, gm.CurrentEvent);
