@@ -160,7 +160,10 @@ public class Fish : MonoBehaviour
 			LureSearchUpdate(dt);
 			break;
 		case Phase.BiteDown:
-			if (mTimer >= m_BiteWaitTime) StartFight();
+			// ルアーを戻したら（リトリーブでなくなったら）食いつきをやめる
+			Player biter = Singleton<PlayerManager>.Instance.Player;
+			if (biter && biter.CurrentPhase != Player.Phase.WaitRitriave && biter.CurrentPhase != Player.Phase.Ritriave) searchSuspended();
+			else if (mTimer >= m_BiteWaitTime) StartFight();
 			break;
 		case Phase.Fight:
 			if (Singleton<StageFlow>.Instance.IsTimeTimer) FightUpdate(dt);

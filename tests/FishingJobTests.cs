@@ -154,6 +154,23 @@ public class FishingJobTests : IDisposable
 	}
 
 	[Fact]
+	public void LureCalledBackDuringABiteStartsNoFight()
+	{
+		ToFreeFishing();
+		host.Execute("send CastingGUI startCasting");
+		for (int i = 0; i < 30 * 60 && !Singleton<FishManager>.Instance.BiteDownWaitFlag; i++) EngineLoop.Step();
+		Assert.True(Singleton<FishManager>.Instance.BiteDownWaitFlag);
+		// 食いついた魚はルアーを戻すと放し、次に投げたルアーのファイトにならない
+		host.Execute("send RetrieveGUI TouchCastingCancel");
+		host.Execute("wait 3");
+		Assert.False(Singleton<FishManager>.Instance.IsFighting);
+		CastUntilBite(host);
+		host.Execute("wait 1");
+		Assert.NotNull(Singleton<FishManager>.Instance.FightFish);
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
 	public void SoloMissionIsClearedByItsCatchWithStars()
 	{
 		ToMainMenu();
