@@ -44,10 +44,9 @@ public class Commands
 			case "touch":
 				float x, y;
 				int finger = 0;
-				string[] touch = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-				if (touch.Length < 3 || !float.TryParse(touch[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out x)
-					|| !float.TryParse(touch[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out y)
-					|| (touch.Length > 3 && !int.TryParse(touch[3], out finger))) return Fail("touch X Y [FINGER]");
+				if (words.Length < 3 || !float.TryParse(words[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out x)
+					|| !float.TryParse(words[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out y)
+					|| (words.Length > 3 && !int.TryParse(words[3], out finger))) return Fail("touch X Y [FINGER]");
 				Touch(new Vector2(x, y), finger);
 				break;
 			case "release":

@@ -161,8 +161,7 @@ public class Fish : MonoBehaviour
 			break;
 		case Phase.BiteDown:
 			// ルアーを戻したら（リトリーブでなくなったら）食いつきをやめる
-			Player biter = Singleton<PlayerManager>.Instance.Player;
-			if (biter && biter.CurrentPhase != Player.Phase.WaitRitriave && biter.CurrentPhase != Player.Phase.Ritriave) searchSuspended();
+			if (Singleton<PlayerManager>.Instance.Player && !IsRetrieving) searchSuspended();
 			else if (mTimer >= m_BiteWaitTime) StartFight();
 			break;
 		case Phase.Fight:
@@ -243,13 +242,23 @@ public class Fish : MonoBehaviour
 		SetSchoolActive(false);
 	}
 
+	/// <summary>
+	/// 釣り人がルアーをリトリーブしているか
+	/// </summary>
+	private bool IsRetrieving
+	{
+		get
+		{
+			Player player = Singleton<PlayerManager>.Instance.Player;
+			return player && (player.CurrentPhase == Player.Phase.WaitRitriave || player.CurrentPhase == Player.Phase.Ritriave);
+		}
+	}
+
 	private void LureSearchUpdate(float dt)
 	{
 		GameObject lure = Singleton<PlayerManager>.Instance.CurrentEquipLureRoot;
-		Player player = Singleton<PlayerManager>.Instance.Player;
-		bool retrieve = player && (player.CurrentPhase == Player.Phase.WaitRitriave || player.CurrentPhase == Player.Phase.Ritriave);
 		// 興味をなくした、ルアーが水中に無い、他の魚が掛かったらやめる
-		if (FishStateType == FishState.LossInterest || !lure || !retrieve ||
+		if (FishStateType == FishState.LossInterest || !lure || !IsRetrieving ||
 			(Singleton<FishManager>.Instance.IsFighting && Singleton<FishManager>.Instance.FightFish != gameObject))
 		{
 			searchSuspended();

@@ -59,10 +59,16 @@ public class tk2dButton : MonoBehaviour
 			{
 				return new Vector2(Screen.width * 0.5f, Screen.height * 0.5f);
 			}
-			Vector3 v = cam.WorldToViewportPoint(transform.position);
-			Rect p = cam.pixelRect;
-			return new Vector2(p.x + v.x * p.width, p.y + v.y * p.height);
+			return OnScreen(cam, transform.position);
 		}
+	}
+
+	// A world point's place on the screen (pixels) through the camera.
+	static Vector2 OnScreen(Camera cam, Vector3 world)
+	{
+		Vector3 v = cam.WorldToViewportPoint(world);
+		Rect p = cam.pixelRect;
+		return new Vector2(p.x + v.x * p.width, p.y + v.y * p.height);
 	}
 
 	Camera ViewCamera
@@ -143,22 +149,25 @@ public class tk2dButton : MonoBehaviour
 	// Whether an enabled collider of this button, seen by the camera, covers the screen place.
 	bool Covers(Camera cam, Vector2 position)
 	{
-		Rect p = cam.pixelRect;
 		foreach (Collider c in gameObject.GetComponents<Collider>())
 		{
+			if (!c.enabled)
+			{
+				continue;
+			}
 			Vector3 center, extents;
 			c.LocalBox(0f, out center, out extents);
 			float xMin = float.PositiveInfinity, xMax = float.NegativeInfinity, yMin = float.PositiveInfinity, yMax = float.NegativeInfinity;
 			for (int i = 0; i < 8; i++)
 			{
 				Vector3 corner = center + new Vector3((i & 1) == 0 ? -extents.x : extents.x, (i & 2) == 0 ? -extents.y : extents.y, (i & 4) == 0 ? -extents.z : extents.z);
-				Vector3 v = cam.WorldToViewportPoint(c.transform.TransformPoint(corner));
-				xMin = Mathf.Min(xMin, p.x + v.x * p.width);
-				xMax = Mathf.Max(xMax, p.x + v.x * p.width);
-				yMin = Mathf.Min(yMin, p.y + v.y * p.height);
-				yMax = Mathf.Max(yMax, p.y + v.y * p.height);
+				Vector2 on = OnScreen(cam, c.transform.TransformPoint(corner));
+				xMin = Mathf.Min(xMin, on.x);
+				xMax = Mathf.Max(xMax, on.x);
+				yMin = Mathf.Min(yMin, on.y);
+				yMax = Mathf.Max(yMax, on.y);
 			}
-			if (c.enabled && position.x >= xMin && position.x <= xMax && position.y >= yMin && position.y <= yMax)
+			if (position.x >= xMin && position.x <= xMax && position.y >= yMin && position.y <= yMax)
 			{
 				return true;
 			}
