@@ -706,6 +706,8 @@ public class Fish : MonoBehaviour
 		FishManager fishManager = Singleton<FishManager>.Instance;
 		fishManager.HookOffStatus = FishManager.HookOffState.HookOff;
 		StartEscape();
+		// バレた時と同じくファイトの GUI を閉じる（竿のボタンがファイトの魚を読まないように）
+		Singleton<InGameGUIManager>.Instance.HookOffGUI(false);
 	}
 
 	/// <summary>

@@ -6,8 +6,8 @@ using Xunit;
 
 // The fishing jobs from the title, through the host's scene list and commands as a player's taps:
 // free fishing (cast, bite, fight, landing: the catch in the save and experience), a solo mission
-// with its time-up retry by a watched ad, a VS mission against NPCs, the rod and lure windows, the lure's
-// actions and the reel gauge, the item window and the game menu.
+// with its time-up retry by a watched ad and a time up during a fight declined, a VS mission against
+// NPCs, the rod and lure windows, the lure's actions and the reel gauge, the item window and the game menu.
 public class FishingJobTests : IDisposable
 {
 	readonly Commands host = new Commands(TextWriter.Null);
@@ -247,6 +247,43 @@ public class FishingJobTests : IDisposable
 		Assert.True(flow.getGameTime() > played);
 		Assert.False(Singleton<GameManager>.Instance.IsTimeUpFlag);
 		Assert.False(Singleton<InGameGUIManager>.Instance.FailedGUI.activeSelf);
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
+	public void SoloMissionTimeUpDuringAFightDeclinedLetsTheFishGoAndEndsInTheResult()
+	{
+		ToMainMenu();
+		host.Execute("send GameGUIManager TouchMission");
+		host.Execute("wait 3");
+		host.Execute("send GameGUIManager PressFishingGo");
+		host.Execute("wait 5");
+		GameManager gm = Singleton<GameManager>.Instance;
+		MissionInfoTbl.MissionInfo mission = gm.GetMissionInformation;
+		// 時間切れの少し前にかかった魚を、張りを低く保って時間切れまでファイトする (時間切れでは魚が止まる)
+		host.Execute("wait " + ((mission.endTimeHour - mission.startTimeHour) * 60f - 40f).ToString(System.Globalization.CultureInfo.InvariantCulture));
+		CastUntilBite(host);
+		bool held = false;
+		while (!gm.IsTimeUpFlag)
+		{
+			Assert.Equal("True", Commands.Get("FishManager", "IsFighting"));
+			Fish fish = Singleton<FishManager>.Instance.FightFishGameObject;
+			if (!held && Singleton<TackleManager>.Instance.ElektelVolumeRate > 0.2f && fish.TensionGaugeValue < 100f) held = host.Execute("touch 1135 107 1");
+			else if (held && (fish.TensionGaugeValue > 600f || !Singleton<PlayerManager>.Instance.Player.ReelIn)) held = !host.Execute("release 1");
+			else EngineLoop.Step();
+		}
+		if (held) host.Execute("release 1");
+		host.Execute("wait 2");
+		// 延長しない: 魚は逃げ、ファイトの GUI が閉じて失敗の画面、釣果の記録の OK でメニューへ
+		host.Execute("tap NotTimeUpLookButton");
+		host.Execute("wait 1");
+		Assert.Equal("False", Commands.Get("FishManager", "IsFighting"));
+		Assert.Null(UnityEngine.Object.FindObjectOfType<RodButtonGUI>());
+		Assert.True(Singleton<InGameGUIManager>.Instance.FailedGUI.activeSelf);
+		host.Execute("wait 5");
+		host.Execute("tap m_OkButton");
+		host.Execute("wait 3");
+		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 
