@@ -388,6 +388,27 @@ public class FishingJobTests : IDisposable
 	}
 
 	[Fact]
+	public void PadTouchMovesTheBoatForwardAndTurnsIt()
+	{
+		ToFreeFishing();
+		Transform boat = UnityEngine.Object.FindObjectOfType<Boat>().transform;
+		Vector3 start = boat.position;
+		float heading = boat.eulerAngles.y;
+		// パッドの中心 (640 360) の上に触れると前へ進み、離すと惰性で進んで止まる
+		host.Execute("touch 640 470");
+		host.Execute("wait 2");
+		host.Execute("release");
+		host.Execute("wait 3");
+		Assert.True(Vector3.Dot(boat.position - start, -boat.forward) > 3f);
+		// 右に触れると右へ回る (1 秒で 45 度)
+		host.Execute("touch 740 360");
+		host.Execute("wait 1");
+		host.Execute("release");
+		Assert.InRange(boat.eulerAngles.y - heading, 40f, 50f);
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
 	public void ItemInTheSaveIsUsedFromTheItemWindowAfterTheGameMenu()
 	{
 		SaveData save = new SaveData();
