@@ -65,17 +65,24 @@ public class FishingJobTests : IDisposable
 	/// when the tension passes 600 (or the press did not take), holds again under 400, until it is landed.
 	internal static void FightToLanding(Commands host)
 	{
+		HoldReel(host, 400f, () => Is("FishManager", "IsFighting", "True"));
+		host.Execute("wait 3");
+	}
+
+	/// The README's reel: while going, holds it when the gauge has charge and the tension is under holdUnder, lets go
+	/// over 600 (or when the press did not take); the fish must not get away.
+	static void HoldReel(Commands host, float holdUnder, Func<bool> going)
+	{
 		bool held = false;
-		for (int i = 0; i < 30 * 240 && Is("FishManager", "IsFighting", "True"); i++)
+		for (int i = 0; i < 30 * 240 && going(); i++)
 		{
 			Fish fish = Singleton<FishManager>.Instance.FightFishGameObject;
 			Assert.False(fish.HookOffFlag);
-			if (!held && Singleton<TackleManager>.Instance.ElektelVolumeRate > 0.2f && fish.TensionGaugeValue < 400f) held = host.Execute("touch 1135 107 1");
+			if (!held && Singleton<TackleManager>.Instance.ElektelVolumeRate > 0.2f && fish.TensionGaugeValue < holdUnder) held = host.Execute("touch 1135 107 1");
 			else if (held && (fish.TensionGaugeValue > 600f || !Singleton<PlayerManager>.Instance.Player.ReelIn)) held = !host.Execute("release 1");
 			else EngineLoop.Step();
 		}
 		if (held) host.Execute("release 1");
-		host.Execute("wait 3");
 	}
 
 	[Fact]
@@ -263,16 +270,9 @@ public class FishingJobTests : IDisposable
 		// 時間切れの少し前にかかった魚を、張りを低く保って時間切れまでファイトする (時間切れでは魚が止まる)
 		host.Execute("wait " + ((mission.endTimeHour - mission.startTimeHour) * 60f - 40f).ToString(System.Globalization.CultureInfo.InvariantCulture));
 		CastUntilBite(host);
-		bool held = false;
-		while (!gm.IsTimeUpFlag)
-		{
-			Assert.Equal("True", Commands.Get("FishManager", "IsFighting"));
-			Fish fish = Singleton<FishManager>.Instance.FightFishGameObject;
-			if (!held && Singleton<TackleManager>.Instance.ElektelVolumeRate > 0.2f && fish.TensionGaugeValue < 100f) held = host.Execute("touch 1135 107 1");
-			else if (held && (fish.TensionGaugeValue > 600f || !Singleton<PlayerManager>.Instance.Player.ReelIn)) held = !host.Execute("release 1");
-			else EngineLoop.Step();
-		}
-		if (held) host.Execute("release 1");
+		HoldReel(host, 100f, () => !gm.IsTimeUpFlag && Is("FishManager", "IsFighting", "True"));
+		Assert.True(gm.IsTimeUpFlag);
+		Assert.Equal("True", Commands.Get("FishManager", "IsFighting"));
 		host.Execute("wait 2");
 		// 延長しない: 魚は逃げ、ファイトの GUI が閉じて失敗の画面、釣果の記録の OK でメニューへ
 		host.Execute("tap NotTimeUpLookButton");
