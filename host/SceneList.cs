@@ -295,6 +295,12 @@ public static class SceneList
 			"mCoinPresentGUI", "mDataTakeoverBase", "mDataTakeoverSaveEnd",
 			"mDirectionGUI", "m3DRotationGUI", "mReleaseMemorialGUI", "m_SettingGUI", "m_CoinBonusGUI",
 			"m_Mission_PointReleaseGUI", "m_Freefishing_PointReleaseGUI", "m_StageRotationGUI");
+		// VS のランキング: SMB と同じ絵と自分の順位の四桁、行のボタンを受けるのは自分、VS から開いたら閉じると VS へ
+		MatchPlayRankingGUI vsRanking = Get<MatchPlayRankingGUI>(gui, "m_MatchPlayRankingGUI");
+		foreach (string f in new[] { "m_RankNumImage", "m_PlayerFaceImage", "m_PlayerClothesImage", "m_Line" }) Set(vsRanking, f, Field(typeof(SMBMonsterRankingGUI), f).GetValue(smbRanking));
+		Set(vsRanking, "m_PlayerRankNum", Many<tk2dSprite>(vsRanking.gameObject, "PlayerRankNum", 4));
+		Link(vsRanking.gameObject, "mMissionRanking", vsRanking.gameObject);
+		Link(vsRanking.gameObject, "mMissionGUI", vs);
 		Set(Get<CoinBonusGUI>(gui, "m_CoinBonusGUI"), "m_CoinTable", new[] { 100, 200, 300, 500, 1000 });
 		// 初めての案内は自分のボタンで閉じる
 		Button("DirectionCloseButton", Get<DirectionGUI>(gui, "mDirectionGUI").gameObject, gui, "endDirection");
@@ -324,10 +330,21 @@ public static class SceneList
 		Link(main, "mUpgradeIcon", upgradeIcon);
 		EventScreens(gui, main, profile);
 		TournamentScreens(gui, main, tournament, profile);
-		foreach (GameObject ranking in new[] { missionRanking, lmb, smb, trophy }) Link(ranking, "m_ProfileGUI", profile);
+		foreach (GameObject ranking in new[] { missionRanking, lmb, smb, trophy, vsRanking.gameObject })
+		{
+			Link(ranking, "m_ProfileGUI", profile);
+			Link(ranking, "m_LeaderBoardIndexGUI", leaderBoard);
+		}
 		Hide(main, "m_ButtonFilter");
 		Link(option, "m_MainMenuGUI", main);
-		Link(option, "m_RestoreWindow", Off("RestorePurchasesWindow", option, typeof(RestorePurchasesWindow)));
+		// 購入の復元の窓: 開いた時は確かめる文と OK・キャンセル、終わると終わりの文と次へ (閉じる)
+		GameObject restoreWindow = Off("RestorePurchasesWindow", option, typeof(RestorePurchasesWindow));
+		Link(option, "m_RestoreWindow", restoreWindow);
+		Link(restoreWindow, "okButton", Button("RestorePurchasesOkButton", restoreWindow, restoreWindow, "OK"));
+		Link(restoreWindow, "cancelButton", Button("RestorePurchasesCancelButton", restoreWindow, restoreWindow, "Close"));
+		Link(restoreWindow, "tapNextButton", Button("RestorePurchasesNextButton", restoreWindow, restoreWindow, "Close"));
+		Get<Transform>(restoreWindow, "tapNextButton").gameObject.SetActive(false);
+		Hide(restoreWindow, "completeText");
 		Hide(option, "m_SCTLGUI", "m_DataTakeoverGUI", "m_StartTutorialConfirmationGUI");
 		// 音量のスライダー、バイブレーションの On/Off ボタン (押すと VibrationGUI.PushButton)、言語ごとの表示
 		Link(option, "m_SliderBGM", Obj("SliderBGM", option, typeof(UnityEngine.UI.Slider)));

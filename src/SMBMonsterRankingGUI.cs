@@ -244,8 +244,8 @@ public class SMBMonsterRankingGUI : MonoBehaviour
 		// only numCount forward.
 		for(int i = 0; i < rankValue;)
 		{
-			// 最大数までで終了
-			if(numCount >= Bass3Define.MaxRankingNum)
+			// 最大数か取得した件数までで終了
+			if(numCount >= Bass3Define.MaxRankingNum || numCount >= Singleton<GameManager>.Instance.RankingCount)
 				break;
 			
 			int SMBNum = Singleton<GameManager>.Instance.SelectProfile[numCount].mSMBmonsterNum;

@@ -319,7 +319,11 @@ public class MenuJobTests
 		Assert.Equal("Rival2", Text("AllExpRankingLog2/Name"));
 		Run("send ExpRankingGUI closeRectangle", "send GameGUIManager OpenSMBMonsterRanking", "wait 1");
 		Assert.Equal("Rival1", GameObject.Find("SMBMonsterRankingLog1/Name").GetComponent<UnityEngine.UI.Text>().text);
-		Run("send SMBMonsterRankingGUI closeRectangle", "send GameGUIManager OpenSelectFishKindGUI", "tap FishKindIcon5", "wait 1",
+		// 記録の無い自分の行を飛ばしても、取得した件数の先の空きの欄は行にしない
+		Assert.Null(GameObject.Find("SMBMonsterRankingLog3"));
+		Run("send SMBMonsterRankingGUI closeRectangle");
+		Assert.Equal("True", Commands.Get("GameGUIManager", "m_LeaderBoardIndexGUI.activeSelf"));
+		Run("send GameGUIManager OpenVSRanking", "wait 1", "send m_MatchPlayRankingGUI CloseMissionRanking", "send GameGUIManager OpenSelectFishKindGUI", "tap FishKindIcon5", "wait 1",
 			"send BigFishRankingGUI OpenAllRanking");
 		Assert.Equal("Rival0", Text("BigFishAllRankingLog0/Name"));
 		Assert.Equal("3", Text("BigFishAllRankingLog2/Rank"));

@@ -411,10 +411,12 @@ public class OnlineJobTests : IDisposable
 		// オプションの購入の復元: 終わりの表示になるが、復元するものは無い
 		host.Execute("send MainMenuGUI openOptionGUI");
 		host.Execute("send OptionGUI OpenRestore");
-		host.Execute("send RestorePurchasesWindow Open");
-		host.Execute("send RestorePurchasesWindow OK");
+		Assert.Equal("False", Get("RestorePurchasesWindow", "completeText.activeSelf"));
+		host.Execute("tap RestorePurchasesOkButton");
 		host.Execute("wait 1");
 		Assert.Equal("True", Get("RestorePurchasesWindow", "completeText.activeSelf"));
+		host.Execute("tap RestorePurchasesNextButton");
+		Assert.Equal("False", Get("OptionGUI", "m_RestoreWindow.activeSelf"));
 		Assert.False(gm.PlayerData.BuyUpgrade);
 		Assert.Equal(money, gm.PlayerMoney);
 		// クラウドの写し (ショップで買った後と同じ呼び出し) をストアに送る
