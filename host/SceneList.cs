@@ -893,13 +893,15 @@ public static class SceneList
 		Button("ResultFishingButton", result, player, "closeRectangle");
 		Button("ResultEndButton", result, array[5].gameObject, "NextScene");
 		Button("GameMenuEndButton", Get<Transform>(array[6].gameObject, "GUI").gameObject, gui, "ChangeResultGUI");
-		// ゲームメニューから釣りに戻る (ポーズのボタンはキャストの時だけ出る)
+		// ゲームメニューから釣りに戻る (ポーズのボタンはキャストの画面だけに出る: 投げると隠れ、キャストの画面に戻ると出る)
 		Button("GameMenuBackButton", Get<Transform>(array[6].gameObject, "GUI").gameObject, gui, "ChangeCastingGUI");
 		GameObject pause = Button("PauseButton", gui, gui, "ChangeGameMenuGUI");
 		Link(gui, "m_PauseButton", pause);
 		Link(gui, "mPauseButton", pause);
 		Link(gui, "mPouseButtonBoxCollider", pause);
 		Link(common, "m_PauseButton", pause);
+		Link(array[1].gameObject, "m_PauseButton", pause);
+		Link(array[2].gameObject, "m_PauseButton", pause);
 		GameObject message = Obj("MessageGUI", gui, typeof(MessageGUI));
 		Link(gui, "m_MessageGUI", message);
 		// ヒット・フックオフ・コンティニュー・ボスの表示: 絵がはねて出て消える

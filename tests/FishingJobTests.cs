@@ -102,6 +102,8 @@ public class FishingJobTests : IDisposable
 
 		CastUntilBite(host);
 		Assert.Equal("True", Commands.Get("FightGUI", "GUI.activeSelf"));
+		// ポーズのボタンはキャストの画面だけ
+		Assert.Equal("False", Commands.Get("InGameGUIManager", "m_PauseButton.activeSelf"));
 		FightToLanding(host);
 		Assert.Equal("True", Commands.Get("LandingGUI", "GUI.activeSelf"));
 
@@ -118,6 +120,7 @@ public class FishingJobTests : IDisposable
 		host.Execute("tap ResultFishingButton");
 		host.Execute("wait 1");
 		Assert.Equal("True", Commands.Get("CastingGUI", "GUI.activeSelf"));
+		Assert.Equal("True", Commands.Get("InGameGUIManager", "m_PauseButton.activeSelf"));
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 
