@@ -244,6 +244,7 @@ public static class SceneList
 		Link(gui, "m_ConditionSelectGUI", condition);
 		Link(gui, "m_LeaderBoardIndexGUI", leaderBoard);
 		Link(gui, "m_MissionRankingGUI", missionRanking);
+		Link(missionRanking, "m_MissionGUI", mission);
 		Link(gui, "m_LMBMonsterRankingGUI", lmb);
 		Link(gui, "m_SMBMonsterRankingGUI", smb);
 		Link(gui, "m_TrophyRankingGUI", trophy);

@@ -113,7 +113,10 @@ public class MenuJobTests
 		Run(left);
 		Assert.Equal("2", Commands.Get("GameManager", "MissionNum"));
 		Assert.NotNull(GameObject.Find("LockGoFishingButton"));
-		Run("touch 400 400", "touch 900 400", "wait 0.2", "release", "wait 0.5", "tap MissionGoFishingButton", "wait 3");
+		Run("touch 400 400", "touch 900 400", "wait 0.2", "release", "wait 0.5");
+		// ミッションの画面から開いたランキングを閉じると、ミッションの画面に戻る
+		Run("send GameGUIManager OpenMissionRankingToMissionSelect", "wait 1", "send MissionRankingGUI CloseMissionRanking");
+		Run("tap MissionGoFishingButton", "wait 3");
 		Assert.Equal("Game", SceneManager.GetActiveScene().name);
 		Assert.Equal("1", Commands.Get("GameManager", "MissionNum"));
 		Assert.Equal("Mission", Commands.Get("GameManager", "GameStatus"));
