@@ -338,14 +338,12 @@ public static class SceneList
 		}
 		Hide(main, "m_ButtonFilter");
 		Link(option, "m_MainMenuGUI", main);
-		// 購入の復元の窓: 開いた時は確かめる文と OK・キャンセル、終わると終わりの文と次へ (閉じる)
+		// 購入の復元の窓: OK (復元を始める)・キャンセル、終わりに出る次へ (どちらも閉じる)
 		GameObject restoreWindow = Off("RestorePurchasesWindow", option, typeof(RestorePurchasesWindow));
 		Link(option, "m_RestoreWindow", restoreWindow);
 		Link(restoreWindow, "okButton", Button("RestorePurchasesOkButton", restoreWindow, restoreWindow, "OK"));
 		Link(restoreWindow, "cancelButton", Button("RestorePurchasesCancelButton", restoreWindow, restoreWindow, "Close"));
 		Link(restoreWindow, "tapNextButton", Button("RestorePurchasesNextButton", restoreWindow, restoreWindow, "Close"));
-		Get<Transform>(restoreWindow, "tapNextButton").gameObject.SetActive(false);
-		Hide(restoreWindow, "completeText");
 		Hide(option, "m_SCTLGUI", "m_DataTakeoverGUI", "m_StartTutorialConfirmationGUI");
 		// 音量のスライダー、バイブレーションの On/Off ボタン (押すと VibrationGUI.PushButton)、言語ごとの表示
 		Link(option, "m_SliderBGM", Obj("SliderBGM", option, typeof(UnityEngine.UI.Slider)));

@@ -333,5 +333,6 @@ public class OptionGUI : MonoBehaviour {
 	{
 		SoundManager.Instance.PlaySE( "seButton" );
 		m_RestoreWindow.SetActive( true );
+		m_RestoreWindow.GetComponent<RestorePurchasesWindow>().Open();
 	}
 }

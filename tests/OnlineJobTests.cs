@@ -417,6 +417,9 @@ public class OnlineJobTests : IDisposable
 		Assert.Equal("True", Get("RestorePurchasesWindow", "completeText.activeSelf"));
 		host.Execute("tap RestorePurchasesNextButton");
 		Assert.Equal("False", Get("OptionGUI", "m_RestoreWindow.activeSelf"));
+		// 開き直すと確かめる表示から
+		host.Execute("send OptionGUI OpenRestore");
+		host.Execute("tap RestorePurchasesCancelButton");
 		Assert.False(gm.PlayerData.BuyUpgrade);
 		Assert.Equal(money, gm.PlayerMoney);
 		// クラウドの写し (ショップで買った後と同じ呼び出し) をストアに送る
