@@ -244,6 +244,7 @@ public static class SceneList
 		Link(gui, "m_ConditionSelectGUI", condition);
 		Link(gui, "m_LeaderBoardIndexGUI", leaderBoard);
 		Link(gui, "m_MissionRankingGUI", missionRanking);
+		Link(missionRanking, "m_MissionGUI", mission);
 		Link(gui, "m_LMBMonsterRankingGUI", lmb);
 		Link(gui, "m_SMBMonsterRankingGUI", smb);
 		Link(gui, "m_TrophyRankingGUI", trophy);
@@ -295,6 +296,12 @@ public static class SceneList
 			"mCoinPresentGUI", "mDataTakeoverBase", "mDataTakeoverSaveEnd",
 			"mDirectionGUI", "m3DRotationGUI", "mReleaseMemorialGUI", "m_SettingGUI", "m_CoinBonusGUI",
 			"m_Mission_PointReleaseGUI", "m_Freefishing_PointReleaseGUI", "m_StageRotationGUI");
+		// VS のランキング: SMB と同じ絵と自分の順位の四桁、行のボタンを受けるのは自分、VS から開いたら閉じると VS へ
+		MatchPlayRankingGUI vsRanking = Get<MatchPlayRankingGUI>(gui, "m_MatchPlayRankingGUI");
+		foreach (string f in new[] { "m_RankNumImage", "m_PlayerFaceImage", "m_PlayerClothesImage", "m_Line" }) Set(vsRanking, f, Field(typeof(SMBMonsterRankingGUI), f).GetValue(smbRanking));
+		Set(vsRanking, "m_PlayerRankNum", Many<tk2dSprite>(vsRanking.gameObject, "PlayerRankNum", 4));
+		Link(vsRanking.gameObject, "mMissionRanking", vsRanking.gameObject);
+		Link(vsRanking.gameObject, "mMissionGUI", vs);
 		Set(Get<CoinBonusGUI>(gui, "m_CoinBonusGUI"), "m_CoinTable", new[] { 100, 200, 300, 500, 1000 });
 		// 初めての案内は自分のボタンで閉じる
 		Button("DirectionCloseButton", Get<DirectionGUI>(gui, "mDirectionGUI").gameObject, gui, "endDirection");
@@ -324,10 +331,19 @@ public static class SceneList
 		Link(main, "mUpgradeIcon", upgradeIcon);
 		EventScreens(gui, main, profile);
 		TournamentScreens(gui, main, tournament, profile);
-		foreach (GameObject ranking in new[] { missionRanking, lmb, smb, trophy }) Link(ranking, "m_ProfileGUI", profile);
+		foreach (GameObject ranking in new[] { missionRanking, lmb, smb, trophy, vsRanking.gameObject })
+		{
+			Link(ranking, "m_ProfileGUI", profile);
+			Link(ranking, "m_LeaderBoardIndexGUI", leaderBoard);
+		}
 		Hide(main, "m_ButtonFilter");
 		Link(option, "m_MainMenuGUI", main);
-		Link(option, "m_RestoreWindow", Off("RestorePurchasesWindow", option, typeof(RestorePurchasesWindow)));
+		// 購入の復元の窓: OK (復元を始める)・キャンセル、終わりに出る次へ (どちらも閉じる)
+		GameObject restoreWindow = Off("RestorePurchasesWindow", option, typeof(RestorePurchasesWindow));
+		Link(option, "m_RestoreWindow", restoreWindow);
+		Link(restoreWindow, "okButton", Button("RestorePurchasesOkButton", restoreWindow, restoreWindow, "OK"));
+		Link(restoreWindow, "cancelButton", Button("RestorePurchasesCancelButton", restoreWindow, restoreWindow, "Close"));
+		Link(restoreWindow, "tapNextButton", Button("RestorePurchasesNextButton", restoreWindow, restoreWindow, "Close"));
 		Hide(option, "m_SCTLGUI", "m_DataTakeoverGUI", "m_StartTutorialConfirmationGUI");
 		// 音量のスライダー、バイブレーションの On/Off ボタン (押すと VibrationGUI.PushButton)、言語ごとの表示
 		Link(option, "m_SliderBGM", Obj("SliderBGM", option, typeof(UnityEngine.UI.Slider)));
@@ -876,13 +892,15 @@ public static class SceneList
 		Button("ResultFishingButton", result, player, "closeRectangle");
 		Button("ResultEndButton", result, array[5].gameObject, "NextScene");
 		Button("GameMenuEndButton", Get<Transform>(array[6].gameObject, "GUI").gameObject, gui, "ChangeResultGUI");
-		// ゲームメニューから釣りに戻る (ポーズのボタンはキャストの時だけ出る)
+		// ゲームメニューから釣りに戻る (ポーズのボタンはキャストの画面だけに出る: 投げると隠れ、キャストの画面に戻ると出る)
 		Button("GameMenuBackButton", Get<Transform>(array[6].gameObject, "GUI").gameObject, gui, "ChangeCastingGUI");
 		GameObject pause = Button("PauseButton", gui, gui, "ChangeGameMenuGUI");
 		Link(gui, "m_PauseButton", pause);
 		Link(gui, "mPauseButton", pause);
 		Link(gui, "mPouseButtonBoxCollider", pause);
 		Link(common, "m_PauseButton", pause);
+		Link(array[1].gameObject, "m_PauseButton", pause);
+		Link(array[2].gameObject, "m_PauseButton", pause);
 		GameObject message = Obj("MessageGUI", gui, typeof(MessageGUI));
 		Link(gui, "m_MessageGUI", message);
 		// ヒット・フックオフ・コンティニュー・ボスの表示: 絵がはねて出て消える
