@@ -266,14 +266,6 @@ public static class SceneList
 		Link(gui, "m_SelectFishKindGUI", fishKind);
 		foreach (string f in new[] { "m_WeeklyExpRankingGUI", "m_AllExpRankingGUI" }) Link(profile, f, Get<Component>(exp, f));
 		foreach (string f in new[] { "m_BigFishWeeklyRankingGUI", "m_BigFishAllRankingGUI" }) Link(profile, f, Get<Component>(bigFish, f));
-		// SMB のランキング: 行の順位の数字 (0-9)・顔・服・線の絵、自分の順位の四桁、行のボタンを受けるのは自分
-		SMBMonsterRankingGUI smbRanking = smb.GetComponent<SMBMonsterRankingGUI>();
-		Set(smbRanking, "m_RankNumImage", Pictures("Texture/Ranking/rank_num_", 10));
-		Set(smbRanking, "m_PlayerFaceImage", Pictures("Texture/Ranking/icon_character", Bass3Define.FaceTypeNum + 1));
-		Set(smbRanking, "m_PlayerClothesImage", Pictures("Texture/Ranking/icon_character_body", Bass3Define.ClothesTypeNum + 1));
-		Set(smbRanking, "m_Line", Pictures("Texture/Ranking/line", 1));
-		Set(smbRanking, "m_PlayerRankNum", Many<tk2dSprite>(smb, "PlayerRankNum", 4));
-		Link(smb, "mSMBMonsterRanking", smb);
 		// お金のプレゼント (受け取ると閉じる) とデータ引き継ぎ (オプションから開き、閉じるとオプションへ)
 		GameObject present = Off("CoinPresentGUI", gui, typeof(CoinPresentGUI));
 		Button("PresentReceiveButton", present, present, "ReceiveCoinPresent");
@@ -296,12 +288,20 @@ public static class SceneList
 			"mCoinPresentGUI", "mDataTakeoverBase", "mDataTakeoverSaveEnd",
 			"mDirectionGUI", "m3DRotationGUI", "mReleaseMemorialGUI", "m_SettingGUI", "m_CoinBonusGUI",
 			"m_Mission_PointReleaseGUI", "m_Freefishing_PointReleaseGUI", "m_StageRotationGUI");
-		// VS のランキング: SMB と同じ絵と自分の順位の四桁、行のボタンを受けるのは自分、VS から開いたら閉じると VS へ
-		MatchPlayRankingGUI vsRanking = Get<MatchPlayRankingGUI>(gui, "m_MatchPlayRankingGUI");
-		foreach (string f in new[] { "m_RankNumImage", "m_PlayerFaceImage", "m_PlayerClothesImage", "m_Line" }) Set(vsRanking, f, Field(typeof(SMBMonsterRankingGUI), f).GetValue(smbRanking));
-		Set(vsRanking, "m_PlayerRankNum", Many<tk2dSprite>(vsRanking.gameObject, "PlayerRankNum", 4));
-		Link(vsRanking.gameObject, "mMissionRanking", vsRanking.gameObject);
-		Link(vsRanking.gameObject, "mMissionGUI", vs);
+		// SMB と VS のランキング: 行の順位の数字 (0-9)・顔・服・線の絵、自分の順位の四桁、行のボタンを受けるのは自分
+		// (VS のは、VS から開いたら閉じると VS へ)
+		GameObject vsRanking = Get<MatchPlayRankingGUI>(gui, "m_MatchPlayRankingGUI").gameObject;
+		foreach (GameObject ranking in new[] { smb, vsRanking })
+		{
+			Link(ranking, "m_RankNumImage", Pictures("Texture/Ranking/rank_num_", 10));
+			Link(ranking, "m_PlayerFaceImage", Pictures("Texture/Ranking/icon_character", Bass3Define.FaceTypeNum + 1));
+			Link(ranking, "m_PlayerClothesImage", Pictures("Texture/Ranking/icon_character_body", Bass3Define.ClothesTypeNum + 1));
+			Link(ranking, "m_Line", Pictures("Texture/Ranking/line", 1));
+			Link(ranking, "m_PlayerRankNum", Many<tk2dSprite>(ranking, "PlayerRankNum", 4));
+		}
+		Link(smb, "mSMBMonsterRanking", smb);
+		Link(vsRanking, "mMissionRanking", vsRanking);
+		Link(vsRanking, "mMissionGUI", vs);
 		Set(Get<CoinBonusGUI>(gui, "m_CoinBonusGUI"), "m_CoinTable", new[] { 100, 200, 300, 500, 1000 });
 		// 初めての案内は自分のボタンで閉じる
 		Button("DirectionCloseButton", Get<DirectionGUI>(gui, "mDirectionGUI").gameObject, gui, "endDirection");
@@ -331,7 +331,7 @@ public static class SceneList
 		Link(main, "mUpgradeIcon", upgradeIcon);
 		EventScreens(gui, main, profile);
 		TournamentScreens(gui, main, tournament, profile);
-		foreach (GameObject ranking in new[] { missionRanking, lmb, smb, trophy, vsRanking.gameObject })
+		foreach (GameObject ranking in new[] { missionRanking, lmb, smb, trophy, vsRanking })
 		{
 			Link(ranking, "m_ProfileGUI", profile);
 			Link(ranking, "m_LeaderBoardIndexGUI", leaderBoard);
