@@ -288,7 +288,7 @@ public static class SceneList
 			"mCoinPresentGUI", "mDataTakeoverBase", "mDataTakeoverSaveEnd",
 			"mDirectionGUI", "m3DRotationGUI", "mReleaseMemorialGUI", "m_SettingGUI", "m_CoinBonusGUI",
 			"m_Mission_PointReleaseGUI", "m_Freefishing_PointReleaseGUI", "m_StageRotationGUI");
-		// SMB と VS のランキング: 行の順位の数字 (0-9)・顔・服・線の絵、自分の順位の四桁、行のボタンを受けるのは自分
+		// SMB と VS のランキング: 行の順位の数字 (0-9)・顔・服・線の絵 (ふだんと選んだ行)、自分の順位の四桁、行のボタンを受けるのは自分
 		// (VS のは、VS から開いたら閉じると VS へ)
 		GameObject vsRanking = Get<MatchPlayRankingGUI>(gui, "m_MatchPlayRankingGUI").gameObject;
 		foreach (GameObject ranking in new[] { smb, vsRanking })
@@ -296,7 +296,11 @@ public static class SceneList
 			Link(ranking, "m_RankNumImage", Pictures("Texture/Ranking/rank_num_", 10));
 			Link(ranking, "m_PlayerFaceImage", Pictures("Texture/Ranking/icon_character", Bass3Define.FaceTypeNum + 1));
 			Link(ranking, "m_PlayerClothesImage", Pictures("Texture/Ranking/icon_character_body", Bass3Define.ClothesTypeNum + 1));
-			Link(ranking, "m_Line", Pictures("Texture/Ranking/line", 1));
+			Link(ranking, "m_Line", Pictures("Texture/Ranking/line", 2));
+			// 行の親は、行を選んだ時と戻った時に行を探す mContent でもある
+			GameObject content = Obj("m_ScrollViewContent", ranking);
+			Link(ranking, "m_ScrollViewContent", content);
+			Link(ranking, "mContent", content);
 			Link(ranking, "m_PlayerRankNum", Many<tk2dSprite>(ranking, "PlayerRankNum", 4));
 		}
 		Link(smb, "mSMBMonsterRanking", smb);
@@ -487,6 +491,9 @@ public static class SceneList
 	{
 		GameObject ev = Off("EventGUI", gui, typeof(EventGUI));
 		Link(main, "m_EventGUI", ev);
+		// ランキングと一つ前のイベントが閉じると出すのは、開く時に隠した窓 (EventGUI・OldEventGUI の)
+		Hide(ev, "mParent");
+		GameObject window = Get<Transform>(ev, "mParent").gameObject;
 		EventInfoTable table = Get<EventInfoTable>(UnityEngine.Object.FindObjectOfType<GameManager>().gameObject, "m_EventInfoTable");
 		GameObject old = Off("OldEventGUI", gui, typeof(OldEventGUI));
 		GameObject ranking = Off("EventRankingGUI", gui, typeof(EventRankingGUI));
@@ -517,7 +524,7 @@ public static class SceneList
 		Link(ev, "m_EventRankingGUI", ranking);
 		Link(old, "m_EventInfoTbl", table);
 		Link(old, "m_EventInfoTable", table);
-		Link(old, "m_NowEventGUI", ev);
+		Link(old, "m_NowEventGUI", window);
 		Link(old, "mEventRankingGUI", ranking);
 		// 報酬の窓: 報酬を渡す時に幕と中身 (順位・成績・コイン) を出し、閉じるボタンで閉じる
 		GameObject rewardWindow = Obj("mEventRewardWindowGUI", old, typeof(EventRewardWindowGUI));
@@ -533,8 +540,10 @@ public static class SceneList
 		Link(old, "m_MessageType", messages);
 		Link(confirm, "m_EventInfoTable", table);
 		Link(ranking, "m_ProfileGUI", profile);
-		Link(ranking, "m_OldEventGUI", old);
-		Link(ranking, "m_NowEventGUI", ev);
+		Link(profile, "m_EventRankingGUI", ranking);
+		Hide(old, "m_OldGUI");
+		Link(ranking, "m_OldEventGUI", Get<Transform>(old, "m_OldGUI").gameObject);
+		Link(ranking, "m_NowEventGUI", window);
 	}
 
 	/// The tournament screen: its window, the three best anglers shown, and a ranking for each
@@ -548,6 +557,7 @@ public static class SceneList
 		{
 			GameObject ranking = Off(t.Name, gui, t);
 			Link(ranking, "m_ProfileGUI", profile);
+			Link(profile, "m_" + t.Name, ranking);
 			Link(tournament, "m_" + t.Name, ranking);
 			Link(Get<TournamentPastIndexGUI>(gui, "mTournamentPastIndexGUI").gameObject, "m_" + t.Name, ranking);
 		}

@@ -324,6 +324,11 @@ public class MenuJobTests
 		Assert.Equal("Rival1", GameObject.Find("SMBMonsterRankingLog1/Name").GetComponent<UnityEngine.UI.Text>().text);
 		// 記録の無い自分の行を飛ばしても、取得した件数の先の空きの欄は行にしない
 		Assert.Null(GameObject.Find("SMBMonsterRankingLog3"));
+		// 行を押すとその人のプロフィール、閉じるとランキングに戻る
+		Run("tap SMBMonsterRankingLog1/Frame");
+		Assert.Equal("Rival1", Commands.Get("ProfileGUI", "m_RankingName"));
+		Run("send ProfileGUI closeProfileGUI");
+		Assert.Equal("True", Commands.Get("SMBMonsterRankingGUI", "mParent.activeSelf"));
 		Run("send SMBMonsterRankingGUI closeRectangle");
 		Assert.Equal("True", Commands.Get("GameGUIManager", "m_LeaderBoardIndexGUI.activeSelf"));
 		Run("send GameGUIManager OpenVSRanking", "wait 1", "send m_MatchPlayRankingGUI CloseMissionRanking", "send GameGUIManager OpenSelectFishKindGUI", "tap FishKindIcon5", "wait 1",

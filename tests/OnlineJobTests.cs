@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using NCMB;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -120,6 +121,8 @@ public class OnlineJobTests : IDisposable
 		Assert.Equal("3", Get("EventRankingGUI", "m_ScrollViewContent.transform.childCount"));
 		Assert.Equal("Rival0", GameObject.Find("EventRankingLog0").transform.Find("Name").GetComponent<tk2dTextMesh>().text);
 		Assert.Equal("9", GameObject.Find("EventRankingLog0").transform.Find("Value0").GetComponent<tk2dTextMesh>().text);
+		host.Execute("send EventRankingGUI CloseEventRanking");
+		Assert.Equal("True", Get("EventGUI", "mParent.activeSelf"));
 		host.Execute("send EventGUI OpenEventRewardConfirmation");
 		Assert.Contains("1位 ×3000", Get("EventRewardConfirmation", "mRankRewardText.text"));
 		host.Execute("send EventGUI OpenBingoGUI");
@@ -232,8 +235,9 @@ public class OnlineJobTests : IDisposable
 			Send("TournamentData4", "PlayerName", "Rival" + i, "avatarFace", i, "avatarBody", i, "sort", sort[i], "NPCNum", i + 1,
 				"playDataTime", new[] { 30, -1 }, "playDataFishKind", new[] { 2, -1 }, "playDataWeight", new[] { 64, -1 }, "playDataLength", new[] { 4000, -1 });
 		}
-		Rivals("TournamentData3", "sort", 2000000100L);
 		Rivals("ProfileData", "OnlineAchievement", 3000100, 1000000);
+		string rival0 = (string)StoreFile()["ProfileData"].First(r => (string)r["PlayerName"] == "Rival0")["objectId"];
+		Send("TournamentData3", "PlayerName", "Rival0", "sort", 2000000100L, "ProfileId", rival0);
 		OpenTournament();
 		Assert.Equal("3", Get("GameManager", "TournamentRank"));
 		Assert.Equal("Rival0", GameObject.Find("TopRankerName0").GetComponent<tk2dTextMesh>().text);
@@ -248,6 +252,14 @@ public class OnlineJobTests : IDisposable
 		host.Execute("wait 2");
 		Assert.Equal("Rival0", Singleton<GameManager>.Instance.TournamentRanking[0].PlayerName);
 		Assert.Equal("1", Get("GameManager", "TournamentRank"));
+		// 行の人のプロフィールを閉じると、そのランキングに戻る
+		string ranking = "TournamentRanking" + Singleton<GameManager>.Instance.GetTournamentCondition(3);
+		host.Execute("tap " + ranking + "Log0/Frame");
+		host.Execute("wait 1");
+		Assert.Equal("Rival0", Get("ProfileGUI", "m_RankingName"));
+		host.Execute("send ProfileGUI closeProfileGUI");
+		Assert.Equal("True", Get(ranking + "GUI", "mParent.activeSelf"));
+		host.Execute("send " + ranking + "GUI CloseTournamentRanking");
 		host.Execute("send GameGUIManager TouchPastTournamentReturn");
 		// トロフィーのランキング: トロフィーのある人の行
 		host.Execute("send GameGUIManager OpenTrophyRanking");
