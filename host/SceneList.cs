@@ -369,9 +369,7 @@ public static class SceneList
 		Link(profile, "m_LMBMonsterRankingGUI", lmb);
 		Link(profile, "m_SMBMonsterRankingGUI", smb);
 		Link(profile, "m_TrophyRankingGUI", trophy);
-		// プロフィールから開くランキングの窓 (閉じておく) と、その行から開くプロフィールは同じもの
-		Hide(profile, "m_BigFishWeeklyRankingGUI", "m_BigFishAllRankingGUI", "m_TournamentRankingTotalWeightGUI",
-			"m_TournamentRankingFishNumGUI", "m_TournamentRankingMaxLengthGUI", "m_EventRankingGUI", "m_AllExpRankingGUI", "m_WeeklyExpRankingGUI");
+		// プロフィールが閉じると戻るランキングと、その行から開くプロフィールは同じもの
 		foreach (string f in new[] { "m_MissionRankingGUI", "m_LMBMonsterRankingGUI", "m_SMBMonsterRankingGUI", "m_TrophyRankingGUI",
 			"m_BigFishWeeklyRankingGUI", "m_BigFishAllRankingGUI", "m_TournamentRankingTotalWeightGUI", "m_TournamentRankingFishNumGUI",
 			"m_TournamentRankingMaxLengthGUI", "m_EventRankingGUI", "m_AllExpRankingGUI", "m_WeeklyExpRankingGUI" })
