@@ -117,8 +117,7 @@ public class ActionButtonGUI : MonoBehaviour {
 			
 			
 			// Reel-and-pause swaps its sprite by reel state and lure kind rather than using
-			// ActionSpriteName. In the not-reeling unlocked case no sprite is set, so the previous
-			// one stays.
+			// ActionSpriteName.
 			if( lureAppealPoint.LureActionTypeInfo[i].ActionType == BassLure.ActionType.LeeRingAndPause )
 			{
 				//slow fast
@@ -151,6 +150,7 @@ public class ActionButtonGUI : MonoBehaviour {
 					else
 					{
 						spriteName = (Bass3Define.IsFallLure[(int)type])?"fast":"fast";
+						m_ActionButton[i].SetSprite("button_action_"+spriteName);
 						int level = Singleton<GameManager>.Instance.PlayerData.getLureLv((int)type);
 						m_ActionButton[i].GetComponent<BoxCollider>().enabled = true;
 					}
