@@ -98,10 +98,14 @@ public class AutoScaleSprite : MonoBehaviour {
             }
 
 		var tempScale = child.gameObject.GetComponent<AutoScaleSprite> ();
-        // An unmarked child stops recursion, so marked objects below it are left to their own
-        // Awake.
-        if (tempScale == null)
+        // An unmarked child is not scaled itself, but marked objects below it are still
+        // reached.
+        if (tempScale == null) {
+			for (int i = 0; i < child.transform.childCount; i++) {
+				SetChildScale (child.GetChild(i), scale, min_scale);
+			}
 			return ;
+		}
 		
 		Vector3 pos = child.transform.localPosition;
 		pos.x *= min_scale;
