@@ -32,8 +32,8 @@ public class AutoScaleSpriteEnlarge : AutoScaleSprite {
 		//最大スケールかどうかの判定.
 		//親の親（一番最初の親）に一つもなければ CurrentScale.X が最大.依然のコードから突貫で作りました.
 		for (UnityEngine.Transform parent = transform.parent; parent != null; parent = parent.gameObject.transform.parent) {
-			// Only Enlarge ancestors stop this one; a plain AutoScaleSprite ancestor does not.
-			AutoScaleSpriteEnlarge tempParentScale = parent.gameObject.GetComponent<AutoScaleSpriteEnlarge> ();
+			// Any AutoScaleSprite ancestor (Enlarge or plain) stops this one.
+			AutoScaleSprite tempParentScale = parent.gameObject.GetComponent<AutoScaleSprite> ();
 			if (tempParentScale != null)
 				return;
 		}
@@ -69,8 +69,13 @@ public class AutoScaleSpriteEnlarge : AutoScaleSprite {
 		tk2dSprite temp_sprite = child.gameObject.GetComponent<tk2dSprite>();
 		
 		var tempScale = child.gameObject.GetComponent<AutoScaleSprite> ();
-		if (tempScale == null)
+		// An unmarked child is not scaled itself, but marked objects below it are still reached.
+		if (tempScale == null) {
+			for (int i = 0; i < child.transform.childCount; i++) {
+				SetChildScale (child.GetChild(i), scale, min_scale);
+			}
 			return ;
+		}
 		
 		
 		// Only tk2dSprite children get their size changed here; clipped sprites only have their
