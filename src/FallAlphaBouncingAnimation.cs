@@ -156,6 +156,10 @@ public class FallAlphaBouncingAnimation : MonoBehaviour {
         if (this.mAnimCount < targetStatus.Length)
         {
             StartTween();
+            if (loopType == iTween.LoopType.none)
+            {
+                return;
+            }
         }
         if (targetObject == null || methodName == null)
         {
@@ -211,7 +215,7 @@ public class FallAlphaBouncingAnimation : MonoBehaviour {
         alphaargs.Add("easetype", this.easeType);
         alphaargs.Add("looptype", this.loopType);
         alphaargs.Add("onupdate", "OnAnimationUpdateAlpha");
-        args.Add("oncomplete", "OnAnimationCompleted");
+        args.Add("oncomplete", "OnAnimationCompleted2");
         iTween.ValueTo(this.gameObject, alphaargs);
         iTween.MoveTo(this.gameObject, args);
     }
@@ -224,7 +228,11 @@ public class FallAlphaBouncingAnimation : MonoBehaviour {
         }
         if (this.mAnimCount < targetStatus.Length)
         {
-            StartTween();
+            StartTween2();
+            if (loopType == iTween.LoopType.none)
+            {
+                return;
+            }
         }
         if (mAnimCount >= targetStatus.Length && loopStatus == LoopType.Loop)
         {
