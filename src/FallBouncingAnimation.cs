@@ -131,6 +131,10 @@ public class FallBouncingAnimation : MonoBehaviour {
         if (this.mAnimCount < targetPositions.Length)
         {
             StartTween();
+            if (loopType == iTween.LoopType.none)
+            {
+                return;
+            }
         }
         if (targetObject == null || methodName == null)
         {
