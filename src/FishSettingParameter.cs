@@ -514,11 +514,11 @@ public class FishSettingParameter : ScriptableObject
 
     public float ChangeTensionSpeedFirst(float Time)
         {
-        // The first-time phase uses m_ChangeTensionSpeed, not m_ChangeTensionFirstSpeed. The
+        // The first-time phase uses m_ChangeTensionFirstSpeed. The
         // multiplier switches back to 1 exactly when Time reaches m_ChangeTensionFirstTime.
         if(Time < m_FishCommons.m_ChangeTensionFirstTime)
             {
-            return(m_FishCommons.m_ChangeTensionSpeed);
+            return(m_FishCommons.m_ChangeTensionFirstSpeed);
             }
         return(1.0f);
         }
