@@ -229,7 +229,7 @@ public class GenerationProbability : MonoBehaviour
                         // each gets 45, truncated toward zero.
                         mSpotTargetProbability[maxnum] = (int)(Singleton<DefineTable>.Instance.FishParame.AssistCreateProbability / targetNum);
                     }
-                    else
+                    else if (mSpotTargetProbability[maxnum] != 0)
                     {
                         // Non-targets split the same total, rounded up: 90 over 3 remaining slots
                         // gives 30 each. If every slot is a target the divisor is zero; float
@@ -249,6 +249,7 @@ public class GenerationProbability : MonoBehaviour
 
                 //一番大きい値を見る
                 fishnum1 = mSpotTargetProbability[0];
+                fishnumBit = -1;
 
                 // Bounded by mSpotTargetFishKindNum, not the array length, so that field must not
                 // exceed either array length.
@@ -272,11 +273,13 @@ public class GenerationProbability : MonoBehaviour
                         }
                     }
                 }
-                // Swaps the largest weight into slot 0 and writes the last matched target's weight
-                // into the old top slot. With no match numfishnum is still 0 and that slot is
-                // cleared.
-                mSpotTargetProbability[0] = fishnum1;
-                mSpotTargetProbability[fishnum2] = numfishnum;
+                // Swaps the largest weight into the last matched target's slot and writes that
+                // target's weight into the old top slot. With no match nothing changes.
+                if (fishnumBit >= 0)
+                {
+                    mSpotTargetProbability[fishnumBit] = fishnum1;
+                    mSpotTargetProbability[fishnum2] = numfishnum;
+                }
             }
         }
 
@@ -347,10 +350,18 @@ public class GenerationProbability : MonoBehaviour
         int work = -1;
         int load = 0;
         Fishkinds = new int[mtargetFishNum];
+        bool _hasWeight = false;
+        for (int j = 0; j < mSpotTargetProbability.Length; j++)
+        {
+            if (mSpotTargetProbability[j] > 0)
+            {
+                _hasWeight = true;
+            }
+        }
         // i advances only when a species is picked. The fallback below writes Fishkinds[i] but not
-        // i, so the next pass overwrites it. If every weight is 0 nothing is picked and the loop
-        // never ends.
-        for (int i = 0; i < mtargetFishNum;)
+        // i, so the next pass overwrites it. If no weight is above 0 the loop is skipped and every
+        // entry stays 0.
+        for (int i = 0; _hasWeight && i < mtargetFishNum;)
         {
             Fishkinds[i] = -1;
             for (int j = 0; j < mSpotTargetProbability.Length; j++)
