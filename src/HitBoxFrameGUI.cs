@@ -14,7 +14,7 @@ public class HitBoxFrameGUI : MonoBehaviour
 	private bool	isUp;
 
 	//タッチ指数
-	private int mTouchIndex;
+	private int mTouchIndex = -1;
 
 	private Vector3 mFirstTouchPos;
 	private Vector3 mOldTouchPos;
@@ -138,6 +138,7 @@ public class HitBoxFrameGUI : MonoBehaviour
 	private	void	EndTouch()
 	{
 		isTouch = false;
+		mTouchIndex = -1;
 	}
 
 	private IEnumerator UpdateMove ()
@@ -147,7 +148,12 @@ public class HitBoxFrameGUI : MonoBehaviour
 		while (true) {
 			Vector3 mypos = Vector3.zero;
 
-			// mTouchIndex must stay below Input.touchCount, or reading the touches array throws.
+			// mTouchIndex must stay within Input.touchCount, or reading the touches array throws.
+			if( mTouchIndex < 0 || mTouchIndex >= Input.touchCount )
+			{
+				EndTouch();
+				yield break;
+			}
 			Touch myTouch = Input.touches [mTouchIndex];
 			if (myTouch.phase == TouchPhase.Began 
 			||  myTouch.phase == TouchPhase.Moved 
@@ -163,7 +169,7 @@ public class HitBoxFrameGUI : MonoBehaviour
 				{
 					mypos = Common.GetTouchPosition (mTouchIndex);
 				}
-			}else if( myTouch.phase == TouchPhase.Ended )
+			}else if( myTouch.phase == TouchPhase.Ended || myTouch.phase == TouchPhase.Canceled )
 			{
 
 				if( Input.touchCount == 1 )
