@@ -256,9 +256,8 @@ public class ItemManager : Singleton<ItemManager>
 
 	void CoinUpProcessing()
 	{
-		// This checks ItemFlag02, not ItemFlag06, so the coin coefficient follows the XP item's
-		// flag.
-		if(FlagCheck(ItemFlag02))
+		// The coin coefficient follows the coin-up item's flag.
+		if(FlagCheck(ItemFlag06))
 		{
 			mItemCoefficientNow[6] = m_ItemInfo.getItemInfo(6).coefficient;
 		}
