@@ -1447,7 +1447,7 @@ public class LureAction : MonoBehaviour
 		}
 
 		//水深よりh酷好い場合
-		if( -mRayDirection < m_ratePosY )
+		if( -mRayDirection > m_ratePosY )
 		{
 			m_ratePosY = -( mRayDirection - 0.05f ); 
 		}
