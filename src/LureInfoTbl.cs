@@ -204,8 +204,9 @@ public class LureInfoTbl : MonoBehaviour {
 						if (Singleton<ItemManager>.Instance.FlagCheck (2) == true) {
 							RangeAddOffset = m_AddSize;
 						}
-						maxRange = m_LureInfo [luretype].BoxScaleSize [i].boxSize [0];
+						maxRange = m_LureInfo [luretype].BoxScaleSize [i].boxSize [j];
 						maxRange += RangeAddOffset;
+						break;
 					}
 
 				}
