@@ -189,7 +189,8 @@ public class LureMovement : MonoBehaviour {
 				{
 					m_Anim.Play(LureAction.MotionFlag.wait);
 
-					if (Singleton<PlayerManager>.Instance.Player.CurrentEquipBassLure == BassLure.LureType.Suspend)
+					if (Singleton<PlayerManager>.Instance.Player.CurrentEquipBassLure == BassLure.LureType.Suspend
+					    && mSpinnerBaitNull != null)
 					{
 						// LookAtの実装
 						mLureRotation = mSpinnerBaitNull.transform.rotation;
@@ -212,7 +213,7 @@ public class LureMovement : MonoBehaviour {
 					}
 				}
 				else if (m_Anim.CurrnetMotionIndex == LureAction.MotionFlag.wait && !Singleton<PlayerManager>.Instance.getLureStateInfo().IsAction &&
-				         Singleton<PlayerManager>.Instance.Player.CurrentEquipBassLure == BassLure.LureType.Suspend)
+				         Singleton<PlayerManager>.Instance.Player.CurrentEquipBassLure == BassLure.LureType.Suspend && mSpinnerBaitNull != null)
 				{
 					Singleton<DebugManager>.Instance.DebugLog("Waitモーション実行中");
 					
