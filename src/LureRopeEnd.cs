@@ -55,7 +55,7 @@ public class LureRopeEnd : MonoBehaviour
     public bool IsThrow
     {
         get { return mIsThrow; }
-        // Any assignment sets the flag to true; only Reset clears it.
-        set { mIsThrow = true; }
+        // Assignment sets the flag to the given value; Reset also clears it.
+        set { mIsThrow = value; }
     }
 }
