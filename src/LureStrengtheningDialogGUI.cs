@@ -151,7 +151,7 @@ public class LureStrengtheningDialogGUI : MonoBehaviour
     this.m_LureIcon.SetSprite("lure_icon" + Singleton_Data<LureSegmentManager>.Instance.Get_PluginSegment(index).ToString("D2"));
     float num1 = ((float) this.m_LureInfoTbl.GetPowerLevel(index, lureLv - 1) - 1f) / Singleton<DefineTable>.Instance.LureParame.StrengtheningLimitPower_Max(1f) * 20f;
     float num2 = 0.0f;
-    float num3 = (float) this.m_LureInfoTbl.GetHookLevel(index, lureLv) / Singleton<DefineTable>.Instance.LureParame.StrengtheningLimitHook_Max(1f) * 20f;
+    float num3 = (float) this.m_LureInfoTbl.GetHookLevel(index, lureLv - 1) / Singleton<DefineTable>.Instance.LureParame.StrengtheningLimitHook_Max(1f) * 20f;
     float num4 = 0.0f;
     TransformExtensions.SetLocalScaleX(this.m_AppealPowerBarMain.transform, num1);
     TransformExtensions.SetLocalScaleX(this.m_AppealRangeBarMain.transform, num3);
