@@ -152,6 +152,7 @@ public class MainMenuGUI : MonoBehaviour {
 			if(NCMBEventManager.Instance.IsPreparedNetwork() == false)
 			{
 				NCMBEventManager.Instance.ErrorCheck();
+				m_ButtonFilter.SetActive(false);
 				return;
 			}
 			// NPC data is refreshed unless the day is unchanged, the rank is 10 or more and no NPC
@@ -161,6 +162,7 @@ public class MainMenuGUI : MonoBehaviour {
 			   GameManager.Instance.IsCheckNPCUpdataFlag == false)
 			{
 				m_TournamentGUI.openTournamentGUI();
+				m_ButtonFilter.SetActive(false);
 			}
 			else
 			{
