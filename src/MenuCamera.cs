@@ -16,7 +16,7 @@ public class MenuCamera : CameraBase
 
 	private	bool	isTouch		= false;
 	private	bool	isUp		= false;
-	private	int		mTouchIndex;
+	private	int		mTouchIndex = -1;
 	private	Vector3	mFirstTouchPos;
 	private	Vector3	mOldTouchPos;
 	private	Vector3	mEndTouchPos;
@@ -141,6 +141,12 @@ public class MenuCamera : CameraBase
 
 		while(true)
 		{
+			// mTouchIndex must stay within Input.touchCount, or reading the touches array throws.
+			if( mTouchIndex < 0 || mTouchIndex >= Input.touchCount ){
+				isTouch = false;
+				mTouchIndex = -1;
+				yield break;
+			}
 			Touch touch = Input.touches[mTouchIndex];
 			switch( touch.phase )
 			{
@@ -186,6 +192,11 @@ public class MenuCamera : CameraBase
 				break;
 			}
 			
+			case TouchPhase.Canceled:
+				isTouch = false;
+				mTouchIndex = -1;
+				yield break;
+
 			case TouchPhase.Ended:
 			{
 				if( Input.touchCount == 1 ){
@@ -201,6 +212,7 @@ public class MenuCamera : CameraBase
 				mSwipeAngle	= sx;
 				mSwipeAngleY = sy;
 				isTouch = false;
+				mTouchIndex = -1;
 				this.StartCoroutine("TouchSwitch");
 				yield break;
 			}
