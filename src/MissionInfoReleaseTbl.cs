@@ -130,6 +130,10 @@ public class MissionInfoReleaseTbl : MonoBehaviour {
 		{
 			for( int i = 0; i < m_MissionInfo.Length; i++ )
 			{
+				if( null == m_MissionInfo[i] )
+				{
+					m_MissionInfo[i] = new MissionInfoRelease();
+				}
 				System.Array.Resize( ref m_MissionInfo[i].MissionData, missionDataNum );
 			}
 		}
