@@ -127,17 +127,18 @@ public class MissionInfoSetting : MonoBehaviour
 		} 
 		else
 		{	
-			// An inactive object is switched on here, and setup then runs from OnEnable. On that
-			// path, with m_Test off, only MissionIconSetting runs and MissionSetting does not, so
-			// the goal icons are not rebuilt.
+			// An inactive object is switched on here, and OnEnable then runs. On that path, with
+			// m_Test off, OnEnable only runs MissionIconSetting, so MissionSetting is called here
+			// afterwards to rebuild the goal icons.
 			if (this.gameObject.activeInHierarchy == false)
 			{
 				this.gameObject.SetActive (true);
+				MissionSetting ();
 			} 
 			else
 			{
-				// Calling MissionSetting directly only happens when the object is already active,
-				// so OnEnable will not fire a second time.
+				// When the object is already active, OnEnable does not fire, so MissionSetting is
+				// called directly.
 				MissionSetting ();
 			}
 		}//if;
@@ -482,6 +483,10 @@ public class MissionInfoSetting : MonoBehaviour
 				{
 					int necessaryNum3 = (missionSet.necessaryFishNum == 0) ? 1 : missionSet.necessaryFishNum;
 					m_MissionTheme [4].ThemeIcon [1].SetSprite (Singleton<DefineTable>.Instance.MenuParameter.MissionIcon_CrossNum + necessaryNum3.ToString ());
+				}
+				else
+				{
+					m_MissionTheme [4].ThemeIcon [1].gameObject.SetActive (false);
 				}//if
 				break;
 				//ボスの数だけマリンと戦う（ボスの模様はハードコード）
