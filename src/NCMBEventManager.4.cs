@@ -50,7 +50,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager> {
 
 				// Limit is 1, so this loop runs at most once, and it runs not at all when no
 				// ProfileData row matches. In that case the local profile stays as it was, and
-				// EndRecovery still runs.
+				// EndRecovery is not run.
 				foreach(NCMBObject obj in objList)
 				{
 					// This is reset for each object, so sizes from a previous row are never
@@ -234,9 +234,12 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager> {
 			// カウンタ減算
 			AddSyncConnectingCount(-1);
 
-			// EndRecovery runs after the overwrite on both success and failure. It clears
+			// EndRecovery runs only after a successful overwrite. It clears
 			// recoveryFlag so the next GetProfileRecovery does not trigger another overwrite.
-			EndRecovery();
+			if (e0 == null && objList.Count > 0)
+			{
+				EndRecovery();
+			}
 		});
 	}
 
@@ -309,8 +312,8 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager> {
 					if (resumeflag > 0)
 					{
 						// A positive recoveryFlag replaces the local profile with the server copy.
-						// GetOwnProfileDataOverWrite then calls EndRecovery, which resets the flag
-						// to 0.
+						// GetOwnProfileDataOverWrite then calls EndRecovery once it has read the
+						// server copy, which resets the flag to 0.
 						GetOwnProfileDataOverWrite();
 					}
 				}
