@@ -609,6 +609,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 								//サイズ競争イベント
 							case GameManager.EventType.MonsterFishParty:
 							case GameManager.EventType.BigFishParty:
+								setData01 = setData00 % 10000000;
 								setData00 /= 10000000;
 								break;
 								//回数競争イベント
@@ -627,6 +628,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 							case GameManager.EventType.BingoSheet:
 							case GameManager.EventType.BigFishContest:
 							case GameManager.EventType.HeavyFishContest:
+								setData01 = setData00 % 1000000;
 								setData00 /= 1000000;
 								break;
 							}
@@ -738,7 +740,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 						{
 							long setArrayData = Convert.ToInt64(setFishSizeRankingData[i]);
 							Singleton<GameManager>.Instance.PlayerData.FishSizeRankingList[i] = new SaveData.PlayerData.FishSizeRanking();
-							Singleton<GameManager>.Instance.PlayerData.FishSizeRankingList[i].Fish = (FishManager.FishType)((int)((setArrayData) / Bass3Define.SizeRankingNum) - 1);
+							Singleton<GameManager>.Instance.PlayerData.FishSizeRankingList[i].Fish = (FishManager.FishType)((int)((setArrayData) / Bass3Define.SizeRankingNum));
 							Singleton<GameManager>.Instance.PlayerData.FishSizeRankingList[i].FishLength = (setArrayData - (setArrayData / Bass3Define.SizeRankingNum * Bass3Define.SizeRankingNum)) / 100f;
 						}
 					}
