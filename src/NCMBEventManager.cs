@@ -439,7 +439,6 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 				isConnectError = true;
 				mIsGetNiftyTimeState = GET_NIFTY_STATE.FAILURE_TIME;
 	        }else{
-				mIsGetNiftyTimeState = GET_NIFTY_STATE.SUCCESS_TIME;
 					isConnectError = false;
 					foreach (NCMB.NCMBObject obj in objList)
 					{
@@ -474,6 +473,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 						obj.SaveAsync((NCMB.NCMBException e1) => {
 							if(e1 != null){
 								isConnectError = true;
+								mIsGetNiftyTimeState = GET_NIFTY_STATE.FAILURE_TIME;
 							}else{
 								isConnectError = false;
 								// When the server date is absent, the device clock is used
@@ -545,6 +545,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 								eventLastDay = ((int)(endTimeSpan.TotalMilliseconds / milliSec));
 	            	
 								isGetTime = true;
+								mIsGetNiftyTimeState = GET_NIFTY_STATE.SUCCESS_TIME;
 							}
 							AddAsyncConnectingCount(-1);
 
