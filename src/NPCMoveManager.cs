@@ -38,12 +38,11 @@ public class NPCMoveManager : Singleton<NPCMoveManager> {
 
 			for(int i = 0; i < 20; i++) {
 				mMovePos[i] = mNPCMovePosTbl[courseType].getNPCMovePos(i).mPos;
-                // Only x, y and z are copied from the table and w is set to 1, so each rotation is
-                // built from those three values rather than copied whole.
-                mRotation[i].x = mNPCMovePosTbl[courseType].getNPCMovePos(i).mRotation.x;
-                mRotation[i].y = mNPCMovePosTbl[courseType].getNPCMovePos(i).mRotation.y;
-                mRotation[i].z = mNPCMovePosTbl[courseType].getNPCMovePos(i).mRotation.z;
-                mRotation[i].w = 1;
+                // The table's x, y and z are Euler angles in degrees; Quaternion.Euler turns
+                // them into the rotation.
+                mRotation[i] = Quaternion.Euler(mNPCMovePosTbl[courseType].getNPCMovePos(i).mRotation.x,
+                                                mNPCMovePosTbl[courseType].getNPCMovePos(i).mRotation.y,
+                                                mNPCMovePosTbl[courseType].getNPCMovePos(i).mRotation.z);
 			}
 
 			// ランダムを使用するため，初期化
