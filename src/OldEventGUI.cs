@@ -401,7 +401,11 @@ public class OldEventGUI : MonoBehaviour {
 			int mRankConvert = GameManager.Instance.EventMyOldRank;
 			// Rank bands map to rankReward slots: 1st to 0, 2-5 to 1, 6-20 to 2, 21-100 to 3, and
 			// everything else, including rank 0 or below, to 4.
-			if ( mRankConvert == 1 )
+			if ( mRankConvert <= 0 )
+			{
+				rankReward = m_EventInfoTable.getEventInfo( (int)GameManager.Instance.CurrentEventOld ).rankReward[4];
+			}
+			else if ( mRankConvert == 1 )
 			{
 				rankReward = m_EventInfoTable.getEventInfo( (int)GameManager.Instance.CurrentEventOld ).rankReward[0];
 			}
@@ -422,14 +426,14 @@ public class OldEventGUI : MonoBehaviour {
 				rankReward = m_EventInfoTable.getEventInfo( (int)GameManager.Instance.CurrentEventOld ).rankReward[4];
 			}
 
-			// Same score decoding as above, but cast to int before dividing.
-			int number = (int)(EventIndex % 1000000000000);
+			// Same score decoding as above, but cast to long before dividing.
+			long number = (long)(EventIndex % 1000000000000);
 			int fishConvert = 0;
 			switch ( GameManager.Instance.CurrentEventOld )
 			{
 				case GameManager.EventType.MonsterFishParty:
 				case GameManager.EventType.BigFishParty:
-					fishConvert = number / 10000000;
+					fishConvert = (int)(number / 10000000);
 					break;
 				case GameManager.EventType.MissionClearChallenge:
 				case GameManager.EventType.VSMissionChallenge:
@@ -446,7 +450,7 @@ public class OldEventGUI : MonoBehaviour {
 				case GameManager.EventType.BingoSheet:
 				case GameManager.EventType.BigFishContest:
 				case GameManager.EventType.HeavyFishContest:
-					fishConvert = number / 1000000;
+					fishConvert = (int)(number / 1000000);
 					break;
 			}
 
@@ -532,13 +536,13 @@ public class OldEventGUI : MonoBehaviour {
 			// ユーザーの現在のイベントのスコア
 			double EventIndex = GameManager.Instance.getEventIndexOldData( (int)GameManager.Instance.CurrentEventOld );
 
-			int number = (int)(EventIndex % 1000000000000);
+			long number = (long)(EventIndex % 1000000000000);
 			int fishConvert = 0;
 			switch ( GameManager.Instance.CurrentEventOld )
 			{
 				case GameManager.EventType.MonsterFishParty:
 				case GameManager.EventType.BigFishParty:
-					fishConvert = number / 10000000;
+					fishConvert = (int)(number / 10000000);
 					break;
 				case GameManager.EventType.MissionClearChallenge:
 				case GameManager.EventType.VSMissionChallenge:
@@ -555,7 +559,7 @@ public class OldEventGUI : MonoBehaviour {
 				case GameManager.EventType.BingoSheet:
 				case GameManager.EventType.BigFishContest:
 				case GameManager.EventType.HeavyFishContest:
-					fishConvert = number / 1000000;
+					fishConvert = (int)(number / 1000000);
 					break;
 			}
 
