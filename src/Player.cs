@@ -475,9 +475,9 @@ public class Player : MonoBehaviour
 
 		if ( Singleton<StageCameraManager>.Instance.getCastPointCamera().FishFlag && Singleton<PlayerManager>.Instance.Player.TargetFishIndex != -1 )
         {
-			Vector3 hitPos = Singleton<FishManager>.Instance.getFishGameObject( mTargetFishNum ).gameObject.transform.position;
-			Vector3 playerPos = new Vector3( _BoatTop.transform.position.x, 0, _BoatTop.transform.position.z );
 			int fishNum = Singleton<PlayerManager>.Instance.Player.TargetFishIndex;
+			Vector3 hitPos = Singleton<FishManager>.Instance.getFishGameObject( fishNum ).gameObject.transform.position;
+			Vector3 playerPos = new Vector3( _BoatTop.transform.position.x, 0, _BoatTop.transform.position.z );
             Vector3 dir = hitPos - playerPos;
             float mDist = dir.magnitude;
 
