@@ -110,13 +110,16 @@ public class PlayerManager : Singleton<PlayerManager>
         { 
             m_CurrentEquipLure = value;
 
-            // The lure's "Root" child is resolved only when either "Root" or "null" is found, then
-            // "Root" is read by name. The root and camera root keep their old values when the new
-            // lure lacks those children.
+            // The root is the lure's "Root" child, or its "null" child when it has no "Root". The
+            // root and camera root keep their old values when the new lure lacks those children.
             if (m_CurrentEquipLure.transform.Find("Root") ||
                 m_CurrentEquipLure.transform.Find("null")) {
 
-                m_CurrentEquipLureRoot = m_CurrentEquipLure.transform.Find("Root").gameObject;
+                Transform lureRoot = m_CurrentEquipLure.transform.Find("Root");
+                if (!lureRoot) {
+                    lureRoot = m_CurrentEquipLure.transform.Find("null");
+                }
+                m_CurrentEquipLureRoot = lureRoot.gameObject;
             }
             if (m_CurrentEquipLure.transform.Find("camera_root")) {
 
@@ -726,10 +729,13 @@ public class PlayerManager : Singleton<PlayerManager>
     // 釣った魚の種類
     public int getFishKindNum(float valWeight) {
         int num = 0;
+        bool[] counted = new bool[mGetFishKindFlag.Length];
         for (int i = 0; i < mPlayerGetFishList.Count; i++) {
 
             if (mPlayerGetFishList[i].weight >= valWeight) {
-                if (mGetFishKindFlag[(int)mPlayerGetFishList[i].fishType] == true) {
+                if (mGetFishKindFlag[(int)mPlayerGetFishList[i].fishType] == true &&
+                    !counted[(int)mPlayerGetFishList[i].fishType]) {
+                    counted[(int)mPlayerGetFishList[i].fishType] = true;
                     num++;
                 }
             }
