@@ -120,10 +120,11 @@ public class PlayerSettingParameter : ScriptableObject {
         int Att = m_StatusParameter.DefaultAttackParameter;
         // Adds one increment per level, so level 0 returns the base value unchanged.
         for (int i = 0; i < Lv ; i++) {
-            // The condition tests Lv, not i, so every increment uses the same amount:
-            // LvAddAttackParameter when Lv is below AddAttackParameter_DecisionLv, otherwise
-            // AddAttackParameter. With base 10, increment 2 and Lv 5 the result is 20.
-            Att += (Lv <= m_StatusParameter.AddAttackParameter_DecisionLv - 1) ?
+            // Each increment is chosen by the level it adds: LvAddAttackParameter while that
+            // level is below AddAttackParameter_DecisionLv, otherwise AddAttackParameter.
+            // With base 10, +3 for each of the first 10 levels and +2 after, Lv 9 gives 37 and
+            // Lv 10 gives 40.
+            Att += (i <= m_StatusParameter.AddAttackParameter_DecisionLv - 1) ?
                 m_StatusParameter.LvAddAttackParameter :
                 m_StatusParameter.AddAttackParameter;
 
