@@ -194,8 +194,8 @@ public class ProfileGUI : MonoBehaviour {
 
 
 	/// <summary>
-	/// The name is filled in before the first open so the label isn't blank. openProfileGUI() does
-	/// not set it; Update keeps it in sync.
+	/// The name is filled in before the first open so the label isn't blank. openProfileGUI() sets
+	/// it too, also for the player's own row of a ranking; Update keeps it in sync.
 	/// </summary>
 	void Awake(){
 		m_PlayerName.text = GameManager.Instance.PlayerData.Name;
@@ -215,6 +215,7 @@ public class ProfileGUI : MonoBehaviour {
         GameManager.Instance.OpenRectangleFlag = false;
 
 		m_OpenFromAnywhere = OpenProfileNum.Profile;
+		m_PlayerName.text = GameManager.Instance.PlayerData.Name;
 
         m_RankLv.text = "LV " + GameManager.Instance.PlayerData.LV;
         m_RankExpNum.text = GameManager.Instance.PlayerData.EXP.ToString();
