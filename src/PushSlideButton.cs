@@ -74,12 +74,12 @@ public class PushSlideButton : MonoBehaviour {
 	 */
 	void OnDisable()
 	{
-		// The coroutine is started from an IEnumerator, not by name, so stopping it by name string
-		// may not reach it; the flags are cleared here as well.
+		// The coroutine is started from an IEnumerator, not by name, so it is stopped with
+		// StopAllCoroutines; the flags are cleared here as well.
 		m_FirstPush = false;
 		m_HitButton = false;
 		mTouchID = -1;
-		StopCoroutine( "TouchingButton" );
+		StopAllCoroutines();
 	}
 
 
