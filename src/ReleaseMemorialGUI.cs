@@ -81,8 +81,8 @@ public class ReleaseMemorialGUI : MonoBehaviour
 	private void UpdateFade( float alpha )
 	{
 		Color	color		= mFilter.GetComponent<Renderer>().material.color;
-		// Alpha is always forced to 0 here, whatever value the tween passes in.
-		color.a				= 0.0f;
+		// Alpha is taken from the value the tween passes in.
+		color.a				= alpha;
 		mFilter.GetComponent<Renderer>().material.color	= color;
 	}
 
