@@ -746,8 +746,8 @@ public class RodButtonGUI : MonoBehaviour {
 				// 左押され中で魚が引きずられからなくなったら
 				if( Singleton<FishManager>.Instance.FightFish.GetComponent<Fish>().IsAttractedEnd ) {
 					// When the fish stops being attracted, the left press is dropped and the
-					// cooldown starts. LeftPressedEvent and RightPressedEvent wait for this
-					// cooldown before pressing again.
+					// cooldown starts. LeftRightPressedEvent waits for this cooldown before
+					// pressing again.
 					mIsPressLeftButton = false;
 					mIsLeftPressedEvent = false;
 
@@ -921,10 +921,10 @@ public class RodButtonGUI : MonoBehaviour {
 			mIsUpLeftButtonPress	= true;
 			mIsPressLeftButton		= false;
 			mIsPressRightButton		= false;
-		} else if( mIsLeftPressedEvent && !mIsPressRightButton && !mIsUpLeftButtonPress) {
+		} else if( mIsLeftPressedEvent && !mIsPressRightButton && !mIsUpLeftButtonPress && mButtonCoolDownTimer <= 0.0f ) {
 			mIsPressLeftButton = true;
 
-		} else if(mIsRightPresseEvent && !mIsPressLeftButton && !mIsUpLeftButtonPress) {
+		} else if(mIsRightPresseEvent && !mIsPressLeftButton && !mIsUpLeftButtonPress && mButtonCoolDownTimer <= 0.0f ) {
 			mIsPressRightButton = true;
 			
 		}
