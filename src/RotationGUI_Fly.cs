@@ -680,6 +680,9 @@ public class RotationGUI_Fly : MonoBehaviour {
 		} 
 		else {
             mIsSwipReset = false;
+            if ( isReset ) {
+                mPressedTimer = 0.0f;
+            }
             Invoke("SwipEnd", 0.1f);
         }
         mSwipeTimer += Time.deltaTime;
