@@ -307,8 +307,8 @@ public class SMBMonsterRankingGUI : MonoBehaviour
 			
 			if (rank2 == 0)
 			{
-				float nextX	= objClone.transform.Find("Rank0").transform.position.x;
-				float nextX2	= objClone.transform.Find("Rank1").transform.position.x;
+				float nextX	= objClone.transform.Find("Rank0").transform.localPosition.x;
+				float nextX2	= objClone.transform.Find("Rank1").transform.localPosition.x;
 				float value = nextX - nextX2;
 				objClone.transform.Find("Rank1").transform.SetLocalPositionX(nextX2 + (value * 0.30f));
 			}
