@@ -20,6 +20,8 @@ public class TensionGauge : MonoBehaviour {
     [SerializeField]
     private GameObject m_HookSprite;
     private Vector3 mInitHookPos;
+    private Vector3 mHookSpriteBasePos;
+    private Vector3 mHookSpriteShownPos;
     private float mMoveWidth;
 
     private string[] MotionName = {
@@ -43,6 +45,7 @@ public class TensionGauge : MonoBehaviour {
 	void Start () {
 
         mInitHookPos = m_HookAnimation.transform.position;
+        mHookSpriteBasePos = mHookSpriteShownPos = m_HookSprite.transform.localPosition;
         // Width is twice the start x mirrored, e.g. a start at x=-3 gives 6, so full tension moves
         // the hook to x=3.
         mMoveWidth = -mInitHookPos.x * 2f;
@@ -73,15 +76,20 @@ public class TensionGauge : MonoBehaviour {
         float deltaWidth = Screen.width / Bass3Define.OriginalWidth;
         float deltaHeight = Screen.height / Bass3Define.OriginalHeight;
 
-        // This multiplies the current position each frame, so the effect builds up frame after
-        // frame.
-        m_HookSprite.transform.localPosition *= deltaHeight;
+        // The base position is the one the sprite's Animator last wrote, else the start one. It is
+        // scaled afresh each frame, so the effect does not build up frame after frame.
+        if (m_HookSprite.transform.localPosition != mHookSpriteShownPos)
+        {
+            mHookSpriteBasePos = m_HookSprite.transform.localPosition;
+        }
 
         if(mHookSpriteInitPosFlag)
         {
             mHookSpriteInitPosFlag = false;
-            m_HookSprite.transform.SetLocalPositionY(0);
+            mHookSpriteBasePos.y = 0;
         }
+        mHookSpriteShownPos = mHookSpriteBasePos * deltaHeight;
+        m_HookSprite.transform.localPosition = mHookSpriteShownPos;
 
         // Below 0.33 plays no motion, 0.33 to 0.66 plays Yure00, above that Yure01; the indices
         // follow MotionName.
