@@ -20,7 +20,7 @@ public class TestEffectPlayer : MonoBehaviour {
 	void PushOn() {
 		Vector3 pos = Input.mousePosition;
 		// The z value sets the depth ScreenToWorldPoint projects to.
-		pos.z = transform.position.z;
+		pos.z = transform.position.z - m_CameraEffect.transform.position.z;
 		Vector3 MousePos = m_CameraEffect.GetComponent<Camera>().ScreenToWorldPoint(pos);
 		Vector3 MousePos2 = m_CameraEffect.GetComponent<Camera>().WorldToViewportPoint(MousePos);
 		Debug.Log (MousePos2);
