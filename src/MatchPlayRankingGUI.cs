@@ -248,8 +248,8 @@ public class MatchPlayRankingGUI : MonoBehaviour
 
             // 適正位置
             if ( hundred == 0 ) {
-                float a = go.transform.Find("Rank0").transform.position.x;
-                float b = go.transform.Find("Rank1").transform.position.x;
+                float a = go.transform.Find("Rank0").transform.localPosition.x;
+                float b = go.transform.Find("Rank1").transform.localPosition.x;
                 float space = a - b;
                 go.transform.Find("Rank1").transform.SetLocalPositionX(b + (space * 0.3f));
             }
