@@ -1490,8 +1490,10 @@ public class GameManager : Singleton<GameManager> {
             int myRankReward = 0;
             int myOldRank = Singleton<GameManager>.Instance.EventMyOldRank;
             // Rank tiers map to rankReward slots: 1st to [0], 2nd-5th to [1], 6th-20th to [2],
-            // 21st-100th to [3], everything below to [4].
-            if (myOldRank == 1) {
+            // 21st-100th to [3], everything below, or no rank, to [4].
+            if (myOldRank <= 0) {
+                myRankReward = m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEvent).rankReward[4];
+            } else if (myOldRank == 1) {
                 myRankReward = m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEvent).rankReward[0];
             } else if (myOldRank <= 5) {
                 myRankReward = m_EventInfoTable.getEventInfo((int)Singleton<GameManager>.Instance.CurrentEvent).rankReward[1];
@@ -1507,7 +1509,7 @@ public class GameManager : Singleton<GameManager> {
                 isDrawFlag = true;
             }
             // Only the part of the score below 1e12 is kept before the goal digits are taken.
-            int myScore_Int = (int)(myScore % 1e+12);
+            long myScore_Int = (long)(myScore % 1e+12);
 
             int personalGoal = 0;
             switch (Singleton<GameManager>.Instance.CurrentEvent) {
@@ -1515,7 +1517,7 @@ public class GameManager : Singleton<GameManager> {
             case GameManager.EventType.BigFishParty:
                 // Party events read the goal count from the digits at 10^7 and above, so
                 // 35,000,000 gives 3. All other events divide by 10^6 instead.
-                personalGoal = myScore_Int / 10000000;
+                personalGoal = (int)(myScore_Int / 10000000);
                 break;
             case GameManager.EventType.MissionClearChallenge:
             case GameManager.EventType.VSMissionChallenge:
@@ -1532,7 +1534,7 @@ public class GameManager : Singleton<GameManager> {
             case GameManager.EventType.BingoSheet:
             case GameManager.EventType.BigFishContest:
             case GameManager.EventType.HeavyFishContest:
-                personalGoal = myScore_Int / 1000000;
+                personalGoal = (int)(myScore_Int / 1000000);
                 break;
             }
             // Reaching the second personal goal also opens the window, even when the rank reward
