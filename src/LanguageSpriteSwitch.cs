@@ -13,7 +13,7 @@ public class LanguageSpriteSwitch : MonoBehaviour
     if ((bool) ((UnityEngine.Object) component))
       LanguageSpriteSwitch.ChangeSprite(component);
     else
-      Debug.LogError((object)(this.name + ":LanguageSpriteSwitchスタートアップエラー:スプライトがありません"));
+      Debug.LogError(this.name + ":LanguageSpriteSwitchスタートアップエラー:スプライトがありません");
   }
 
   private void Update()

@@ -18,7 +18,7 @@ public class LevelUpGUI : MonoBehaviour
 
   private void OnEnable()
   {
-    this.mLevelText.text = "Lv " + (object) Singleton<GameManager>.Instance.PlayerLV;
+    this.mLevelText.text = "Lv " + Singleton<GameManager>.Instance.PlayerLV;
     this.mAnimator.Play("PopAnimation");
     // Level 80 and below loads a different level-up text than levels above 80.
     if (Singleton<GameManager>.Instance.PlayerLV <= 80)
@@ -31,7 +31,7 @@ public class LevelUpGUI : MonoBehaviour
     {
       if (Singleton<GameManager>.Instance.PlayerLV == Singleton<GameManager>.Instance.PlayerRankStatus[index].ReleaseLv)
       {
-        if ((bool) ((Object) this.m_RankUPText))
+        if (this.m_RankUPText)
           this.m_RankUPText.LoadText(index - 1);
         flag = true;
         break;
@@ -40,13 +40,13 @@ public class LevelUpGUI : MonoBehaviour
     if (flag)
     {
       // With no rank text assigned, both branches return without doing anything.
-      if (!(bool) ((Object) this.m_RankUPText))
+      if (!this.m_RankUPText)
         return;
       this.m_RankUPText.gameObject.SetActive(true);
     }
     else
     {
-      if (!(bool) ((Object) this.m_RankUPText))
+      if (!this.m_RankUPText)
         return;
       this.m_RankUPText.gameObject.SetActive(false);
     }

@@ -72,7 +72,7 @@ public class LureStrengtheningDialogGUI : MonoBehaviour
   /// </summary>
   public void OpenLureStrengtheningDialogGUI(int index)
   {
-    if ((Object) null == (Object) this.m_LureInfoTbl)
+    if (null == this.m_LureInfoTbl)
       this.m_LureInfoTbl = Singleton<PlayerManager>.Instance.LureInfoData;
     int lureLv = Singleton<GameManager>.Instance.PlayerData.getLureLv(index);
     // Cost entries are indexed from zero, so level 1 reads entry 0.
@@ -80,20 +80,20 @@ public class LureStrengtheningDialogGUI : MonoBehaviour
     this.m_LureName.setTextFileName("common/lure_name_" + index.ToString("D2"), 0);
     this.m_BeitDescription.setTextFileName("common/beit_description_" + index.ToString("D2"), 0);
     this.m_LureLv.gameObject.SetActive(true);
-    this.m_LureLv.text = "Lv" + (object) lureLv + " → Lv" + (object) (lureLv + 1);
+    this.m_LureLv.text = "Lv" + lureLv + " → Lv" + (lureLv + 1);
     this.m_LureIcon.SetSprite("bait_icon_p" + Singleton_Data<LureSegmentManager>.Instance.Get_PluginSegment(index).ToString("D2"));
     // Bar length is (level - 1) / limit * 20; for a power of 3 and a limit of 10 that gives 4.
-    float num1 = ((float) this.m_LureInfoTbl.GetPowerLevel(index, lureLv - 1) - 1f) / Singleton<DefineTable>.Instance.LureParame.StrengtheningLimitPower_Max(1f) * 20f;
-    float num2 = ((float) this.m_LureInfoTbl.GetPowerLevel(index, lureLv) - 1f) / Singleton<DefineTable>.Instance.LureParame.StrengtheningLimitPower_Max(1f) * 20f;
+    float powerBar = (this.m_LureInfoTbl.GetPowerLevel(index, lureLv - 1) - 1f) / Singleton<DefineTable>.Instance.LureParame.StrengtheningLimitPower_Max(1f) * 20f;
+    float powerNextBar = (this.m_LureInfoTbl.GetPowerLevel(index, lureLv) - 1f) / Singleton<DefineTable>.Instance.LureParame.StrengtheningLimitPower_Max(1f) * 20f;
     // Hook bars have no minus one, so a hook of 5 with a limit of 10 gives 10.
-    float num3 = (float) this.m_LureInfoTbl.GetHookLevel(index, lureLv - 1) / Singleton<DefineTable>.Instance.LureParame.StrengtheningLimitHook_Max(1f) * 20f;
-    float num4 = (float) this.m_LureInfoTbl.GetHookLevel(index, lureLv) / Singleton<DefineTable>.Instance.LureParame.StrengtheningLimitHook_Max(1f) * 20f;
+    float hookBar = this.m_LureInfoTbl.GetHookLevel(index, lureLv - 1) / Singleton<DefineTable>.Instance.LureParame.StrengtheningLimitHook_Max(1f) * 20f;
+    float hookNextBar = this.m_LureInfoTbl.GetHookLevel(index, lureLv) / Singleton<DefineTable>.Instance.LureParame.StrengtheningLimitHook_Max(1f) * 20f;
     this.m_AppealPowerNextBarMain.gameObject.SetActive(true);
     this.m_AppealRangeNextBarMain.gameObject.SetActive(true);
-    TransformExtensions.SetLocalScaleX(this.m_AppealPowerBarMain.transform, num1);
-    TransformExtensions.SetLocalScaleX(this.m_AppealRangeBarMain.transform, num3);
-    TransformExtensions.SetLocalScaleX(this.m_AppealPowerNextBarMain.transform, num2);
-    TransformExtensions.SetLocalScaleX(this.m_AppealRangeNextBarMain.transform, num4);
+    this.m_AppealPowerBarMain.transform.SetLocalScaleX(powerBar);
+    this.m_AppealRangeBarMain.transform.SetLocalScaleX(hookBar);
+    this.m_AppealPowerNextBarMain.transform.SetLocalScaleX(powerNextBar);
+    this.m_AppealRangeNextBarMain.transform.SetLocalScaleX(hookNextBar);
     this.mCurrentIndex = index;
     this.mCurrentLevel = lureLv;
     this.m_StrengthFixText.gameObject.SetActive(true);
@@ -112,20 +112,20 @@ public class LureStrengtheningDialogGUI : MonoBehaviour
   /// </summary>
   public void OpenLureBuyDialogGUI(int index)
   {
-    if ((Object) null == (Object) this.m_LureInfoTbl)
+    if (null == this.m_LureInfoTbl)
       this.m_LureInfoTbl = Singleton<PlayerManager>.Instance.LureInfoData;
-    int num1 = Singleton_Data<LureSegmentManager>.Instance.Get_DisplayNumber(index) % 2;
+    int iconNumber = Singleton_Data<LureSegmentManager>.Instance.Get_DisplayNumber(index) % 2;
     int lureLv = Singleton<GameManager>.Instance.PlayerData.getLureLv(index);
     this.m_LureName.setTextFileName("common/lure_name_" + index.ToString("D2"), 0);
-    this.m_LureIcon.SetSprite("bait_icon_p" + num1.ToString("D2"));
+    this.m_LureIcon.SetSprite("bait_icon_p" + iconNumber.ToString("D2"));
     this.m_LurePurchaseNum.text = Singleton<DefineTable>.Instance.LureParame.Common_DefaultPrice.ToString();
     this.m_LureLv.gameObject.SetActive(false);
     // These bar values are computed but never applied, so the bars keep whatever scale they had
     // before.
-    float num2 = ((float) this.m_LureInfoTbl.GetPowerLevel(index, lureLv - 1) - 1f) / Singleton<DefineTable>.Instance.LureParame.StrengtheningLimitPower_Max(1f) * 20f;
-    float num3 = ((float) this.m_LureInfoTbl.GetPowerLevel(index, lureLv) - 1f) / Singleton<DefineTable>.Instance.LureParame.StrengtheningLimitPower_Max(1f) * 20f;
-    float num4 = (float) this.m_LureInfoTbl.GetHookLevel(index, lureLv) / Singleton<DefineTable>.Instance.LureParame.StrengtheningLimitHook_Max(1f) * 20f;
-    float num5 = (float) this.m_LureInfoTbl.GetHookLevel(index, lureLv) / Singleton<DefineTable>.Instance.LureParame.StrengtheningLimitHook_Max(1f) * 20f;
+    float powerBar = (this.m_LureInfoTbl.GetPowerLevel(index, lureLv - 1) - 1f) / Singleton<DefineTable>.Instance.LureParame.StrengtheningLimitPower_Max(1f) * 20f;
+    float powerNextBar = (this.m_LureInfoTbl.GetPowerLevel(index, lureLv) - 1f) / Singleton<DefineTable>.Instance.LureParame.StrengtheningLimitPower_Max(1f) * 20f;
+    float hookBar = this.m_LureInfoTbl.GetHookLevel(index, lureLv) / Singleton<DefineTable>.Instance.LureParame.StrengtheningLimitHook_Max(1f) * 20f;
+    float hookNextBar = this.m_LureInfoTbl.GetHookLevel(index, lureLv) / Singleton<DefineTable>.Instance.LureParame.StrengtheningLimitHook_Max(1f) * 20f;
     this.m_BeitDescription.setTextFileName("common/beit_description_" + index.ToString("D2"), 0);
     this.mCurrentIndex = index;
     this.mCurrentLevel = lureLv;
@@ -142,21 +142,21 @@ public class LureStrengtheningDialogGUI : MonoBehaviour
   /// </summary>
   public void OpenLureStrengtheningDialogMaxGUI(int index)
   {
-    if ((Object) null == (Object) this.m_LureInfoTbl)
+    if (null == this.m_LureInfoTbl)
       this.m_LureInfoTbl = Singleton<PlayerManager>.Instance.LureInfoData;
     int lureLv = Singleton<GameManager>.Instance.PlayerData.getLureLv(index);
     this.m_LurePurchaseNum.text = "----";
     this.m_LureName.setTextFileName("common/lure_name_" + index.ToString("D2"), 0);
-    this.m_LureLv.text = "Lv" + (object) lureLv;
+    this.m_LureLv.text = "Lv" + lureLv;
     this.m_LureIcon.SetSprite("lure_icon" + Singleton_Data<LureSegmentManager>.Instance.Get_PluginSegment(index).ToString("D2"));
-    float num1 = ((float) this.m_LureInfoTbl.GetPowerLevel(index, lureLv - 1) - 1f) / Singleton<DefineTable>.Instance.LureParame.StrengtheningLimitPower_Max(1f) * 20f;
-    float num2 = 0.0f;
-    float num3 = (float) this.m_LureInfoTbl.GetHookLevel(index, lureLv - 1) / Singleton<DefineTable>.Instance.LureParame.StrengtheningLimitHook_Max(1f) * 20f;
-    float num4 = 0.0f;
-    TransformExtensions.SetLocalScaleX(this.m_AppealPowerBarMain.transform, num1);
-    TransformExtensions.SetLocalScaleX(this.m_AppealRangeBarMain.transform, num3);
-    TransformExtensions.SetLocalScaleX(this.m_AppealPowerNextBarMain.transform, num2);
-    TransformExtensions.SetLocalScaleX(this.m_AppealRangeNextBarMain.transform, num4);
+    float powerBar = (this.m_LureInfoTbl.GetPowerLevel(index, lureLv - 1) - 1f) / Singleton<DefineTable>.Instance.LureParame.StrengtheningLimitPower_Max(1f) * 20f;
+    float powerNextBar = 0.0f;
+    float hookBar = this.m_LureInfoTbl.GetHookLevel(index, lureLv - 1) / Singleton<DefineTable>.Instance.LureParame.StrengtheningLimitHook_Max(1f) * 20f;
+    float hookNextBar = 0.0f;
+    this.m_AppealPowerBarMain.transform.SetLocalScaleX(powerBar);
+    this.m_AppealRangeBarMain.transform.SetLocalScaleX(hookBar);
+    this.m_AppealPowerNextBarMain.transform.SetLocalScaleX(powerNextBar);
+    this.m_AppealRangeNextBarMain.transform.SetLocalScaleX(hookNextBar);
     this.m_AppealPowerNextBarMain.gameObject.SetActive(true);
     this.m_AppealRangeNextBarMain.gameObject.SetActive(true);
     this.mCurrentIndex = index;
@@ -198,18 +198,16 @@ public class LureStrengtheningDialogGUI : MonoBehaviour
       Singleton<GameManager>.Instance.PlayerData.addLureOwned(this.mCurrentIndex, Singleton<DefineTable>.Instance.LureParame.Common_DefaultPriceNum);
       Singleton<GameManager>.Instance.AddPlayerMoney(-defaultPrice);
       int displayNumber = Singleton_Data<LureSegmentManager>.Instance.Get_DisplayNumber(this.mCurrentIndex);
-      int num = displayNumber % 2;
+      int iconNumber = displayNumber % 2;
       this.m_LureNameText.setTextFileName("common/lure_name_" + this.mCurrentIndex.ToString("D2"), 0);
-      this.m_EndDialogLureIcon.SetSprite("bait_icon_p" + num.ToString("D2"));
+      this.m_EndDialogLureIcon.SetSprite("bait_icon_p" + iconNumber.ToString("D2"));
       if (LanguageManager.Instance.inLanguage == SystemLanguage.Japanese)
-        this.m_StrengthText.text = "Lv" + (object) (this.mCurrentLevel + 1) + "になりました！";
+        this.m_StrengthText.text = "Lv" + (this.mCurrentLevel + 1) + "になりました！";
       else
-        this.m_StrengthText.text = "Became Lv" + (object) (this.mCurrentLevel + 1) + "!";
+        this.m_StrengthText.text = "Became Lv" + (this.mCurrentLevel + 1) + "!";
       string str = LanguageManager.Instance.inLanguage == SystemLanguage.Japanese ? "jp" : "en";
-      TextAsset textAsset;
       // This text replaces the "Lv" message set just above, so the bought text is what shows.
-      this.m_StrengthText.text = (textAsset = (TextAsset) Resources.Load("Text/" + str + "/shop/bought")).text;
-      textAsset = (TextAsset) null;
+      this.m_StrengthText.text = ((TextAsset) Resources.Load("Text/" + str + "/shop/bought")).text;
       this.m_LevelUpSprite.SetActive(false);
       Singleton<SoundManager>.Instance.PlaySE("seButton");
       this.m_LureStrengtheningEndDialogGUI.SetActive(true);
@@ -235,7 +233,7 @@ public class LureStrengtheningDialogGUI : MonoBehaviour
 
   private void Update()
   {
-    if ((Object) this.m_NowCoinText != (Object) null)
+    if (this.m_NowCoinText != null)
       this.m_NowCoinText.text = Singleton<GameManager>.Instance.PlayerMoney.ToString();
     // The reward coin button shows only while a rewarded ad is loaded, and is checked every frame.
     if (AdmobRewardManager.Instance.IsLode)

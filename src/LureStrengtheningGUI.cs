@@ -40,22 +40,22 @@ public class LureStrengtheningGUI : MonoBehaviour
   private void OnEnable()
   {
     this.LureStrengtheningGUIUpdate();
-    int num1 = 0;
-    float num2 = 0.0f;
+    int viewIndex = 0;
+    float scrollPosY = 0.0f;
     if (Singleton<GameManager>.Instance.GameStatus == GameManager.GameStatusNum.Shop)
     {
-      num1 = Singleton<ShopGUIManager>.Instance.CurrentShopIndex;
-      num2 = Singleton<GameManager>.Instance.GetShopScrollBarPosY(num1);
+      viewIndex = Singleton<ShopGUIManager>.Instance.CurrentShopIndex;
+      scrollPosY = Singleton<GameManager>.Instance.GetShopScrollBarPosY(viewIndex);
     }
     else if (Singleton<GameManager>.Instance.GameStatus != GameManager.GameStatusNum.Shop)
     {
-      num1 = Singleton<GameManager>.Instance.SettingViewNum;
-      num2 = Singleton<GameManager>.Instance.GetSettingScrollBarPosY(num1);
+      viewIndex = Singleton<GameManager>.Instance.SettingViewNum;
+      scrollPosY = Singleton<GameManager>.Instance.GetSettingScrollBarPosY(viewIndex);
     }
-    if ((double) num2 < 0.0)
-      TransformExtensions.SetLocalPositionY(this.m_Content, 0.0f);
+    if (scrollPosY < 0.0f)
+      this.m_Content.SetLocalPositionY(0.0f);
     else
-      TransformExtensions.SetLocalPositionY(this.m_Content, num2);
+      this.m_Content.SetLocalPositionY(scrollPosY);
   }
 
   private void Update()
@@ -87,7 +87,7 @@ public class LureStrengtheningGUI : MonoBehaviour
       }
       else if (lureLv < 10)
       {
-        this.m_LureLevelText[index].text = "Lv" + (object) lureLv + "→Lv" + (object) (lureLv + 1);
+        this.m_LureLevelText[index].text = "Lv" + lureLv + "→Lv" + (lureLv + 1);
         this.m_CoinNum[index].text = this.m_ShopInfotbl.getShopInfo().strengtheningLureCoin[lureLv - 1].ToString();
         this.m_CoinNum[index].gameObject.SetActive(true);
         this.m_LureLevelText[index].gameObject.SetActive(true);
