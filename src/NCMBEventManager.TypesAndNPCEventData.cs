@@ -338,9 +338,9 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
                                 }
                             }
                             //誤差計算用の乱数
-                            float num1 = 0.0f;
-                            float num2 = 0.0f;
-                            float num3 = 0.0f;
+                            float baseRate = 0.0f;
+                            float weightRate = 0.0f;
+                            float lengthRate = 0.0f;
                             //釣れた時間分抽出したデータをセットする
                             for (int time = 0; time < Bass3Define.ReplayDataNum; time++)
                             {
@@ -348,22 +348,22 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
                                 addTime = playDataTime[time];
                                 addLength = 0;
                                 addWeight = 0;
-                                // num1 is uniform in 0 to 1. num2 and num3 stay within ±0.1 of it,
-                                // so the weight and length offsets move together. For example,
-                                // num1 = 0.5 gives num2 between 0.4 and 0.6. The results can fall
-                                // as low as -0.1 or as high as 1.1.
-                                num1 = UnityEngine.Random.Range(0.0f, 1.0f);
-                                num2 = num1 + ((0.2f * UnityEngine.Random.Range(0.0f, 1.0f)) - 0.1f);
-                                num3 = num1 + ((0.2f * UnityEngine.Random.Range(0.0f, 1.0f)) - 0.1f);
+                                // baseRate is uniform in 0 to 1. weightRate and lengthRate stay
+                                // within ±0.1 of it, so the weight and length offsets move
+                                // together. For example, baseRate = 0.5 gives weightRate between
+                                // 0.4 and 0.6. The results can fall as low as -0.1 or as high as 1.1.
+                                baseRate = UnityEngine.Random.Range(0.0f, 1.0f);
+                                weightRate = baseRate + ((0.2f * UnityEngine.Random.Range(0.0f, 1.0f)) - 0.1f);
+                                lengthRate = baseRate + ((0.2f * UnityEngine.Random.Range(0.0f, 1.0f)) - 0.1f);
                                 //魚分の誤差をランダム
                                 if (addTime > 0)
                                 {
                                     if (npcData.getTournamentNpcData(npcNumArry).mTournamentNpcFishData[m_TimeIndexRead_Random[time]].weightRange != 0)
                                     {
                                         // The offset is scaled by 100 to match the stored ×100
-                                        // values. For example, weightRange 2 with num2 0.55 gives
-                                        // 110, and a base weight of 15 then becomes 1610.
-                                        addWeight = (int)(npcData.getTournamentNpcData(npcNumArry).mTournamentNpcFishData[m_TimeIndexRead_Random[time]].weightRange * 100 * num2);
+                                        // values. For example, weightRange 2 with weightRate 0.55
+                                        // gives 110, and a base weight of 15 then becomes 1610.
+                                        addWeight = (int)(npcData.getTournamentNpcData(npcNumArry).mTournamentNpcFishData[m_TimeIndexRead_Random[time]].weightRange * 100 * weightRate);
                                     }
                                     else
                                     {
@@ -372,7 +372,7 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 
                                     if (npcData.getTournamentNpcData(npcNumArry).mTournamentNpcFishData[m_TimeIndexRead_Random[time]].lengthRange != 0)
                                     {
-                                        addLength = (int)(npcData.getTournamentNpcData(npcNumArry).mTournamentNpcFishData[m_TimeIndexRead_Random[time]].lengthRange * 100 * num3);
+                                        addLength = (int)(npcData.getTournamentNpcData(npcNumArry).mTournamentNpcFishData[m_TimeIndexRead_Random[time]].lengthRange * 100 * lengthRate);
                                     }
                                     else
                                     {
