@@ -10,7 +10,7 @@ public class LanguageSpriteSwitch : MonoBehaviour
   private void Awake()
   {
     tk2dSprite component = this.GetComponent<tk2dSprite>();
-    if ((bool) ((UnityEngine.Object) component))
+    if (component)
       LanguageSpriteSwitch.ChangeSprite(component);
     else
       Debug.LogError(this.name + ":LanguageSpriteSwitchスタートアップエラー:スプライトがありません");

@@ -3,7 +3,7 @@ using UnityEngine;
 public class LanguageSwitch : MonoBehaviour
 {
   /// <summary>
-  /// Bits 2 and 3 together give 12, the literal that IsUSAActive tests against.
+  /// Bits 2 and 3 together give 12, the mask that IsUSAActive tests against.
   /// </summary>
   private const LanguageSwitch.Langauge LanguageUSAMask = (LanguageSwitch.Langauge) (1 << (int) LanguageSwitch.Langauge.other_notUSA | 1 << (int) LanguageSwitch.Langauge.USA);
   [SerializeField]
@@ -17,7 +17,7 @@ public class LanguageSwitch : MonoBehaviour
     {
       // True only for other_notUSA and USA; the other two values fall through to the Japanese
       // check.
-      return 0 < (12 & (int) (1 << (int) this.langauge));
+      return 0 < ((int) LanguageSwitch.LanguageUSAMask & 1 << (int) this.langauge);
     }
   }
 

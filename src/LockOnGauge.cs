@@ -17,19 +17,17 @@ public class LockOnGauge : MonoBehaviour
     if (!Singleton<TackleManager>.IsAlive)
       return;
     // Gives a 0 to 1 ratio; a MaxElektelVolume of zero makes the division undefined.
-    float num = Singleton<TackleManager>.Instance.NowElektelVolume / Singleton<TackleManager>.Instance.MaxElektelVolume;
-    if ((bool) ((Object) this.m_LockOnGaugeImage))
+    float ratio = Singleton<TackleManager>.Instance.NowElektelVolume / Singleton<TackleManager>.Instance.MaxElektelVolume;
+    if (this.m_LockOnGaugeImage)
     {
       // The image fills in reverse: ratio 0 gives 1, ratio 1 gives 0.305, and 0.5 gives about
       // 0.65.
-      this.m_LockOnGaugeImage.fillAmount = Mathf.Lerp(1f, 0.305f, num);
+      this.m_LockOnGaugeImage.fillAmount = Mathf.Lerp(1f, 0.305f, ratio);
     }
     else
     {
       // Falls back to the tk2d bar, which scales in x in step with the ratio.
-      Transform transform = ((tk2dBaseSprite) this.m_LockOnGaugeBar).transform;
-      Vector3 localScale = new Vector3(num, 1f, 1f);
-      transform.localScale = localScale;
+      this.m_LockOnGaugeBar.transform.localScale = new Vector3(ratio, 1f, 1f);
     }
   }
 }

@@ -23,7 +23,7 @@ public class LureListGUI : MonoBehaviour
   private void OpenStrengtheningDialog()
   {
     // Treats vertical movement at or beyond the scroll margin as a scroll, not a tap.
-    if ((double) Mathf.Abs(Input.mousePosition.y - this.m_InitPushPos.y) >= (double) Singleton<GameManager>.Instance.getScrollViewPosMargin())
+    if (Mathf.Abs(Input.mousePosition.y - this.m_InitPushPos.y) >= Singleton<GameManager>.Instance.getScrollViewPosMargin())
       return;
     int lureLv = Singleton<GameManager>.Instance.PlayerData.getLureLv(this.m_LureIndex);
     // Level 0 means the lure is not owned, so the buy dialog opens instead of the upgrade dialog.
@@ -36,7 +36,7 @@ public class LureListGUI : MonoBehaviour
 
   private void OpenStrengtheningDialogMax()
   {
-    if ((double) Mathf.Abs(Input.mousePosition.y - this.m_InitPushPos.y) >= (double) Singleton<GameManager>.Instance.getScrollViewPosMargin())
+    if (Mathf.Abs(Input.mousePosition.y - this.m_InitPushPos.y) >= Singleton<GameManager>.Instance.getScrollViewPosMargin())
       return;
     this.m_StrengtheDialogGUI.OpenLureStrengtheningDialogMaxGUI(this.m_LureIndex);
     Singleton<SoundManager>.Instance.PlaySE("seButton");
