@@ -25,7 +25,7 @@ public class LureIconSelect : MonoBehaviour
     // type.
     Singleton<PlayerManager>.Instance.Player.CurrentEquipBassLure = (BassLure.LureType) Singleton_Data<LureSegmentManager>.Instance.Get_DisplayNumber(this.LureIndex);
     // Moves the cursor onto this icon and keeps its own depth.
-    this.m_SelectCursor.transform.localPosition = new Vector3(((Component) this).transform.localPosition.x, ((Component) this).transform.localPosition.y, this.m_SelectCursor.transform.localPosition.z);
+    this.m_SelectCursor.transform.localPosition = new Vector3(this.transform.localPosition.x, this.transform.localPosition.y, this.m_SelectCursor.transform.localPosition.z);
     // The fish range box is rebuilt and reset to wait so it reflects the new lure.
     Singleton<FishManager>.Instance.fishRangeBox.changeBox();
     Singleton<FishManager>.Instance.fishRangeBox.setPhaseWait();
