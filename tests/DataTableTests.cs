@@ -89,6 +89,9 @@ public class DataTableTests
 			Assert.Equal(1.5f, fish.GetPlayerAttackGaugeCorrection(1.0f), 3);
 			Assert.Equal(1.0f, fish.GetPlayerRankSizeCorrection(SchoolChild.SizeType.Middle, GameManager.PlayerRankNum.Beginner), 3);
 			Assert.Equal(0.3f, fish.GetComboDamageRate(100), 3);
+			// The player's attack never drops as the level rises, also where the per-level increment changes.
+			PlayerSettingParameter player = Resources.Load<PlayerSettingParameter>("Settings/PlayerSettingParameter");
+			for (int lv = 1; lv <= 50; lv++) Assert.True(player.GetAttackParameter(lv) >= player.GetAttackParameter(lv - 1), "Lv " + lv + ": " + player.GetAttackParameter(lv) + " < " + player.GetAttackParameter(lv - 1));
 		}
 
 		[Fact]

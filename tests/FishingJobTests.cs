@@ -471,6 +471,9 @@ public class FishingJobTests : IDisposable
 		Assert.Equal(0, Singleton<GameManager>.Instance.PlayerData.getItemPossessionNum(6));
 		Assert.True(Singleton<ItemManager>.Instance.FlagCheck(ItemManager.ItemFlag06));
 		Assert.Null(GameObject.Find("Item06/UseButton"));
+		// コインアップ中は一フレーム後にコインの係数が表の値 (1 より大きい) になる
+		EngineLoop.Step();
+		Assert.True(Singleton<ItemManager>.Instance.CoinUpCoefficient > 1f, "coin coefficient " + Singleton<ItemManager>.Instance.CoinUpCoefficient);
 		host.Execute("tap ItemCloseButton");
 		Assert.Null(GameObject.Find("ItemWindowGUI"));
 		Assert.NotNull(GameObject.Find("ItemButton"));

@@ -342,6 +342,18 @@ public class OnlineJobTests : IDisposable
 		host.Execute("send TournamentGUI GoFishingPress");
 		host.Execute("wait 12");
 		Assert.Equal("Tournament", Get("GameManager", "GameStatus"));
+		// 釣り場の対象魚の重み: 大会の対象魚の枠が一番重く、どの魚の重みも消えない (対象魚のいない釣り場もそのまま)
+		FishManager.FishType[] target = gm.GetTournamentData.target;
+		Assert.NotEqual(FishManager.FishType.Any, target[0]);
+		foreach (GenerationProbability gp in UnityEngine.Object.FindObjectsOfType<GenerationProbability>())
+		{
+			string weights = string.Join(",", gp.mSpotTargetFishKind) + " = " + string.Join(",", gp.mSpotTargetProbability);
+			Assert.True(gp.mSpotTargetProbability.All(w => w > 0), weights);
+			for (int k = 0; k < gp.mSpotTargetFishKind.Length; k++)
+			{
+				if (Array.IndexOf(target, gp.mSpotTargetFishKind[k]) >= 0) Assert.True(gp.mSpotTargetProbability.Where((w, n) => n != k).All(w => w < gp.mSpotTargetProbability[k]), weights);
+			}
+		}
 		for (int s = 0; s < 600 && !(gm.IsTimeUpFlag && Get("FishLogGUI", "gameObject.activeSelf") == "True"); s += 10) host.Execute("wait 10");
 		host.Execute("tap m_OkButton");
 		host.Execute("wait 2");
