@@ -160,6 +160,27 @@ public class OnlineJobTests : IDisposable
 		host.Execute("wait 1");
 		Assert.Equal("True", Get("OldEventGUI", "m_OldGUI.activeSelf"));
 		Assert.Equal(money + 3500, gm.PlayerMoney);
+
+		// 7 日目からの期間 (MonsterFishParty) に大物を 300 匹: 送る成績 (× 10^7) は int を超えるが、次の期間の報酬の窓は 300 と読む
+		host.Execute("send OldEventGUI closeOldEventGUI");
+		host.Execute("send EventGUI closeEventGUI");
+		Assert.Equal(GameManager.EventType.MonsterFishParty, gm.CurrentEvent);
+		gm.setEventData00(300);
+		gm.IsEventDataUpdate = true;
+		host.Execute("send GameGUIManager ReturnMainMenuSendEventData");
+		host.Execute("wait 1");
+		MoveDays(7);
+		host.Execute("send MainMenuGUI openEventGUI");
+		host.Execute("wait 2");
+		host.Execute("send NetworkErrorDialog TouchOkButton");
+		host.Execute("send MainMenuGUI openEventGUI");
+		host.Execute("wait 2");
+		money = gm.PlayerMoney;
+		host.Execute("send EventGUI OpenOldEvent");
+		host.Execute("wait 1");
+		Assert.Equal(GameManager.EventType.MonsterFishParty, gm.CurrentEventOld);
+		Assert.Equal("300", Get("OldEventGUI", "mEventRewardWindowGUI.mScore.text"));
+		Assert.Equal(money + 3000 + 500, gm.PlayerMoney);
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 
@@ -281,6 +302,17 @@ public class OnlineJobTests : IDisposable
 		// デモからゲームへ: ゲーム内の 30 分を過ぎると、相手はログどおり一匹 (0.64kg) を釣っている
 		host.Execute("wait 60");
 		Assert.Equal(new[] { 1f, 0.64f }, new[] { Singleton<NPCManager>.Instance.getFishNum(0), Singleton<NPCManager>.Instance.getTotalWeight(0) });
+		// 同じ日に記録が 10 件を超えると上のボタンは NPC を更新せずに開く: それでもメニューのボタンの覆いは外れる
+		host.Execute("send GameManager LoadNextScene MainMenu");
+		host.Execute("wait 5");
+		host.Execute("send TournamentGUI closeTournamentGUI");
+		MainMenuGUI menu = UnityEngine.Object.FindObjectOfType<MainMenuGUI>();
+		Rivals("TournamentData4", "sort", 2000000600L, 2000000500L, 2000000400L, 2000000300L, 2000000200L, 2000000100L, 2000000000L);
+		host.Execute("send MainMenuGUI openTournamentGUI");
+		host.Execute("wait 3");
+		Assert.Equal("10", Get("GameManager", "TournamentRank"));
+		Assert.Equal("True", Get("TournamentGUI", "gameObject.activeInHierarchy"));
+		Assert.False(menu.transform.Find("m_ButtonFilter").gameObject.activeSelf);
 	}
 
 	[Fact]
