@@ -1,4 +1,5 @@
 using System.IO;
+using System.Reflection;
 using NCMB;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -56,6 +57,15 @@ public class MenuJobTests
 		return GameObject.Find(path).GetComponent<tk2dTextMesh>().text;
 	}
 
+	// 十の位を隠した順位: 一の位は見本の行の二つの桁の位置の間、一の位から 3 割の所 (行のローカルの x)
+	static void OnesDigitIsPlacedInTheRow(string prefab, string row)
+	{
+		Transform log = ((GameObject)Resources.Load("GUI/" + prefab)).transform;
+		float tens = log.Find("Rank0").localPosition.x;
+		float ones = log.Find("Rank1").localPosition.x;
+		Assert.Equal(ones + (tens - ones) * 0.3f, GameObject.Find(row + "/Rank1").transform.localPosition.x, 3);
+	}
+
 	[Fact]
 	public void FreeFishingFromTheMenuPlaysTheCourseChosenInTheStageSelect()
 	{
@@ -105,6 +115,12 @@ public class MenuJobTests
 		Assert.NotNull(GameObject.Find("MissionStageSelectGUI"));
 		Run("tap StageIcon0", "wait 0.5");
 		Assert.Equal("0", Commands.Get("GameManager", "MissionNum"));
+		// 輪のボタン (見本の複製) はどれも、そのミッションの初クリアのコインを出す
+		foreach (MissionInfoSetting info in GameObject.Find("MissionRotationGUI").GetComponentsInChildren<MissionInfoSetting>())
+		{
+			UnityEngine.UI.Text coin = (UnityEngine.UI.Text)typeof(MissionInfoSetting).GetField("m_FirstClearCoinText", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(info);
+			Assert.Equal(Singleton<GameManager>.Instance.GetMissionInfo(info.MissionIndex).CoinNum.ToString(), coin.text);
+		}
 		// 左へスワイプすると一つ回って二つ目 (開いている)、もう一つで三つ目 (閉じている: 鍵が出る)、右へ戻して釣りへ
 		string[] left = { "touch 900 400", "touch 400 400", "wait 0.2", "release", "wait 0.5" };
 		Run(left);
@@ -286,6 +302,9 @@ public class MenuJobTests
 	[Fact]
 	public void TakeoverIdAndPasswordTakeTheSaveOverOnAFreshStart()
 	{
+		// 大物の記録 (シイラ 95.5 cm) のあるセーブ
+		Singleton<GameManager>.Instance.PlayerData.FishSizeRankingList[0].Fish = FishManager.FishType.MahiMahi;
+		Singleton<GameManager>.Instance.PlayerData.FishSizeRankingList[0].FishLength = 95.5f;
 		Run("send MainMenuGUI openProfileGUI", "wait 0.5", "send m_TextInput EndEdit Angler Joe", "send ProfileGUI closeRectangle",
 			"send MainMenuGUI openOptionGUI", "tap DataTakeoverButton", "tap TakeoverIssueButton", "wait 0.5");
 		string id = Commands.Get("DataTakeoverGUI", "m_IdText.text");
@@ -306,6 +325,8 @@ public class MenuJobTests
 		Assert.NotNull(GameObject.Find("OptionGUI"));
 		Assert.Equal("Angler Joe", Saved().playerData.Name);
 		Assert.Equal(profileId, Saved().m_NiftyCloud.ProfileId);
+		// 大物の記録は同じ魚で戻る
+		Assert.Equal(FishManager.FishType.MahiMahi, Saved().playerData.FishSizeRankingList[0].Fish);
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 
@@ -314,7 +335,8 @@ public class MenuJobTests
 	{
 		for (int i = 0; i < 3; i++)
 		{
-			Save("ProfileData", "PlayerName", "Rival" + i, "Exp", 5000 - 1000 * i, "FishDataSMB", (3 - i) * 10000000L + 2500);
+			Save("ProfileData", "PlayerName", "Rival" + i, "Exp", 5000 - 1000 * i, "FishDataSMB", (3 - i) * 10000000L + 2500,
+				"VSRankingData", (300 - 10 * i) * Bass3Define.MissionRankingSortNum + 5);
 			Save("WeeklyFishData", "PlayerName", "Rival" + i, "FishKind", 5, "AllFishData", (300 - 10 * i) * 100000L + 5000);
 		}
 		Run("send GameGUIManager TouchLeaderBoardIcon", "wait 1", "send GameGUIManager OpenExpRanking", "wait 1", "send ExpRankingGUI OpenAllRanking");
@@ -324,14 +346,22 @@ public class MenuJobTests
 		Assert.Equal("Rival1", GameObject.Find("SMBMonsterRankingLog1/Name").GetComponent<UnityEngine.UI.Text>().text);
 		// 記録の無い自分の行を飛ばしても、取得した件数の先の空きの欄は行にしない
 		Assert.Null(GameObject.Find("SMBMonsterRankingLog3"));
+		// 十の位の無い順位の一の位は、行の中の桁の位置 (ローカル) から置かれる
+		OnesDigitIsPlacedInTheRow("SMBMonsterRankingLog", "SMBMonsterRankingLog1");
 		// 行を押すとその人のプロフィール、閉じるとランキングに戻る
 		Run("tap SMBMonsterRankingLog1/Frame");
 		Assert.Equal("Rival1", Commands.Get("ProfileGUI", "m_RankingName"));
 		Run("send ProfileGUI closeProfileGUI");
 		Assert.Equal("True", Commands.Get("SMBMonsterRankingGUI", "mParent.activeSelf"));
+		// その後で自分の欄を押すと、自分の名前のプロフィール (閉じた人の名前は残らない)
+		Run("send SMBMonsterRankingGUI TouchRanker25");
+		Assert.Equal(Singleton<GameManager>.Instance.PlayerData.Name, Commands.Get("ProfileGUI", "m_PlayerName.text"));
+		Run("send ProfileGUI closeProfileGUI");
 		Run("send SMBMonsterRankingGUI closeRectangle");
 		Assert.Equal("True", Commands.Get("GameGUIManager", "m_LeaderBoardIndexGUI.activeSelf"));
-		Run("send GameGUIManager OpenVSRanking", "wait 1", "send m_MatchPlayRankingGUI CloseMissionRanking", "send GameGUIManager OpenSelectFishKindGUI", "tap FishKindIcon5", "wait 1",
+		Run("send GameGUIManager OpenVSRanking", "wait 1");
+		OnesDigitIsPlacedInTheRow("TotalMissionRankingLog", "TotalMissionRankingLog1");
+		Run("send m_MatchPlayRankingGUI CloseMissionRanking", "send GameGUIManager OpenSelectFishKindGUI", "tap FishKindIcon5", "wait 1",
 			"send BigFishRankingGUI OpenAllRanking");
 		Assert.Equal("Rival0", Text("BigFishAllRankingLog0/Name"));
 		Assert.Equal("3", Text("BigFishAllRankingLog2/Rank"));
