@@ -440,8 +440,9 @@ public class EquipWindow : MonoBehaviour
 	
 	/// <summary>
 	/// Toggles the window. Presses are ignored while the state is Animation. State is set to
-	/// Animation last, but both animation paths have already finished synchronously and set Open or
-	/// Close by then, so the last assignment is the one that holds.
+	/// Animation last, after both paths have set Open or Close; the open or close button's fall
+	/// (FallBouncingAnimation) calls OnEndShowAnimation or OnEndHideAnimation when it ends, which
+	/// sets Open or Close again.
 	/// </summary>
 	public void startButtonAnimation()
 	{

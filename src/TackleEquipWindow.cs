@@ -230,8 +230,9 @@ public class TackleEquipWindow : MonoBehaviour {
             startTackleEquipButtonCloseAnimation();
         }
 
-        // Set after the open or close call; both paths end by setting Open or Close themselves, so
-        // this value overwrites it.
+        // Set after the open or close call, which has already set Open or Close; the open or close
+        // button's fall calls OnEndShowAnimation or OnEndHideAnimation when it ends, which sets
+        // Open or Close again.
         mState = State.Animation;
     }
 
