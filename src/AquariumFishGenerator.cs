@@ -219,8 +219,8 @@ public class AquariumFishGenerator : SchoolController  // 魚の生成を行う
 
 		SchoolChild.SizeType size = SchoolChild.SizeType.Monster;
 		
-		// Checks size bands from 3 down to 0 and keeps the smallest index whose Total still
-		// reaches the fish length; a length above band 3 stays Monster.
+		// Checks size bands from 3 (Small) down to 0 (Monster) and keeps the first, the smallest
+		// band whose Total still reaches the fish length; a length above every band stays Monster.
 		for (int i = 3; i > -1; --i) 
 		{
 			float total = mFishData.BassFishData [(int)info.Fish].SizeRange [i].Total;
