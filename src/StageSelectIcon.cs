@@ -50,9 +50,9 @@ public class StageSelectIcon : MonoBehaviour
 		int segmentNum = mStageSelectIndex == 0 ? 1 : mStageSelectIndex == 1 ? 0 : mStageSelectIndex; //最初の2つのコースは並びが入れ替わっているので修正
 		// The button sound plays even when the press only opens the release dialog.
 		Singleton<SoundManager>.Instance.PlaySE ("seButton");
-		// The level check uses the swapped segment index, but the release flag check uses the raw
-		// mStageSelectIndex, so the two conditions can index different courses for the first two
-		// entries.
+		// The level check uses the swapped segment index; the release flags are kept by the icon's
+		// course index (CourseReleaseGUI undoes the swap when it stores one, StageSelctGUI reads them
+		// the same way), so the flag check uses mStageSelectIndex.
 		if (Bass3Define.OpenNeedLv [segmentNum] > Singleton<GameManager>.Instance.PlayerData.LV && !Singleton<GameManager>.Instance.PlayerData.BuyUpgrade && 
 			!Singleton<GameManager>.Instance.CourseReleaseFlag [mStageSelectIndex]) {
 			// A locked course is never set as the current course type; only the release dialog
