@@ -127,20 +127,14 @@ public class MissionInfoSetting : MonoBehaviour
 		} 
 		else
 		{	
-			// An inactive object is switched on here, and OnEnable then runs. On that path, with
-			// m_Test off, OnEnable only runs MissionIconSetting, so MissionSetting is called here
-			// afterwards to rebuild the goal icons.
+			// An inactive object is switched on here, and OnEnable then runs; with m_Test off it
+			// only runs MissionIconSetting. An active one gets no OnEnable. Either way
+			// MissionSetting is called afterwards to rebuild the goal icons.
 			if (this.gameObject.activeInHierarchy == false)
 			{
 				this.gameObject.SetActive (true);
-				MissionSetting ();
 			} 
-			else
-			{
-				// When the object is already active, OnEnable does not fire, so MissionSetting is
-				// called directly.
-				MissionSetting ();
-			}
+			MissionSetting ();
 		}//if;
 	}
   
