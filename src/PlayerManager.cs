@@ -112,13 +112,11 @@ public class PlayerManager : Singleton<PlayerManager>
 
             // The root is the lure's "Root" child, or its "null" child when it has no "Root". The
             // root and camera root keep their old values when the new lure lacks those children.
-            if (m_CurrentEquipLure.transform.Find("Root") ||
-                m_CurrentEquipLure.transform.Find("null")) {
-
-                Transform lureRoot = m_CurrentEquipLure.transform.Find("Root");
-                if (!lureRoot) {
-                    lureRoot = m_CurrentEquipLure.transform.Find("null");
-                }
+            Transform lureRoot = m_CurrentEquipLure.transform.Find("Root");
+            if (!lureRoot) {
+                lureRoot = m_CurrentEquipLure.transform.Find("null");
+            }
+            if (lureRoot) {
                 m_CurrentEquipLureRoot = lureRoot.gameObject;
             }
             if (m_CurrentEquipLure.transform.Find("camera_root")) {
