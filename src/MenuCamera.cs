@@ -131,6 +131,13 @@ public class MenuCamera : CameraBase
 
 
 
+	// 追従の終わり: 次に押された時は最新のタッチを捕える
+	private void EndTouch()
+	{
+		isTouch = false;
+		mTouchIndex = -1;
+	}
+
 	/// <summary>
 	/// Rotation is rebuilt each frame from the start angle plus the total drag, so it does not
 	/// drift.
@@ -143,8 +150,7 @@ public class MenuCamera : CameraBase
 		{
 			// mTouchIndex must stay within Input.touchCount, or reading the touches array throws.
 			if( mTouchIndex < 0 || mTouchIndex >= Input.touchCount ){
-				isTouch = false;
-				mTouchIndex = -1;
+				EndTouch();
 				yield break;
 			}
 			Touch touch = Input.touches[mTouchIndex];
@@ -193,8 +199,7 @@ public class MenuCamera : CameraBase
 			}
 			
 			case TouchPhase.Canceled:
-				isTouch = false;
-				mTouchIndex = -1;
+				EndTouch();
 				yield break;
 
 			case TouchPhase.Ended:
@@ -211,8 +216,7 @@ public class MenuCamera : CameraBase
 				float sy = ( mEndTouchPos.y - mOldTouchPos.y ) / Singleton<DefineTable>.Instance.MenuParameter.SlideAngleMagnification;
 				mSwipeAngle	= sx;
 				mSwipeAngleY = sy;
-				isTouch = false;
-				mTouchIndex = -1;
+				EndTouch();
 				this.StartCoroutine("TouchSwitch");
 				yield break;
 			}
