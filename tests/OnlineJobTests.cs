@@ -141,12 +141,7 @@ public class OnlineJobTests : IDisposable
 		// 3 日が過ぎてサーバーの暦が次の期間 (7 日目) に進む: 日が変わった最初のタップは知らせだけ
 		MoveDays(3);
 		host.Execute("send EventGUI closeEventGUI");
-		host.Execute("send MainMenuGUI openEventGUI");
-		host.Execute("wait 2");
-		Assert.Equal("1", Get("NetworkErrorDialog", "ErrorType"));
-		host.Execute("send NetworkErrorDialog TouchOkButton");
-		host.Execute("send MainMenuGUI openEventGUI");
-		host.Execute("wait 2");
+		OpenEventAfterTheDayChanged();
 		int money = gm.PlayerMoney;
 		// 一つ前のイベント: 問い合わせた順位 (1 位) が返ってから報酬 (1 位 3000 と目標 10 の 500)
 		host.Execute("send EventGUI OpenOldEvent");
@@ -170,11 +165,7 @@ public class OnlineJobTests : IDisposable
 		host.Execute("send GameGUIManager ReturnMainMenuSendEventData");
 		host.Execute("wait 1");
 		MoveDays(7);
-		host.Execute("send MainMenuGUI openEventGUI");
-		host.Execute("wait 2");
-		host.Execute("send NetworkErrorDialog TouchOkButton");
-		host.Execute("send MainMenuGUI openEventGUI");
-		host.Execute("wait 2");
+		OpenEventAfterTheDayChanged();
 		money = gm.PlayerMoney;
 		host.Execute("send EventGUI OpenOldEvent");
 		host.Execute("wait 1");
@@ -182,6 +173,17 @@ public class OnlineJobTests : IDisposable
 		Assert.Equal("300", Get("OldEventGUI", "mEventRewardWindowGUI.mScore.text"));
 		Assert.Equal(money + 3000 + 500, gm.PlayerMoney);
 		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	/// The event button once the server's day has changed: the first tap only tells of it, the next opens the screen.
+	void OpenEventAfterTheDayChanged()
+	{
+		host.Execute("send MainMenuGUI openEventGUI");
+		host.Execute("wait 2");
+		Assert.Equal("1", Get("NetworkErrorDialog", "ErrorType"));
+		host.Execute("send NetworkErrorDialog TouchOkButton");
+		host.Execute("send MainMenuGUI openEventGUI");
+		host.Execute("wait 2");
 	}
 
 	static JObject StoreFile()
