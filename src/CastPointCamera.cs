@@ -220,7 +220,7 @@ public class CastPointCamera : PivotBasedCamera
 			}
 			else
 			{
-				m_CameraPos.localEulerAngles = TopViewRotation;
+				m_CameraPos.localEulerAngles = BottomViewRotation;
 			}
 		}
 		

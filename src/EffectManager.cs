@@ -104,8 +104,7 @@ public class EffectManager : Singleton<EffectManager>
     public void callEffect_GUI(float speed, bool active)
     {
         ParticleSystem.MainModule main = m_GUIEffects.main;
-        // The speed argument is ignored; the simulation speed is always 10.
-        main.simulationSpeed = 10.0f;
+        main.simulationSpeed = speed;
 
         m_GUIEffects.gameObject.SetActive(active);
 

@@ -615,9 +615,9 @@ public class GameGUIManager : Singleton<GameGUIManager>
 		
 		Singleton<GameManager>.Instance.DrawErrorMessageFlag = true;
 		
-		// Compares only the day of the month with the last update. When it is larger, the course
-		// moves on by exactly one, wraps to 0 at the end of AquariumCourse, and is saved.
-		if( System.DateTime.Now.Day - Singleton<GameManager>.Instance.PlayerData.UpdateDayTime.Day > 0 )
+		// Compares the date with the last update's. When it is later, the course moves on by exactly
+		// one, wraps to 0 at the end of AquariumCourse, and is saved.
+		if( System.DateTime.Now.Date > Singleton<GameManager>.Instance.PlayerData.UpdateDayTime.Date )
 		{
 			Singleton<GameManager>.Instance.PlayerData.CourseNum++;
 			if( Singleton<GameManager>.Instance.PlayerData.CourseNum >= Singleton<DefineTable>.Instance.MenuParameter.AquariumCourse.Length )

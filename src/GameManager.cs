@@ -3124,7 +3124,7 @@ public class GameManager : Singleton<GameManager> {
 	}
 	
 	public void SetVSTotalClear(int clearNum) {
-		_SaveData.playerData.MissionTotalClear = clearNum;
+		_SaveData.playerData.VSTotalClear = clearNum;
 	}
 	
 	public int GetVSTotalClear() {
@@ -3398,8 +3398,9 @@ public class GameManager : Singleton<GameManager> {
 	public SaveData.PlayerData PlayerData { get { return _SaveData.playerData; } }
 	
 	public void updateRank() {
-		for(int i = 0 ; i < (int)PlayerRankNum.num ; ++i) {
-			if(_SaveData.playerData.LV <= mPlayerRankStatus[i].ReleaseLv) {
+		// As in AddPlayerExp, the highest rank whose ReleaseLv has been reached.
+		for(int i = (int)PlayerRankNum.num - 1 ; i >= 0 ; --i) {
+			if(_SaveData.playerData.LV >= mPlayerRankStatus[i].ReleaseLv) {
 				_SaveData.playerData.PlayerRank = (PlayerRankNum)i;
 				break;
 			}
@@ -3586,7 +3587,7 @@ public class GameManager : Singleton<GameManager> {
 					break;
 					
 				case MissionReleaseType.MissionCompoundingRelease:
-					checkReleaseMissionCompoundingReleaseCore(tbl, courseType, tblCnt);
+					checkReleaseMissionCompoundingReleaseCore(tbl, courseType, tblCnt, true);
 					break;
 					
 				case MissionReleaseType.NoneRelease:
@@ -3600,9 +3601,11 @@ public class GameManager : Singleton<GameManager> {
 	/// <summary>
 	/// In And mode the course opens only when the number of starred missions equals
 	/// getMissionDataNum(). In Or mode it opens on the first starred mission. Entries of -1 are
-	/// skipped in both modes.
+	/// skipped in both modes. With isVS the VS stars and releases are used.
 	/// </summary>
-	void checkReleaseMissionCompoundingReleaseCore(MissionInfoReleaseTbl releaseTbl, CourseType courseType, int iCnt) {
+	void checkReleaseMissionCompoundingReleaseCore(MissionInfoReleaseTbl releaseTbl, CourseType courseType, int iCnt, bool isVS = false) {
+		System.Func<CourseType, int, int> getStarNum = isVS ? (System.Func<CourseType, int, int>)getStarNum_VS : this.getStarNum;
+		System.Action<CourseType, int> setCourseRelease = isVS ? (System.Action<CourseType, int>)setCourseRelease_VS : this.setCourseRelease;
 		int cnt = releaseTbl.getMissionInfoRelease (iCnt).MissionData.Length;
 		int miniumNum = releaseTbl.getMissionInfoRelease (iCnt).getMissionDataNum ();
 		
@@ -3655,6 +3658,8 @@ public class GameManager : Singleton<GameManager> {
 	public int getSumStageStarNum(CourseType courseType) { return _SaveData.missionData.getSumStageStarNum(courseType); }
 
 	public bool getOncePlay_VS(CourseType courseType, int missionIndex) { return _SaveData.vsData.getOncePlay(courseType, missionIndex); }
+
+	public void setOncePlayFlag_VS(CourseType courseType, int missionIndex, bool flag) { _SaveData.vsData.setOncePlayFlag(courseType, missionIndex, flag); }
 
 	public int getMissionClearNum_VS() { return _SaveData.vsData.getMissionClearNum(); }
 	

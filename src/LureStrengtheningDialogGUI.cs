@@ -63,6 +63,7 @@ public class LureStrengtheningDialogGUI : MonoBehaviour
   private tk2dSprite m_RewardcoinButton;
   private int mCurrentIndex;
   private int mCurrentLevel;
+  private int mPrice;
   private bool isMaxlv;
   private LureExcelData m_LureInfoTbl;
 
@@ -76,7 +77,8 @@ public class LureStrengtheningDialogGUI : MonoBehaviour
       this.m_LureInfoTbl = Singleton<PlayerManager>.Instance.LureInfoData;
     int lureLv = Singleton<GameManager>.Instance.PlayerData.getLureLv(index);
     // Cost entries are indexed from zero, so level 1 reads entry 0.
-    this.m_LurePurchaseNum.text = this.m_ShopInfoTbl.getShopInfo().strengtheningLureCoin[lureLv - 1].ToString();
+    this.mPrice = this.m_ShopInfoTbl.getShopInfo().strengtheningLureCoin[lureLv - 1];
+    this.m_LurePurchaseNum.text = this.mPrice.ToString();
     this.m_LureName.setTextFileName("common/lure_name_" + index.ToString("D2"), 0);
     this.m_BeitDescription.setTextFileName("common/beit_description_" + index.ToString("D2"), 0);
     this.m_LureLv.gameObject.SetActive(true);
@@ -118,7 +120,8 @@ public class LureStrengtheningDialogGUI : MonoBehaviour
     int lureLv = Singleton<GameManager>.Instance.PlayerData.getLureLv(index);
     this.m_LureName.setTextFileName("common/lure_name_" + index.ToString("D2"), 0);
     this.m_LureIcon.SetSprite("bait_icon_p" + iconNumber.ToString("D2"));
-    this.m_LurePurchaseNum.text = Singleton<DefineTable>.Instance.LureParame.Common_DefaultPrice.ToString();
+    this.mPrice = Singleton<DefineTable>.Instance.LureParame.Common_DefaultPrice;
+    this.m_LurePurchaseNum.text = this.mPrice.ToString();
     this.m_LureLv.gameObject.SetActive(false);
     // These bar values are computed but never applied, so the bars keep whatever scale they had
     // before.
@@ -177,26 +180,26 @@ public class LureStrengtheningDialogGUI : MonoBehaviour
   }
 
   /// <summary>
-  /// Handles the button for both buy and upgrade, but always charges the default price and adds the
-  /// default count.
+  /// Handles the button for both buy and upgrade: charges the price the view showed (the default
+  /// price to buy, the level's cost to upgrade) and adds the default count.
   /// </summary>
   private void PressedLureStrengtheningButton()
   {
     // A lure at level 0 is treated as level 1, so the message reads Lv2.
     this.mCurrentLevel = this.mCurrentLevel == 0 ? this.mCurrentLevel + 1 : this.mCurrentLevel;
     int lureLv = Singleton<GameManager>.Instance.PlayerData.getLureLv(this.mCurrentIndex);
-    int defaultPrice = Singleton<DefineTable>.Instance.LureParame.Common_DefaultPrice;
+    int price = this.mPrice;
     // A shortage shows the coin dialog and charges nothing.
-    if (Singleton<GameManager>.Instance.PlayerMoney < defaultPrice)
+    if (Singleton<GameManager>.Instance.PlayerMoney < price)
     {
       this.m_CoinShortageGUI.SetActive(true);
       Singleton<SoundManager>.Instance.PlaySE("seCancel");
     }
-    else if (Singleton<GameManager>.Instance.PlayerMoney >= defaultPrice)
+    else if (Singleton<GameManager>.Instance.PlayerMoney >= price)
     {
       // Ownership is added before the coins are taken; both finish before the cloud save.
       Singleton<GameManager>.Instance.PlayerData.addLureOwned(this.mCurrentIndex, Singleton<DefineTable>.Instance.LureParame.Common_DefaultPriceNum);
-      Singleton<GameManager>.Instance.AddPlayerMoney(-defaultPrice);
+      Singleton<GameManager>.Instance.AddPlayerMoney(-price);
       int displayNumber = Singleton_Data<LureSegmentManager>.Instance.Get_DisplayNumber(this.mCurrentIndex);
       int iconNumber = displayNumber % 2;
       this.m_LureNameText.setTextFileName("common/lure_name_" + this.mCurrentIndex.ToString("D2"), 0);

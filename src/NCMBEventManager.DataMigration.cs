@@ -549,10 +549,10 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
 					{
 						for(int j = 0; j < 6;j++)
 						{
-							bool tempPlayFlag = Convert.ToBoolean(playFlag[i * 6 + j]);
-							int tempStarNum = Convert.ToInt32(starNum[i * 6 + j]);
-							Singleton<GameManager>.Instance.setOncePlayFlag((GameManager.CourseType)i, j,tempPlayFlag);
-							Singleton<GameManager>.Instance.setStarNum((GameManager.CourseType)i, j,tempStarNum);
+							bool tempPlayFlag = Convert.ToBoolean(playFlag_VS[i * 6 + j]);
+							int tempStarNum = Convert.ToInt32(starNum_VS[i * 6 + j]);
+							Singleton<GameManager>.Instance.setOncePlayFlag_VS((GameManager.CourseType)i, j,tempPlayFlag);
+							Singleton<GameManager>.Instance.setVSStarNum((GameManager.CourseType)i, j,tempStarNum);
 						}
 					}
 					

@@ -604,11 +604,9 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
             return;
         }
 
-        // The key is built as clears times 1000 plus stars, using the same layout as
-        // MissionClearStarNum. It is then compared against MissionRankingData, which the top-list
-        // decoding splits with MissionRankingSortNum, so the count is only correct while both
-        // encodings agree.
-        int tmpMissionKey = Singleton<GameManager>.Instance.getMissionClearNum() * 1000 + Singleton<GameManager>.Instance.getSumStarNum();
+        // The key is built as the profile sends MissionRankingData: total points times
+        // MissionRankingSortNum plus clears.
+        long tmpMissionKey = Singleton<GameManager>.Instance.GetMissionTotalPoint() * Bass3Define.MissionRankingSortNum + Singleton<GameManager>.Instance.GetMissionTotalClear();
 
 
         NCMBQuery<NCMBObject> query = new NCMBQuery<NCMBObject>("ProfileData");
@@ -646,8 +644,8 @@ public partial class NCMBEventManager : Singleton<NCMBEventManager>
             return;
         }
 
-        // This VS key is built from the mission clear and star getters, not from VS values.
-        int tmpVSKey = Singleton<GameManager>.Instance.getMissionClearNum() * 1000 + Singleton<GameManager>.Instance.getSumStarNum();
+        // The key is built as the profile sends VSRankingData, from the VS totals.
+        long tmpVSKey = Singleton<GameManager>.Instance.GetVSTotalPoint() * Bass3Define.MissionRankingSortNum + Singleton<GameManager>.Instance.GetVSTotalClear();
         NCMBQuery<NCMBObject> query = new NCMBQuery<NCMBObject>("ProfileData");
         query.OrderByDescending("VSRankingData");
         query.WhereGreaterThan("VSRankingData",0);

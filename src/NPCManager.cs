@@ -456,12 +456,13 @@ public class NPCManager : Singleton<NPCManager>
 	{
 		int i_Num = 0;
 		float ans = 0.0f;
+		// 重さで多い順にする
+		mNpcGetFishList[valId].Sort(SortFishWeight);
+		mNpcGetFishList[valId].Reverse();
 		for ( int i = 0; i < mNpcGetFishList[valId].Count; i++ ) 
 		{
 			if ( i_Num < MaxLoopTop3 )
 			{
-				// The first three fish by list order are summed, not the three heaviest. The list
-				// is heaviest first only after one of the tournament getters has sorted it.
 				ans += mNpcGetFishList[valId][i].weight;
 			}
 			i_Num++;
@@ -481,14 +482,14 @@ public class NPCManager : Singleton<NPCManager>
 	{
 		int i_Num = 0;
 		float ans = 0.0f;
+		mNpcGetFishList[valId].Sort(SortFishWeight);
+		mNpcGetFishList[valId].Reverse();
 		for ( int i = 0; i < mNpcGetFishList[valId].Count; i++ ) 
 		{
 			if ( mNpcGetFishList[valId][i].fishType == type )
 			{
 				if ( i_Num < MaxLoopTop3 )
 				{
-					// This counts only the first three matches of this type in list order, which
-					// are not always the heaviest three.
 					ans += mNpcGetFishList[valId][i].weight;
 				}
 				i_Num++;
@@ -509,6 +510,8 @@ public class NPCManager : Singleton<NPCManager>
 	{
 		int i_Num = 0;
 		float ans = 0.0f;
+		mNpcGetFishList[valId].Sort(SortFishWeight);
+		mNpcGetFishList[valId].Reverse();
 		for ( int i = 0; i < mNpcGetFishList[valId].Count; i++ ) 
 		{
 			for ( int j = 0; j < type.Length; j++ ) 

@@ -320,6 +320,7 @@ public class SaveData {
 		public int MissionTotalPoint;
 		public int MissionTotalClear;
 		public int VSTotalPoint;
+		public int VSTotalClear;
 		// ゲーム購入(アップグレード)済みか
 		public bool BuyUpgrade;
 		public bool FirstStart;

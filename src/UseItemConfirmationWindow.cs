@@ -46,15 +46,14 @@ public class UseItemConfirmationWindow : MonoBehaviour
     {
         transform.gameObject.SetActive(true);
 
-        // With the default -1 the icon is left as it was, but the name is still loaded from a file
-        // ending in "-1" because ToString("D2") keeps the sign.
+        // With the default -1 the icon is left as it was, and the name is the item's.
         if (fishIndex != -1)
         {
             // "D2" pads to two digits, so fish 3 becomes "fish_icon_l_03".
             m_ItemIcon.SetSprite("fish_icon_l_" + fishIndex.ToString("D2"));
         }
         
-        m_ItemName.setTextFileName("common/fish_name_" + fishIndex.ToString("D2"));
+        m_ItemName.setTextFileName(fishIndex != -1 ? "common/fish_name_" + fishIndex.ToString("D2") : "common/item_name_" + itemIndex.ToString("D2"));
         m_ItemDescription.setTextFileName("common/item_description_" + itemIndex.ToString("D2"));
 
         mCurrentItemIndex = itemIndex;

@@ -66,14 +66,17 @@ public class VolumeController : MonoBehaviour {
 		Vector3 pos = cursorSprite.transform.localPosition;
 		barSprite.scale = new Vector3(MaxBarScale * volume, 1.0f, 1.0f);
 		cursorSprite.transform.localPosition = new Vector3(MinPosX + width * volume, pos.y, pos.z);
+		this.SetTargetVolume(volume);
 	}
 
 
 	/// <summary>
-	/// Only the SE branch stores a value, in GameManager and in SoundManager.
+	/// Stores the volume of the slider's type in GameManager and in SoundManager.
 	/// </summary>
 	public void SetTargetVolume(float volume) {
 		if (volumeType == VolumeType.BGM) {
+			Singleton<GameManager>.Instance.BGMVolume = volume;
+			Singleton<SoundManager>.Instance.BGMVolume = volume;
 		}
 		else {
 			Singleton<GameManager>.Instance.SEVolume = volume;

@@ -24,13 +24,17 @@ public class BootTests
 		Assert.Equal("Title", Commands.Get("GameManager", "GameStatus"));
 		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "savedata.json")));
 
-		// チュートリアルを終えたプレイヤーのセーブ (終わりに InGameGUIManager が立てる)
+		// チュートリアルを終えたプレイヤーのセーブ (終わりに InGameGUIManager が立てる)、メニューのコースは去年の大晦日に変わった
 		Singleton<GameManager>.Instance.PlayerData.FirstStart = true;
+		Singleton<GameManager>.Instance.PlayerData.UpdateDayTime = new DateTime(DateTime.Now.Year - 1, 12, 31);
 		host.Execute("tap StartButton");
 		host.Execute("wait 5");
 		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
 		Assert.Equal("MainMenu", Commands.Get("GameManager", "GameStatus"));
 		Assert.Equal(Commands.Get("GameManager", "PlayerData.Name"), Commands.Get("MainMenuGUI", "mPlayerName.text"));
+		// 日が変わっているので次のコースへ (月の日付だけを比べると、31 日より後の日は無い)
+		Assert.Equal(1, Singleton<GameManager>.Instance.PlayerData.CourseNum);
+		Assert.Equal(DateTime.Now.Date, Singleton<GameManager>.Instance.PlayerData.UpdateDayTime.Date);
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 

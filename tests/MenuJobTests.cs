@@ -166,14 +166,17 @@ public class MenuJobTests
 		// ボート 1 (1000): 試乗して買う
 		Run("send ShopGUIManager OpenShopCategory1", "send BoatPurchaseGUI PressedTestdriveButton 1",
 			"send BoatPurchaseGUI PressedPurchaseButton 1", "send BoatPurchaseDialogGUI PressPurchaseButton");
-		// ルアー 2 (500 で 5 個)
-		Run("send ShopGUIManager OpenShopCategory2", "tap LureList2/StrengthButton", "send LureStrengtheningDialogGUI PressedLureStrengtheningButton");
+		// ルアー 2 (500 で 5 個)、持っているルアー 4 は窓に出る Lv1 の強化の値 (100)
+		Run("send ShopGUIManager OpenShopCategory2", "tap LureList2/StrengthButton", "send LureStrengtheningDialogGUI PressedLureStrengtheningButton",
+			"tap LureStrengtheningGUI/m_LureStrengtheningEndDialogGUI/CloseButton", "tap LureList4/StrengthButton");
+		Assert.Equal("100", Commands.Get("LureStrengtheningDialogGUI", "m_LurePurchaseNum.text"));
+		Run("send LureStrengtheningDialogGUI PressedLureStrengtheningButton", "tap LureStrengtheningGUI/m_LureStrengtheningEndDialogGUI/CloseButton");
 		// 服 2 (1000): 試着して買う
 		Run("send ShopGUIManager OpenShopCategory4", "tap Clothes02/TryonButton", "tap Clothes02/PurchaseButton",
 			"send ClothesPurchaseGUI PressPurchaseButton", "wait 0.2");
 
 		SaveData saved = Saved();
-		Assert.Equal(500, saved.playerData.Money);
+		Assert.Equal(400, saved.playerData.Money);
 		Assert.True(saved.playerData.getBoatPurchased(BoatManager.BoatType.Boat01));
 		Assert.Equal(BoatManager.BoatType.Boat01, saved.playerData.getEquipBoat());
 		Assert.Equal(lureOwned + 5, saved.playerData.getLureOwned(2));
@@ -302,7 +305,8 @@ public class MenuJobTests
 	[Fact]
 	public void TakeoverIdAndPasswordTakeTheSaveOverOnAFreshStart()
 	{
-		// 大物の記録 (シイラ 95.5 cm) のあるセーブ
+		// 大物の記録 (シイラ 95.5 cm) と VS の星 (コース 1 の三つ目に 3 つ) のあるセーブ
+		Singleton<GameManager>.Instance.setVSStarNum(GameManager.CourseType.HR_01, 2, 3);
 		Singleton<GameManager>.Instance.PlayerData.FishSizeRankingList[0].Fish = FishManager.FishType.MahiMahi;
 		Singleton<GameManager>.Instance.PlayerData.FishSizeRankingList[0].FishLength = 95.5f;
 		Run("send MainMenuGUI openProfileGUI", "wait 0.5", "send m_TextInput EndEdit Angler Joe", "send ProfileGUI closeRectangle",
@@ -325,8 +329,10 @@ public class MenuJobTests
 		Assert.NotNull(GameObject.Find("OptionGUI"));
 		Assert.Equal("Angler Joe", Saved().playerData.Name);
 		Assert.Equal(profileId, Saved().m_NiftyCloud.ProfileId);
-		// 大物の記録は同じ魚で戻る
+		// 大物の記録は同じ魚で戻る。VS の星は VS に戻り、ミッションの星にはならない
 		Assert.Equal(FishManager.FishType.MahiMahi, Saved().playerData.FishSizeRankingList[0].Fish);
+		Assert.Equal(3, Saved().vsData.getStarNum(GameManager.CourseType.HR_01, 2));
+		Assert.Equal(0, Saved().missionData.getStarNum(GameManager.CourseType.HR_01, 2));
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 

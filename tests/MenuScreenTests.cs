@@ -7,7 +7,7 @@ using Xunit;
 
 // Menu screens over the local backend store: ranking rows are the server's order, skip entries with no
 // result, share a rank on a tie and stop at 20, and the own rank comes from the list when the player is
-// in it; a tournament reward is given once for one entry; a bingo line counts as the bingo event's score.
+// in it, else from the sent values above the own; a tournament reward is given once for one entry; a bingo line counts as the bingo event's score.
 public class MenuScreenTests
 {
 	const long SortNum = Bass3Define.MissionRankingSortNum;
@@ -97,6 +97,27 @@ public class MenuScreenTests
 		Assert.Equal("95", Text(content, "MissionRankingLog4/Value0"));
 		Assert.Equal("20", Text(content, "MissionRankingLog19/Rank"));
 		Assert.Equal("4", Text(ranking, "m_PlayerRank"));
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
+	public void OwnRankOutsideTheListCountsTheSentValuesAboveTheOwn()
+	{
+		// ミッションも VS も 30 点・1 クリア (送る値は 点 × SortNum + クリア数): 上に二人、下に一人
+		GameManager gm = Singleton<GameManager>.Instance;
+		gm.SetMissionTotalPoint(30);
+		gm.SetMissionTotalClear(1);
+		gm.setVSStarNum(GameManager.CourseType.HR_00, 0, 3);
+		foreach (long point in new long[] { 900, 800, 1 })
+		{
+			Save("ProfileData", "MissionRankingData", point * SortNum + 1, "VSRankingData", point * SortNum + 1);
+		}
+		Singleton<NCMBEventManager>.Instance.GetMissionClearOwnRank();
+		EngineLoop.Step();
+		Assert.Equal(3, gm.EventPlayerRank);
+		Singleton<NCMBEventManager>.Instance.GetVSClearOwnRank();
+		EngineLoop.Step();
+		Assert.Equal(3, gm.EventPlayerRank);
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 

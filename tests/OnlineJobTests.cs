@@ -508,7 +508,7 @@ public class OnlineJobTests : IDisposable
 		}
 	}
 
-	static readonly string[] DebugFields = { "isDebugMode", "isMoner", "isTournamentNPCRegister" };
+	static readonly string[] DebugFields = { "isDebugMode", "isMoner", "isTournamentNPCRegister", "isPlayerLvMode" };
 
 	[Fact]
 	public void DebugMenuButtonsChangeTheSaveAndRegisterTournamentNpcs()
@@ -538,6 +538,10 @@ public class OnlineJobTests : IDisposable
 		Assert.Equal(money + 1000, gm.PlayerMoney);
 		host.Execute("click MonerDown");
 		Assert.Equal(money, gm.PlayerMoney);
+		// レベル 2 はまだ Lv10 で開くアマチュアに届かない
+		host.Execute("click PlLvUp");
+		Assert.Equal(2, gm.PlayerLV);
+		Assert.Equal(GameManager.PlayerRankNum.Beginner, gm.PlayerRank);
 		// NPC の登録 (日付はメニューが取ってある): 10 人を各大会の表へ登録する
 		host.Execute("click トーナメント用NPCデータ送信");
 		host.Execute("wait 2");
