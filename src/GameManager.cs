@@ -3604,8 +3604,8 @@ public class GameManager : Singleton<GameManager> {
 	/// skipped in both modes. With isVS the VS stars and releases are used.
 	/// </summary>
 	void checkReleaseMissionCompoundingReleaseCore(MissionInfoReleaseTbl releaseTbl, CourseType courseType, int iCnt, bool isVS = false) {
-		System.Func<CourseType, int, int> getStarNum = isVS ? (System.Func<CourseType, int, int>)getStarNum_VS : this.getStarNum;
-		System.Action<CourseType, int> setCourseRelease = isVS ? (System.Action<CourseType, int>)setCourseRelease_VS : this.setCourseRelease;
+		System.Func<CourseType, int, int> starNumOf = isVS ? (System.Func<CourseType, int, int>)getStarNum_VS : getStarNum;
+		System.Action<CourseType, int> release = isVS ? (System.Action<CourseType, int>)setCourseRelease_VS : setCourseRelease;
 		int cnt = releaseTbl.getMissionInfoRelease (iCnt).MissionData.Length;
 		int miniumNum = releaseTbl.getMissionInfoRelease (iCnt).getMissionDataNum ();
 		
@@ -3616,13 +3616,13 @@ public class GameManager : Singleton<GameManager> {
 			if(releaseTbl.getMissionInfoRelease (iCnt).MissionData[i] != -1) {
 				if(releaseTbl.getMissionInfoRelease(iCnt).isAndOr == true) {
 					//And条件
-					if(getStarNum(courseType, releaseTbl.getMissionInfoRelease(iCnt).MissionData[i]) > 0) {
+					if(starNumOf(courseType, releaseTbl.getMissionInfoRelease(iCnt).MissionData[i]) > 0) {
 						andOrCnt ++;
 					}
 				} else {
 					//Or条件
-					if(getStarNum(courseType,releaseTbl.getMissionInfoRelease(iCnt).MissionData[i]) > 0) {
-						setCourseRelease(courseType, iCnt);
+					if(starNumOf(courseType,releaseTbl.getMissionInfoRelease(iCnt).MissionData[i]) > 0) {
+						release(courseType, iCnt);
 						return;
 					}
 				}
@@ -3632,7 +3632,7 @@ public class GameManager : Singleton<GameManager> {
 		if(releaseTbl.getMissionInfoRelease(iCnt).isAndOr == true) {
 			//And条件
 			if(andOrCnt == miniumNum) {
-				setCourseRelease(courseType, iCnt);
+				release(courseType, iCnt);
 			}
 		}
 	}
